@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class pullyController : MonoBehaviour
+{
+	public void FixedUpdate()
+	{
+	}
+}
