@@ -161,7 +161,7 @@ public class androidKeyHandler : MonoBehaviour {
             else if (Application.loadedLevelName=="yearbook")
             {
                 //yearbook states
-                if (yearbookMenu.currentState==yearbookMenu.displayState.idle)
+                if (yearbookMenu.currentState==yearbookMenu.displayState.thumb)
                 {
                     //return to menus
                     loadScreen.curLoadState = loadScreen.loadStates.isFadingOutWithImage;
@@ -169,7 +169,7 @@ public class androidKeyHandler : MonoBehaviour {
                     // screen is showing while the scene streams in.
                     StartCoroutine(LoadThatScene(gameStates.curLevelNumber));
                 }
-                else if (yearbookMenu.currentState>yearbookMenu.displayState.idle)
+                else if (yearbookMenu.currentState>yearbookMenu.displayState.thumb)
                 {
                     //return to other yearbook pages
                     yearbookMenu.currentState -= 1;
@@ -290,7 +290,7 @@ public class androidKeyHandler : MonoBehaviour {
     /// <summary>
     /// The analytics session ends while the app is in the background and restarts on resume.
     /// </summary>
-    public void OnApplicatonPause(bool pause)
+    public void OnApplicationPause(bool pause)
 	{
 		if(pause)
 		{

@@ -105,7 +105,7 @@ public class androidMarket : MonoBehaviour
 		subMenuStatesObject = GetComponent<subMenuStates>();
 	}
 
-	public void OnDisabled()
+	public void OnDisable()
 	{
 		IABAndroidManager.billingSupportedEvent -= billingSupportedAndroid;
 		IABAndroidManager.purchaseSignatureVerifiedEvent -= purchaseSignatureVerified;

@@ -82,7 +82,7 @@ public class appleMarket : MonoBehaviour
 		print("subMenuStatesObject is null: " + (subMenuStatesObject == null));
 	}
 	
-	public void OnDisabled()
+	public void OnDisable()
 	{
 
 	}

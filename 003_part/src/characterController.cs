@@ -303,13 +303,13 @@ public class characterController : MonoBehaviour
 		//Clean up of sounds if no longer used!!!
 		GameObject[] tmpSounds = soundController.sounds;
 
-		if (tmpSounds[soundController.soundsD["rocketFireLoop"]].audio.isPlaying)
+		if (tmpSounds[(int)soundController.soundsD["rocketFireLoop"]].audio.isPlaying)
 		{
 			if (gameStates.gameState == gameStates.player.win || gameStates.gameState == gameStates.player.lose)
-				soundController.StopSound(soundController.soundsD["rocketFireLoop"]);
+				soundController.StopSound((int)soundController.soundsD["rocketFireLoop"]);
 
 			if (curAction == action.landed || curAction == action.grounded)
-				soundController.StopSound(soundController.soundsD["rocketFireLoop"]);
+				soundController.StopSound((int)soundController.soundsD["rocketFireLoop"]);
 		}
 		
 		if (gyroIsOn)
@@ -583,7 +583,7 @@ public class characterController : MonoBehaviour
 		// X is unfrozen so the force can act. Z stays frozen to keep the flight in the 2D plane.
 		rocketWeasel.rigidbody.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ;
 		startBlast.particleEmitter.emit = true;
-		soundController.PlaySound(soundController.soundsD["weaselRocketLaunch"], transform.position);
+		soundController.PlaySound((int)soundController.soundsD["weaselRocketLaunch"], transform.position);
 		
 		// The start blast plays for 0.3 s before any force. curAction stays preflight during this
 		// wait.
@@ -596,7 +596,7 @@ public class characterController : MonoBehaviour
 		
 		curAction = action.flying;
 		rocketsOn = true;
-		soundController.PlaySound(soundController.soundsD["rocketFireLoop"], new Vector3(transform.position.x, transform.position.y, camPos.position.z));
+		soundController.PlaySound((int)soundController.soundsD["rocketFireLoop"], new Vector3(transform.position.x, transform.position.y, camPos.position.z));
 		startBlast.particleEmitter.emit = false;
 	}
 
@@ -629,7 +629,7 @@ public class characterController : MonoBehaviour
 	//FREEZE
 	static public void GroundPlayer()
 	{
-		soundController.StopSound(soundController.soundsD["rocketFireLoop"]);
+		soundController.StopSound((int)soundController.soundsD["rocketFireLoop"]);
 	}
 
 	public void GetCurPosition()
@@ -653,12 +653,12 @@ public class characterController : MonoBehaviour
 		GameObject[] tmpSounds = soundController.sounds;
 		
 		//doppler effect based on the speed of the player
-		if (tmpSounds[soundController.soundsD["rocketFireLoop"]].audio.isPlaying)
+		if (tmpSounds[(int)soundController.soundsD["rocketFireLoop"]].audio.isPlaying)
 		{
-			tmpSounds[soundController.soundsD["rocketFireLoop"]].transform.position = new Vector3(transform.position.x, transform.position.y,camPos.position.z);
+			tmpSounds[(int)soundController.soundsD["rocketFireLoop"]].transform.position = new Vector3(transform.position.x, transform.position.y,camPos.position.z);
 			// Pitch follows the travel angle in radians, not the speed. Straight up gives 3.14,
 			// clamped to 3. Level or downward travel gives at most 0, clamped to 0.8.
-			tmpSounds[soundController.soundsD["rocketFireLoop"]].audio.pitch = Mathf.Clamp(constRotation*2, 0.8f, 3);
+			tmpSounds[(int)soundController.soundsD["rocketFireLoop"]].audio.pitch = Mathf.Clamp(constRotation*2, 0.8f, 3);
 		}
 		
 		//turns atan2 results to degrees for in game rotation utilization
@@ -726,7 +726,7 @@ public class characterController : MonoBehaviour
 		if (collidedWith == objectHit.wall)
 			rocketWeasel.transform.position = curTrans.position;
 		
-		soundController.PlaySound(soundController.soundsD["weaselHitTarget"], rocketWeasel.transform.position);
+		soundController.PlaySound((int)soundController.soundsD["weaselHitTarget"], rocketWeasel.transform.position);
 		
 		rocketWeasel.rigidbody.isKinematic = true;
 		curAction = action.grounded;
@@ -764,7 +764,7 @@ public class characterController : MonoBehaviour
 		rocketWeasel.rigidbody.useGravity = false;
 		rocketsOn = false;
 
-		soundController.StopSound(soundController.soundsD["rocketFireLoop"]);
+		soundController.StopSound((int)soundController.soundsD["rocketFireLoop"]);
 
 		// Descends at parachuteDescentSpeed units per second, 5 by default.
 		rocketWeasel.transform.Translate(Vector3.up * -(Time.deltaTime * parachuteDescentSpeed));
@@ -797,7 +797,7 @@ public class characterController : MonoBehaviour
 			curAnim = animate.idle;
 			rocketWeasel.rigidbody.useGravity = true;
 			rocketsOn = false;
-			soundController.StopSound(soundController.soundsD["rocketFireLoop"]);
+			soundController.StopSound((int)soundController.soundsD["rocketFireLoop"]);
 		}
 		else
 		{
@@ -818,7 +818,7 @@ public class characterController : MonoBehaviour
 	{
 		if (collider.gameObject.tag == ("ground"))
 		{
-			soundController.PlaySound(soundController.soundsD["weaselSmush"], rocketWeasel.transform.position);
+			soundController.PlaySound((int)soundController.soundsD["weaselSmush"], rocketWeasel.transform.position);
 
 			if (gyroIsOn)
 				gyroIsOn = false;
@@ -832,13 +832,13 @@ public class characterController : MonoBehaviour
 				gyroIsOn = false;
 
 			if (collider.gameObject.name == "balloon")
-				soundController.PlaySound(soundController.soundsD["hitBalloonNoPop"], rocketWeasel.transform.position);
+				soundController.PlaySound((int)soundController.soundsD["hitBalloonNoPop"], rocketWeasel.transform.position);
 			
 			if (collider.gameObject.name == "crateMetal")
-				soundController.PlaySound(soundController.soundsD["hitMetalCageNoBreak"], rocketWeasel.transform.position);
+				soundController.PlaySound((int)soundController.soundsD["hitMetalCageNoBreak"], rocketWeasel.transform.position);
 
 			if (collider.gameObject.name == "paddles")
-				soundController.PlaySound(soundController.soundsD["hitMetalCageNoBreak"], rocketWeasel.transform.position);
+				soundController.PlaySound((int)soundController.soundsD["hitMetalCageNoBreak"], rocketWeasel.transform.position);
 			
 			collidedWith = objectHit.blocker;
 		}
@@ -860,7 +860,7 @@ public class characterController : MonoBehaviour
 			if (collidedWith != objectHit.startingPoint || collidedWith != objectHit.ground)
 			{
 				if (!passedToNextLink)
-				soundController.PlaySound(soundController.soundsD["cageWoodSmash"], new Vector3(transform.position.x, transform.position.y, staticCamPos.z));
+				soundController.PlaySound((int)soundController.soundsD["cageWoodSmash"], new Vector3(transform.position.x, transform.position.y, staticCamPos.z));
 				
 				collidedWith = objectHit.wall;
 				
@@ -883,7 +883,7 @@ public class characterController : MonoBehaviour
 		}
 		else if (collider.gameObject.CompareTag("harmful"))
 		{
-			soundController.PlaySound(soundController.soundsD["weasel_hurt"], new Vector3(transform.position.x, transform.position.y, staticCamPos.z));
+			soundController.PlaySound((int)soundController.soundsD["weasel_hurt"], new Vector3(transform.position.x, transform.position.y, staticCamPos.z));
 			collidedWith = objectHit.harmful;
 			
 			// Only a game not yet won or lost switches to lose.
@@ -897,11 +897,11 @@ public class characterController : MonoBehaviour
 
 			GameObject[] tmpSounds = soundController.sounds;
 
-			if (!tmpSounds[soundController.soundsD["weaselFall"]].audio.isPlaying)
+			if (!tmpSounds[(int)soundController.soundsD["weaselFall"]].audio.isPlaying)
 			{
 				// No fall sound while a dart is stuck.
 				if (!dartCollisionController.dartStuck)
-					soundController.PlaySound(soundController.soundsD["weaselFall"], rocketWeasel.transform.position);
+					soundController.PlaySound((int)soundController.soundsD["weaselFall"], rocketWeasel.transform.position);
 			}
 			
 			collidedWith = objectHit.platform;
@@ -913,8 +913,8 @@ public class characterController : MonoBehaviour
 
 			GameObject[] tmpSounds = soundController.sounds;
 			
-			if (!tmpSounds[soundController.soundsD["weaselFall"]].audio.isPlaying)
-				soundController.PlaySound(soundController.soundsD["weaselFall"], rocketWeasel.transform.position);
+			if (!tmpSounds[(int)soundController.soundsD["weaselFall"]].audio.isPlaying)
+				soundController.PlaySound((int)soundController.soundsD["weaselFall"], rocketWeasel.transform.position);
 		}
 	}
 	

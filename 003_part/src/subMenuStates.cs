@@ -132,7 +132,7 @@ public class subMenuStates : MonoBehaviour
 		menuStatesObject = GetComponent<menuStates>();
 	}
 	
-	public void OnDisabled ()
+	public void OnDisable ()
 	{
 	}
 	
@@ -1093,6 +1093,7 @@ public class subMenuStates : MonoBehaviour
 	private float rowTotal;
 	private int curColumn = 0;
 	private int curRow = 1;
+	private int curButtonIndex;
 	private float curScreenMaxX;
 	private float curScreenMaxY;
 	private float curScreenRatio;

@@ -1,9 +1,0 @@
-using UnityEngine;
-
-/// <summary>
-/// Has no fields or methods, so attaching it adds no behaviour.
-/// </summary>
-[System.Serializable]
-public class objectDebugScript : MonoBehaviour
-{
-}
