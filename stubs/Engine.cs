@@ -18,7 +18,7 @@ namespace UnityEngine
 		static readonly List<GameObject> sceneObjects = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static int pendingLoad = -1;
+		static int pendingLoad = -1, pendingLoadFrame;
 		static AsyncOperation pendingOperation;
 		static float fixedAccumulator;
 		static bool building;
@@ -213,7 +213,7 @@ namespace UnityEngine
 					destroyQueue.Remove(d);
 					DestroyNow(d.Key);
 				}
-			if (pendingLoad >= 0) LoadNow(pendingLoad);
+			if (pendingLoad >= 0 && Time.frameCount >= pendingLoadFrame) LoadNow(pendingLoad);
 		}
 
 		internal static void RequestLoad(int index, AsyncOperation operation)
@@ -221,6 +221,8 @@ namespace UnityEngine
 			if (index < 0 || index >= scenes.Count) { Debug.LogError("Level " + index + " couldn't be loaded"); return; }
 			pendingLoad = index;
 			pendingOperation = operation;
+			// A load in the background takes one more frame than a plain one.
+			pendingLoadFrame = Time.frameCount + (operation != null ? 1 : 0);
 			Application.isLoadingLevel = true;
 		}
 

@@ -166,14 +166,14 @@ public class messageController: MonoBehaviour {
 		}
 		for(int i = 0; i != collectableMessageSettings.Length; i++) {
 			if(collectableMessageSettings[i].messageLayout[0].secondaryState == true) {
-				if(Application.loadedLevelName == collectableMessageSettings[(int)menuStates.screen].messageLayout[0].levelToRunOn) {
+				if(Application.loadedLevelName == collectableMessageSettings[i].messageLayout[0].levelToRunOn) {
 					collectableList.Add(collectableMessageSettings[i].messageLayout[0]);
 				}
 			}
 		}
 		for(int i = 0; i != achievementMessageSettings.Length; i++) {
 			if(achievementMessageSettings[i].messageLayout[0].secondaryState == true) {
-				if(Application.loadedLevelName == achievementMessageSettings[(int)menuStates.screen].messageLayout[0].levelToRunOn) {
+				if(Application.loadedLevelName == achievementMessageSettings[i].messageLayout[0].levelToRunOn) {
 					achievementList.Add(achievementMessageSettings[i].messageLayout[0]);
 				}
 			}

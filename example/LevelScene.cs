@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Level1() { }
+	static void Level2() { }
+}
