@@ -190,7 +190,7 @@ public static class MenuScene
 	}
 
 	/// <summary>The message box. Flags start set (still to show); saves overwrite them.</summary>
-	static GameObject MessageBox()
+	public static GameObject MessageBox()
 	{
 		GameObject box = Obj("messageBox", Vector3.zero, null);
 		messageController c = box.AddComponent<messageController>();

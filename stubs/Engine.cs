@@ -414,7 +414,10 @@ namespace UnityEngine
 			finally { copying--; }
 			copy.name = source.name + "(Clone)";
 			copy.transform.position = position ?? source.transform.position;
-			copy.transform.rotation = rotation ?? source.transform.rotation;
+			// The engine normalises a rotation it is given, e.g. new Quaternion(0, 180, 0, 0).
+			Quaternion r = rotation ?? source.transform.rotation;
+			float m = Mathf.Sqrt(r.x * r.x + r.y * r.y + r.z * r.z + r.w * r.w);
+			copy.transform.rotation = m > 1e-6f ? new Quaternion(r.x / m, r.y / m, r.z / m, r.w / m) : Quaternion.identity;
 			if (!building && copying == 0)
 				Wake(map.Keys.OfType<GameObject>().Select(g => (GameObject)map[g]).ToList());
 			return map[original];

@@ -1,12 +1,23 @@
 // Stand-in for the OpenFeint plugin's controller (OpenFeintController), a sign-in service; the
-// component sits on the scene object named "OpenFeint". Init() makes it initialized and logged
-// in (once for the process, as the native service is); scores, achievements, the dashboard and
-// the lists are printed, one line a call. The two queries print nothing.
+// component sits on the scene object named "OpenFeint", which is kept across loads. Init() makes
+// it initialized and logged in (once for the process, as the native service is); scores,
+// achievements, the dashboard and the lists are printed, one line a call. The two queries print
+// nothing.
 using UnityEngine;
 
 public class OpenFeintController : MonoBehaviour
 {
     private static bool loggedIn;
+    private static OpenFeintController instance;
+
+    // The plugin's object lives for the whole process: the first one is kept across scene loads,
+    // and one that a later load of its scene brings is removed.
+    private void Awake()
+    {
+        if (instance) { Destroy(gameObject); return; }
+        instance = this;
+        DontDestroyOnLoad(gameObject);
+    }
 
     public static void Init()
     {

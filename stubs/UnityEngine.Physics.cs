@@ -25,12 +25,16 @@ namespace UnityEngine
 		public bool isKinematic, useGravity = true;
 		public RigidbodyConstraints constraints;
 		Vector3 force, torque;
+		// Put to sleep (a body at rest on its support, as the scene saved it): it stays still, gravity
+		// included, until a force or WakeUp wakes it, as in the engine.
+		bool asleep;
 
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
 			if (isKinematic) return;
+			asleep = false;
 			switch (mode)
 			{
 				case ForceMode.Force: force += f / mass; break;
@@ -46,17 +50,18 @@ namespace UnityEngine
 		public void AddTorque(Vector3 t, ForceMode mode)
 		{
 			if (isKinematic) return;
+			asleep = false;
 			if (mode == ForceMode.Force || mode == ForceMode.Acceleration) torque += mode == ForceMode.Force ? t / mass : t;
 			else angularVelocity += mode == ForceMode.Impulse ? t / mass : t;
 			Constrain();
 		}
-		public bool IsSleeping() { return isKinematic || (velocity.sqrMagnitude < 1e-4f && angularVelocity.sqrMagnitude < 1e-4f && force.sqrMagnitude < 1e-6f); }
-		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
+		public bool IsSleeping() { return isKinematic || asleep || (velocity.sqrMagnitude < 1e-4f && angularVelocity.sqrMagnitude < 1e-4f && force.sqrMagnitude < 1e-6f); }
+		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; asleep = true; }
+		public void WakeUp() { asleep = false; }
 
 		internal void Integrate(float dt)
 		{
-			if (isKinematic) { force = torque = Vector3.zero; return; }
+			if (isKinematic || asleep) { force = torque = Vector3.zero; return; }
 			velocity += (force + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
 			angularVelocity += torque * dt;
 			force = torque = Vector3.zero;

@@ -595,6 +595,7 @@ public class characterController : MonoBehaviour
 		rigidbody.AddForce(swipeDirX * baseDistanceAmount, swipeDirY * baseDistanceAmount, 0);
 		
 		curAction = action.flying;
+		curAnim = animate.fly;
 		rocketsOn = true;
 		soundController.PlaySound((int)soundController.soundsD["rocketFireLoop"], new Vector3(transform.position.x, transform.position.y, camPos.position.z));
 		startBlast.particleEmitter.emit = false;
@@ -915,6 +916,8 @@ public class characterController : MonoBehaviour
 			
 			if (!tmpSounds[(int)soundController.soundsD["weaselFall"]].audio.isPlaying)
 				soundController.PlaySound((int)soundController.soundsD["weaselFall"], rocketWeasel.transform.position);
+			
+			collidedWith = objectHit.killVolume;
 		}
 	}
 	

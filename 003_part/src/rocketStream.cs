@@ -14,7 +14,7 @@ public class rocketStream : MonoBehaviour
 		if (characterController.rocketsOn) {
 			Particle[] particles = particleEmitter.particles;
 			for (int i = 0; i < particles.Length; i++) {
-				particles [particles.Length - 1].rotation = transform.eulerAngles.z;
+				particles [i].rotation = transform.eulerAngles.z;
 			}
 			// The particles property hands back a copy, so edits count only once assigned back.
 			particleEmitter.particles = particles;
