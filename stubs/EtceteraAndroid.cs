@@ -6,35 +6,35 @@ using UnityEngine;
 
 public static class EtceteraAndroid
 {
-    private static bool progressDialogShown;
+	private static bool progressDialogShown;
 
-    public static void showProgressDialog(string title, string message)
-    {
-        progressDialogShown = true;
-        Debug.Log("[Etcetera] progress dialog: " + title + " / " + message);
-    }
+	public static void showProgressDialog(string title, string message)
+	{
+		progressDialogShown = true;
+		Debug.Log("[Etcetera] progress dialog: " + title + " / " + message);
+	}
 
-    public static void hideProgressDialog()
-    {
-        if (!progressDialogShown)
-            return;
-        progressDialogShown = false;
-        Debug.Log("[Etcetera] progress dialog hidden");
-    }
+	public static void hideProgressDialog()
+	{
+		if (!progressDialogShown)
+			return;
+		progressDialogShown = false;
+		Debug.Log("[Etcetera] progress dialog hidden");
+	}
 
-    public static void showWebView(string title, string url)
-    {
-        Debug.Log("[Etcetera] web view: " + title + " " + url);
-    }
+	public static void showWebView(string title, string url)
+	{
+		Debug.Log("[Etcetera] web view: " + title + " " + url);
+	}
 
-    public static void showEmailComposer(string toAddress, string subject, string text, bool isHTML)
-    {
-        Debug.Log("[Etcetera] email composer: to \"" + toAddress + "\", subject \"" + subject + "\"" + (isHTML ? " (html)" : ""));
-    }
+	public static void showEmailComposer(string toAddress, string subject, string text, bool isHTML)
+	{
+		Debug.Log("[Etcetera] email composer: to \"" + toAddress + "\", subject \"" + subject + "\"" + (isHTML ? " (html)" : ""));
+	}
 
-    public static void askForReview(int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, string reviewUrl)
-    {
-        Debug.Log("[Etcetera] review prompt: " + title + " / " + message + " " + reviewUrl
-            + " (after " + launchesUntilPrompt + " launches, " + hoursUntilFirstPrompt + " h, then every " + hoursBetweenPrompts + " h)");
-    }
+	public static void askForReview(int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, string reviewUrl)
+	{
+		Debug.Log("[Etcetera] review prompt: " + title + " / " + message + " " + reviewUrl
+			+ " (after " + launchesUntilPrompt + " launches, " + hoursUntilFirstPrompt + " h, then every " + hoursBetweenPrompts + " h)");
+	}
 }

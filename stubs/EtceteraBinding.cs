@@ -6,34 +6,34 @@ using UnityEngine;
 
 public static class EtceteraBinding
 {
-    private static bool activityViewShown;
+	private static bool activityViewShown;
 
-    public static bool isEmailAvailable()
-    {
-        return true;
-    }
+	public static bool isEmailAvailable()
+	{
+		return true;
+	}
 
-    public static string uniqueDeviceIdentifier()
-    {
-        return SystemInfo.deviceUniqueIdentifier;
-    }
+	public static string uniqueDeviceIdentifier()
+	{
+		return SystemInfo.deviceUniqueIdentifier;
+	}
 
-    public static void askForReview(string title, string message, string reviewUrl)
-    {
-        Debug.Log("[Etcetera] review prompt: " + title + " / " + message + " " + reviewUrl);
-    }
+	public static void askForReview(string title, string message, string reviewUrl)
+	{
+		Debug.Log("[Etcetera] review prompt: " + title + " / " + message + " " + reviewUrl);
+	}
 
-    public static void showActivityView()
-    {
-        activityViewShown = true;
-        Debug.Log("[Etcetera] activity view shown");
-    }
+	public static void showActivityView()
+	{
+		activityViewShown = true;
+		Debug.Log("[Etcetera] activity view shown");
+	}
 
-    public static void hideActivityView()
-    {
-        if (!activityViewShown)
-            return;
-        activityViewShown = false;
-        Debug.Log("[Etcetera] activity view hidden");
-    }
+	public static void hideActivityView()
+	{
+		if (!activityViewShown)
+			return;
+		activityViewShown = false;
+		Debug.Log("[Etcetera] activity view hidden");
+	}
 }

@@ -6,43 +6,43 @@ using UnityEngine;
 
 public static class GameCenterBinding
 {
-    public static bool isGameCenterAvailable()
-    {
-        return true;
-    }
+	public static bool isGameCenterAvailable()
+	{
+		return true;
+	}
 
-    public static bool isPlayerAuthenticated()
-    {
-        return true;
-    }
+	public static bool isPlayerAuthenticated()
+	{
+		return true;
+	}
 
-    public static void authenticateLocalPlayer()
-    {
-        Debug.Log("[GameCenter] player already signed in");
-    }
+	public static void authenticateLocalPlayer()
+	{
+		Debug.Log("[GameCenter] player already signed in");
+	}
 
-    public static void reportScore(long score, string leaderboardId)
-    {
-        Debug.Log("[GameCenter] score " + score + " to leaderboard " + leaderboardId);
-    }
+	public static void reportScore(long score, string leaderboardId)
+	{
+		Debug.Log("[GameCenter] score " + score + " to leaderboard " + leaderboardId);
+	}
 
-    public static void reportAchievement(string achievementId, float percentComplete)
-    {
-        Debug.Log("[GameCenter] achievement " + achievementId + " " + percentComplete + "%");
-    }
+	public static void reportAchievement(string achievementId, float percentComplete)
+	{
+		Debug.Log("[GameCenter] achievement " + achievementId + " " + percentComplete + "%");
+	}
 
-    public static void resetAchievements()
-    {
-        Debug.Log("[GameCenter] achievements reset");
-    }
+	public static void resetAchievements()
+	{
+		Debug.Log("[GameCenter] achievements reset");
+	}
 
-    public static void showLeaderboardWithTimeScope(GameCenterLeaderboardTimeScope timeScope)
-    {
-        Debug.Log("[GameCenter] shows leaderboards (" + timeScope + ")");
-    }
+	public static void showLeaderboardWithTimeScope(GameCenterLeaderboardTimeScope timeScope)
+	{
+		Debug.Log("[GameCenter] shows leaderboards (" + timeScope + ")");
+	}
 
-    public static void showAchievements()
-    {
-        Debug.Log("[GameCenter] shows achievements");
-    }
+	public static void showAchievements()
+	{
+		Debug.Log("[GameCenter] shows achievements");
+	}
 }

@@ -2,5 +2,5 @@
 // Only the scope the project uses.
 public enum GameCenterLeaderboardTimeScope
 {
-    Today
+	Today
 }

@@ -7,61 +7,61 @@ using UnityEngine;
 
 public class OpenFeintController : MonoBehaviour
 {
-    private static bool loggedIn;
-    private static OpenFeintController instance;
+	private static bool loggedIn;
+	private static OpenFeintController instance;
 
-    // The plugin's object lives for the whole process: the first one is kept across scene loads,
-    // and one that a later load of its scene brings is removed.
-    private void Awake()
-    {
-        if (instance) { Destroy(gameObject); return; }
-        instance = this;
-        DontDestroyOnLoad(gameObject);
-    }
+	// The plugin's object lives for the whole process: the first one is kept across scene loads,
+	// and one that a later load of its scene brings is removed.
+	private void Awake()
+	{
+		if (instance) { Destroy(gameObject); return; }
+		instance = this;
+		DontDestroyOnLoad(gameObject);
+	}
 
-    public static void Init()
-    {
-        loggedIn = true;
-        Debug.Log("[OpenFeint] initialized, user logged in");
-    }
+	public static void Init()
+	{
+		loggedIn = true;
+		Debug.Log("[OpenFeint] initialized, user logged in");
+	}
 
-    public static bool IsInitialized()
-    {
-        return loggedIn;
-    }
+	public static bool IsInitialized()
+	{
+		return loggedIn;
+	}
 
-    public bool IsUserLoggedIn()
-    {
-        return loggedIn;
-    }
+	public bool IsUserLoggedIn()
+	{
+		return loggedIn;
+	}
 
-    public static void ReportScore(int score, string leaderboardId)
-    {
-        Debug.Log("[OpenFeint] score " + score + " to leaderboard " + leaderboardId);
-    }
+	public static void ReportScore(int score, string leaderboardId)
+	{
+		Debug.Log("[OpenFeint] score " + score + " to leaderboard " + leaderboardId);
+	}
 
-    public void UnlockAchievement(int achievementId)
-    {
-        Debug.Log("[OpenFeint] achievement " + achievementId + " unlocked");
-    }
+	public void UnlockAchievement(int achievementId)
+	{
+		Debug.Log("[OpenFeint] achievement " + achievementId + " unlocked");
+	}
 
-    public void UpdateAchievement(int achievementId, float percentComplete, bool showNotification)
-    {
-        Debug.Log("[OpenFeint] achievement " + achievementId + " " + percentComplete + "%" + (showNotification ? " (notified)" : ""));
-    }
+	public void UpdateAchievement(int achievementId, float percentComplete, bool showNotification)
+	{
+		Debug.Log("[OpenFeint] achievement " + achievementId + " " + percentComplete + "%" + (showNotification ? " (notified)" : ""));
+	}
 
-    public void ViewDashboard()
-    {
-        Debug.Log("[OpenFeint] shows dashboard");
-    }
+	public void ViewDashboard()
+	{
+		Debug.Log("[OpenFeint] shows dashboard");
+	}
 
-    public void LaunchLeaderboards()
-    {
-        Debug.Log("[OpenFeint] shows leaderboards");
-    }
+	public void LaunchLeaderboards()
+	{
+		Debug.Log("[OpenFeint] shows leaderboards");
+	}
 
-    public void LaunchAchievements()
-    {
-        Debug.Log("[OpenFeint] shows achievements");
-    }
+	public void LaunchAchievements()
+	{
+		Debug.Log("[OpenFeint] shows achievements");
+	}
 }
