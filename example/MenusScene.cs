@@ -194,8 +194,11 @@ public static class MenuScene
 	{
 		GameObject box = Obj("messageBox", Vector3.zero, null);
 		messageController c = box.AddComponent<messageController>();
-		// "newRocket" unlocks rocket 1 when tapped away.
-		c.tutorialMessageSettings = new[] { Msg(messageOptions.type.tutorial, "s1lvl2", "newRocket", 1) };
+		// "newRocket" unlocks its rocket when tapped away; the level-15 note reports an achievement.
+		c.tutorialMessageSettings = new[] {
+			Msg(messageOptions.type.tutorial, "s1lvl2", "newRocket", 1),
+			Msg(messageOptions.type.tutorial, "s1lvl15", "newRocket", 2),
+		};
 		c.textMessageSettings = new[] { Msg(messageOptions.type.text, "s1lvl1", "Free your friend before the time runs out!", 0, 262, 20, 500, 60) };
 		// In the yearbook's order.
 		c.friendMessageSettings = new[] {
