@@ -9,7 +9,10 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>s1lvl1: a flick up and to the right passes three chickens and breaks the cage at
-	/// the top of its arc; a rope holding a weight, a pig and a spring stand by.</summary>
+	/// the top of its arc. Left of the start: a rope holding a weight over a button, a claw holding
+	/// an anvil over a see-saw and grass, a lighter beside the start; under the ground: a pig whose
+	/// burp reaches a rope on a swinging slider, and a pig, a sheep and a hedgehog mound with their
+	/// props.</summary>
 	public static void Level1()
 	{
 		LevelFlow(60);
@@ -20,15 +23,23 @@ public static partial class Scenes
 		Chicken(new Vector3(4, 3.3f, 0), cam);
 		Chicken(new Vector3(8, 5.8f, 0), cam);
 		Chicken(new Vector3(11.5f, 7, 0), cam);
-		RopeWithWeight(new Vector3(-10, 9, 0), new Vector3(-10, 3, 0));
-		PigPusher(new Vector3(-6, -2, 0));
-		Spring(new Vector3(7, -2.5f, 0));
+		RopeWithWeight(new Vector3(-7.3f, 9, 0), new Vector3(-7.3f, 2, 0), "weight", 1, null);
+		Button(new Vector3(-7.3f, -2.75f, 0));
+		ClawAnvilSeeSaw(-11);
+		Lighter(new Vector3(-2, -1.8f, 0));
+		FireCorner(new Vector3(-11, -9.5f, 0));
+		PigCorner(new Vector3(4, -9.5f, 0));
+		Sheep(new Vector3(8.5f, -8.5f, 0));
+		HedgehogMound(new Vector3(11.5f, -9.2f, 0));
 		SwipeHint(Vector3.zero);
 		HelperCameras(cam);
 	}
 
 	/// <summary>s1lvl2: the cage stands far to the right; a metal crate above, a platform and a
-	/// wall ahead, spikes behind, a kill volume under the ground; and the other parts' scripts.</summary>
+	/// wall ahead, spikes behind, a kill volume under the ground; and the other parts' scripts.
+	/// Under the ground to the right: a slider that moves a pad, a cannon, a squirrel, and along a
+	/// flick down and right a silo, a beehive, a spring and an ox; further off a swinging board, a
+	/// vulture, a flying chicken, a balloon and a pond.</summary>
 	public static void Level2()
 	{
 		LevelFlow(45);
@@ -44,6 +55,18 @@ public static partial class Scenes
 		Block("wall", "wall", new Vector3(20, 9, 0), new Vector3(1, 6, 1));
 		Block("spikes", "harmful", new Vector3(-8, 2, 0), new Vector3(2, 2, 1));
 		Block("killVolume", "killVolume", new Vector3(20, -30, 0), new Vector3(200, 10, 1));
+		SliderWithPad(new Vector3(10.5f, -6.5f, 0), new Vector3(20, -8, 0));
+		Cannon(new Vector3(12.3f, -9.3f, 0));
+		Squirrel(new Vector3(10, -9.3f, 0));
+		Silo(new Vector3(8.6f, -10.7f, 0), new Vector3(7, -14.5f, 0));
+		Beehive(new Vector3(10.5f, -14.1f, 0));
+		Spring(new Vector3(11.5f, -16.8f, 0));
+		Ox(new Vector3(13.5f, -20.1f, 0));
+		AutoSlider("swingBoard", new Vector3(20, -14, 0), 2);
+		Vulture(new Vector3(24, -12, 0));
+		FlyingChicken(new Vector3(27, -8, 0));
+		Balloon(new Vector3(17, -12, 0));
+		Pond(new Vector3(22, -20, 0));
 		SwipeHint(Vector3.zero);
 		HelperCameras(cam);
 		OtherParts();
@@ -198,9 +221,14 @@ public static partial class Scenes
 	static GameObject Flame(string name)
 	{
 		GameObject go = new GameObject(name);
-		go.AddComponent<ParticleEmitter>().emit = false;
+		ParticleEmitter pe = go.AddComponent<ParticleEmitter>();
+		pe.emit = false;
+		pe.minEmission = pe.maxEmission = 30;
 		go.AddComponent<ParticleAnimator>().colorAnimation = new[] { Color.white, new Color(1, 0.8f, 0.3f, 1), new Color(1, 0.5f, 0, 1), Color.red, Color.clear };
 		go.AddComponent<rocketStream>();
+		particleEffect02 sway = go.AddComponent<particleEffect02>();
+		sway.curveSpeed = 0.5f;
+		sway.rotateSpeed = 0.2f;
 		return Engine.Prefab(go);
 	}
 
@@ -373,52 +401,370 @@ public static partial class Scenes
 
 	// ---- props ----
 
-	/// <summary>A rope from a fixed anchor down to a weight that hangs on it.</summary>
-	static void RopeWithWeight(Vector3 anchor, Vector3 weightAt)
+	static GameObject Box(string name, Vector3 at, Vector3 size, Transform parent)
 	{
-		GameObject rope = Obj("rope", anchor, null);
+		GameObject go = Obj(name, at, parent);
+		go.AddComponent<BoxCollider>().size = size;
+		go.AddComponent<MeshRenderer>().material.mainTexture = Tex(name);
+		return go;
+	}
+
+	static GameObject Trigger(string name, Vector3 at, Vector3 size, Transform parent)
+	{
+		GameObject go = Obj(name, at, parent);
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = true;
+		return go;
+	}
+
+	static Rigidbody Body(GameObject go, float mass, bool kinematic)
+	{
+		Rigidbody rb = go.AddComponent<Rigidbody>();
+		rb.mass = mass;
+		rb.isKinematic = kinematic;
+		return rb;
+	}
+
+	/// <summary>A particle emitter in the scene, off until its script turns it on; its particles rise.</summary>
+	static GameObject Emitter(string name, Vector3 at, Transform parent, float rise)
+	{
+		GameObject go = Obj(name, at, parent);
+		ParticleEmitter pe = go.AddComponent<ParticleEmitter>();
+		pe.emit = false;
+		pe.worldVelocity = new Vector3(0, rise, 0);
+		return go;
+	}
+
+	static GameObject SoundOf(string name, Transform parent)
+	{
+		GameObject go = Obj(name, parent.position, parent);
+		go.AddComponent<AudioSource>();
+		return go;
+	}
+
+	/// <summary>A rope from a fixed anchor down to a weight that hangs on it; ropeMaker builds a
+	/// piece for every 1 / ropeJoints units.</summary>
+	static GameObject RopeWithWeight(Vector3 anchor, Vector3 weightAt, string weightName, float joints, Transform parent)
+	{
+		GameObject rope = Obj(parent == null ? "rope" : "ropeStarterNew", anchor, parent);
 		rope.AddComponent<Rigidbody>().isKinematic = true;
 		rope.AddComponent<LineRenderer>();
 		rope.AddComponent<objectActivityController>();
-		GameObject weight = Obj("weight", weightAt, null);
+		GameObject weight = Box(weightName, weightAt, new Vector3(0.8f, 0.8f, 0.8f), null);
 		ropeMaker rm = rope.AddComponent<ropeMaker>();
 		rm.endTarget = weight.transform;
 		rm.isRope = true;
+		rm.ropeJoints = joints;
 		rm.ropeTexture = new Material { mainTexture = Tex("rope") };
 		rm.burninator = Particles("ropeFire");
-		weight.AddComponent<BoxCollider>();
-		weight.AddComponent<Rigidbody>().isKinematic = true;
+		Body(weight, 1, true);
 		weight.AddComponent<HingeJoint>().connectedBody = rope.rigidbody;
+		weight.AddComponent<objectActivityController>();
 		weightController wc = weight.AddComponent<weightController>();
 		wc.heldByRope = true;
 		wc.weightIsHeld = true;
 		wc.weightHolder = rope;
+		return rope;
+	}
+
+	/// <summary>A button on the ground, pressed by the weasel or a weight; its press clip ends
+	/// with ActivateObject.</summary>
+	static void Button(Vector3 at)
+	{
+		GameObject b = Box("button", at, new Vector3(1.5f, 0.5f, 1), null);
+		b.AddComponent<Animation>();
+		b.AddComponent<buttonController>().buttonClick = SoundOf("buttonClick", b.transform);
+	}
+
+	/// <summary>A claw holding an anvil over a see-saw plank (set rocking at the start) and a patch
+	/// of grass; the claw opens once a button is hit, and its clip ends with clawOpened.</summary>
+	static void ClawAnvilSeeSaw(float x)
+	{
+		GameObject claw = Obj("claw", new Vector3(x, 9.5f, 0), null);
+		claw.AddComponent<MeshRenderer>().material.mainTexture = Tex("claw");
+		claw.AddComponent<Animation>();
+		claw.AddComponent<clawController>().clawOpen = SoundOf("clawOpen", claw.transform);
+		Transform grip = Obj("clawGrip", new Vector3(x, 8.5f, 0), claw.transform).transform;
+		GameObject anvil = Box("anvil", grip.position, Vector3.one, null);
+		Body(anvil, 5, false);
+		anvilController ac = anvil.AddComponent<anvilController>();
+		ac.heldByClaw = true;
+		ac.anvilIsHeld = true;
+		ac.anvilHolder = grip;
+
+		GameObject plank = Box("seeSawPlank", new Vector3(x, 3, 0), new Vector3(3, 0.4f, 3), null);
+		Rigidbody rb = Body(plank, 1, false);
+		rb.constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+		rb.angularDrag = 10;
+		plank.AddComponent<seeSawScript>().seeSawSound = SoundOf("seeSawCreak", plank.transform);
+		startingJoltController jolt = plank.AddComponent<startingJoltController>();
+		jolt.randRotMin = 100;
+		jolt.randRotMax = 150;
+		Box("grass", new Vector3(x, -2.5f, 0), new Vector3(3, 1, 3), null);
+	}
+
+	/// <summary>A lighter beside the start (a trigger, so the dart passes it): a rocket's flame
+	/// lights it, and it burns for three seconds.</summary>
+	static void Lighter(Vector3 at)
+	{
+		GameObject lighter = Trigger("lighter", at, Vector3.one, null);
+		Body(lighter, 1, true);
+		lighter.AddComponent<objectActivityController>();
+		burnableObjectController b = lighter.AddComponent<burnableObjectController>();
+		b.lighterBurn = Emitter("lighterFlame", at + new Vector3(0, 0.5f, 0), lighter.transform, 2);
+		b.timeBeforeSnuffOut = 3;
+	}
+
+	/// <summary>Under the ground: a pig whose burp rises, swaying, into a rope that hangs a heavy
+	/// weight from a swinging slider, and into a timber block.</summary>
+	static void FireCorner(Vector3 at)
+	{
+		GameObject pig = PigPusher("pigFire", at, 0.05f, 4);
+		GameObject burp = pig.GetComponentInChildren<pushDirectionController>().pushParticles;
+		ParticleEmitter pe = burp.particleEmitter;
+		pe.minEmission = pe.maxEmission = 30;
+		pe.minEnergy = pe.maxEnergy = 2;
+		particleEffect01 sway = burp.AddComponent<particleEffect01>();
+		sway.curveSpeed = 1;
+		sway.rotateSpeed = 0.2f;
+		sway.particleAmp = 1.2f;
+		sway.particleFreq = 0.5f;
+		Box("timber", at + new Vector3(0.5f, 2, 0), new Vector3(0.6f, 0.6f, 1), null).AddComponent<timber>().changeSpeed = 0.5f;
+		GameObject slider = AutoSlider("ropeSlider", at + new Vector3(0, 5, 0), 0.3f);
+		RopeWithWeight(slider.transform.position, at + new Vector3(0, 1.1f, 0), "weight50", 1.5f, slider.transform);
 	}
 
 	/// <summary>A pig (the tap target) whose burp pushes up through its stream.</summary>
-	static void PigPusher(Vector3 at)
+	static GameObject PigPusher(string name, Vector3 at, float pushSpeed, float streamHeight)
 	{
-		GameObject pig = Obj("pig", at, null);
-		pig.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
+		GameObject pig = Box(name, at, new Vector3(2, 1, 1), null);
 		pig.AddComponent<Animation>();
-		GameObject stream = Obj("pigPush", at + new Vector3(0, 3, 1), pig.transform);
-		BoxCollider box = stream.AddComponent<BoxCollider>();
-		box.size = new Vector3(2, 4, 1);
-		box.isTrigger = true;
+		GameObject stream = Trigger("pigPush", at + new Vector3(0, 0.5f + streamHeight / 2, 0), new Vector3(2, streamHeight, 1), pig.transform);
 		pushDirectionController push = stream.AddComponent<pushDirectionController>();
 		push.thisPusher = pushDirectionController.pushType.pig;
 		push.animSource = pig;
-		GameObject burp = Obj("burpParticles", at + new Vector3(0, 1, 0), pig.transform);
-		burp.AddComponent<ParticleEmitter>().emit = false;
-		push.pushParticles = burp;
-		push.pushSpeed = 20;
+		push.pushParticles = Emitter("burpParticles", at + new Vector3(0, 0.5f, 0), pig.transform, 3);
+		push.pushSpeed = pushSpeed;
 		push.totalPushTime = 3;
+		return pig;
 	}
 
+	/// <summary>Under the ground: a pig whose burp lifts a wagon wheel into an accelerator pad and
+	/// a fire cracker (hung on a hinge) up into the ground, where it bursts.</summary>
+	static void PigCorner(Vector3 at)
+	{
+		PigPusher("pig", at, 20, 2);
+		GameObject wheel = Box("wagonWheel", at + new Vector3(-0.5f, 1.5f, 0), new Vector3(0.8f, 0.8f, 0.8f), null);
+		Body(wheel, 1, true);
+		wheel.AddComponent<objectActivityController>();
+		wheel.AddComponent<wagonWheelController>();
+
+		GameObject cracker = Box("fireCracker", at + new Vector3(0.5f, 1.9f, 0), new Vector3(0.5f, 0.5f, 0.5f), null);
+		Body(cracker, 0.1f, false);
+		cracker.AddComponent<HingeJoint>();
+		breakScript bs = cracker.AddComponent<breakScript>();
+		bs.shrapnelTotal = 3;
+		GameObject shrapnel = new GameObject("shrapnel");
+		shrapnel.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+		shrapnel.AddComponent<Rigidbody>();
+		shrapnel.AddComponent<shrapnelBlast>();
+		bs.shrapnel = Engine.Prefab(shrapnel);
+
+		GameObject pad = Trigger("acceleratorPad", at + new Vector3(-0.7f, 3.5f, 0), new Vector3(1.4f, 1, 1), null);
+		pad.transform.eulerAngles = new Vector3(0, 0, 90);
+		pushDirectionController push = pad.AddComponent<pushDirectionController>();
+		push.thisPusher = pushDirectionController.pushType.accelerator;
+		push.pushSpeed = 300;
+	}
+
+	/// <summary>A sheep on a ledge that jumps on a tap; the board on its back bounces a rubber
+	/// wheel resting above it.</summary>
+	static void Sheep(Vector3 at)
+	{
+		Box("sheepLedge", at + new Vector3(0, -1, 0), new Vector3(3, 1, 1), null).tag = "ground";
+		GameObject sheep = Box("sheep", at, new Vector3(1.5f, 1, 1), null);
+		sheep.AddComponent<Animation>();
+		pushDirectionController push = sheep.AddComponent<pushDirectionController>();
+		push.thisPusher = pushDirectionController.pushType.sheep;
+		push.pushSpeed = 30;
+		Box("sheepBack", at + new Vector3(0, 0.6f, 0), new Vector3(1, 0.2f, 1), sheep.transform).AddComponent<bounceController>();
+		sheep.AddComponent<Rigidbody>().Sleep();
+
+		GameObject wheel = Box("wheelRubber", at + new Vector3(0, 1.3f, 0), new Vector3(0.6f, 0.6f, 0.6f), null);
+		wheel.AddComponent<objectActivityController>();
+		wheel.AddComponent<wagonWheelController>();
+		wheel.AddComponent<Rigidbody>().Sleep();
+	}
+
+	/// <summary>A hedgehog mound that launches its hedgehog every four seconds, up to a frog's
+	/// tongue tip.</summary>
+	static void HedgehogMound(Vector3 at)
+	{
+		GameObject hedgehog = Box("hedgehog", at, new Vector3(0.5f, 0.5f, 0.5f), null);
+		hedgehog.AddComponent<Rigidbody>().Sleep();
+		pushDirectionController mound = Trigger("hedgehogMound", at, new Vector3(1.5f, 1, 1), null).AddComponent<pushDirectionController>();
+		mound.thisPusher = pushDirectionController.pushType.hedgeHogMound;
+		mound.hedgeHog = hedgehog;
+		mound.pushSpeed = 400;
+		mound.pushDelay = 8;
+		GameObject tip = Trigger("frogTongueTip", at + new Vector3(0, 2.7f, 0), new Vector3(0.8f, 0.8f, 1), null);
+		Body(tip, 1, true);
+		tip.AddComponent<frogTongueTip>();
+	}
+
+	/// <summary>A bar the finger drags along x between 9.5 and 12.5 units; its hit box sits in
+	/// front. The bar moves an accelerator pad by as much, toward a wood plank hung on a
+	/// hinge.</summary>
+	static void SliderWithPad(Vector3 at, Vector3 padAt)
+	{
+		GameObject bar = Obj("sliderBar", at, null);
+		bar.AddComponent<MeshRenderer>().material.mainTexture = Tex("sliderBar");
+		sliderControls sc = bar.AddComponent<sliderControls>();
+		sc.moveOnX = true;
+		sc.minMove = at.x - 1;
+		sc.maxMove = at.x + 2;
+		sc.maxTimeAway = 1;
+		sc.slideBackSpeed = 4;
+		sc.sliderHitBox = Box("sliderHitBox", at, new Vector3(1.5f, 1, 1), null);
+		sc.dottedLine = Obj("dottedLine", at, null);
+		sc.dottedLine.AddComponent<MeshRenderer>().material.mainTexture = Tex("dottedLine");
+
+		GameObject pad = Trigger("accelerator", padAt, Vector3.one, null);
+		pad.AddComponent<acceleratorController>().acceleratorSpeed = 100;
+		targetTransformController t = bar.AddComponent<targetTransformController>();
+		t.thisTransform = t.targetTransform = targetTransformController.transformType.position;
+		t.thisTransformAxis = t.targetTransformAxis = targetTransformController.axis.x;
+		t.targetTransformObj = pad;
+		t.targetTransformMin = padAt.x - 1;
+		t.targetTransformMax = padAt.x + 2;
+		t.magnitudeDivider = 1;
+		t.axisDirection = 1;
+
+		GameObject plank = Box("woodPlank", padAt + new Vector3(2, 0, 0), new Vector3(1, 2, 1), null);
+		Body(plank, 1, false);
+		plank.AddComponent<HingeJoint>().breakForce = 20;
+		plank.AddComponent<woodPlankController>();
+	}
+
+	/// <summary>A cannon: a tap fires a ball from the top of its barrel, which swings between
+	/// upright and 30 degrees; a gopher stands in the way and leaves when hit.</summary>
+	static void Cannon(Vector3 at)
+	{
+		GameObject cannon = Box("cannon", at, Vector3.one, null);
+		GameObject barrel = Obj("cannonPivot", at, cannon.transform);
+		pivotController pivot = barrel.AddComponent<pivotController>();
+		pivot.doesThisRotate = true;
+		pivot.pivotSpeed = 60;
+		pivot.minAngle = 0;
+		pivot.maxAngle = 30;
+		pivot.timeBetweenRotations = 1;
+		plungerController p = cannon.AddComponent<plungerController>();
+		p.cannonPivot = barrel;
+		p.launchSpot = Obj("launchSpot", at + new Vector3(0, 1, 0), barrel.transform).transform;
+		p.launchSpeed = 8;
+		GameObject ball = new GameObject("ball01");
+		ball.AddComponent<SphereCollider>().radius = 0.25f;
+		ball.AddComponent<Rigidbody>();
+		ball.AddComponent<projectileController>().lifeTime = 2;
+		p.ball = Engine.Prefab(ball);
+
+		GameObject gopher = Box("gopher", at + new Vector3(0, 1.8f, 0), new Vector3(0.8f, 0.8f, 1), null);
+		gopher.AddComponent<sceneExitController>().exitPuff = Particles("exitPuff");
+	}
+
+	/// <summary>A squirrel in its house: a tap swings its hammer (the clip calls HammerSwingSound
+	/// and ReturnToIdle).</summary>
+	static void Squirrel(Vector3 at)
+	{
+		GameObject sq = Box("squirrel", at, new Vector3(1.2f, 1.2f, 1), null);
+		sq.AddComponent<Animation>();
+		sq.AddComponent<squirrelController>();
+	}
+
+	/// <summary>A silo whose lever the weasel pulls by flying through it; corn pours from the
+	/// spout and, three seconds on, the pile below grows.</summary>
+	static void Silo(Vector3 lever, Vector3 pile)
+	{
+		GameObject silo = Trigger("silo", lever, new Vector3(1.5f, 1.5f, 1), null);
+		silo.AddComponent<objectActivityController>();
+		siloController sc = silo.AddComponent<siloController>();
+		GameObject corn = Particles("siloCorn");
+		corn.particleEmitter.worldVelocity = new Vector3(0, -2, 0);
+		sc.siloParticle = corn;
+		sc.particleLocator = Obj("siloSpout", pile + new Vector3(0, 2, 0), silo.transform).transform;
+		sc.leverAnim = Obj("siloLever", lever, silo.transform);
+		sc.leverAnim.AddComponent<Animation>();
+		GameObject p = Obj("cornPile", pile, null);
+		p.transform.localScale = new Vector3(2, 1, 1);
+		p.AddComponent<MeshRenderer>().material.mainTexture = Tex("cornPile");
+		p.AddComponent<cornPileController>();
+	}
+
+	static void Beehive(Vector3 at)
+	{
+		GameObject hive = Box("beehive", at, new Vector3(1.2f, 1.2f, 1), null);
+		GameObject swarm = Obj("beeSwarm", at, hive.transform);
+		swarm.AddComponent<Animation>();
+		hive.AddComponent<beehiveController>().beeHiveAnim = swarm;
+	}
+
+	/// <summary>A spring with its top resting on it: the weasel squashes the spring, and the top,
+	/// pushed past its limit, springs up.</summary>
 	static void Spring(Vector3 at)
 	{
-		GameObject s = Obj("spring", at, null);
-		s.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1, 1);
-		s.AddComponent<springScript>();
+		Box("spring", at, new Vector3(1.5f, 1, 1), null).AddComponent<springScript>();
+		GameObject top = Box("springTop", at + new Vector3(0, 0.75f, 0), new Vector3(1.2f, 0.5f, 1), null);
+		top.AddComponent<springTop>().stretchLimit = 0.01f;
+		top.AddComponent<Rigidbody>().Sleep();
+	}
+
+	static void Ox(Vector3 at) { Box("ox", at, new Vector3(1.2f, 1.2f, 1), null).AddComponent<oxController>(); }
+
+	/// <summary>A board that swings along x on its own.</summary>
+	static GameObject AutoSlider(string name, Vector3 at, float amp)
+	{
+		GameObject go = Obj(name, at, null);
+		go.AddComponent<MeshRenderer>().material.mainTexture = Tex(name);
+		sliderAutoControls s = go.AddComponent<sliderAutoControls>();
+		s.slideOnX = true;
+		s.slideAmp = amp;
+		s.slideFreq = 0.5f;
+		s.slideSpeed = 1;
+		return go;
+	}
+
+	/// <summary>A vulture flying round a circle of 20 points, laughing at the first.</summary>
+	static void Vulture(Vector3 at)
+	{
+		GameObject v = Obj("vulture", at, null);
+		v.AddComponent<Animation>();
+		pathMoverController pm = v.AddComponent<pathMoverController>();
+		pm.pathRadius = 2;
+		pm.lineLength = 20;
+		pm.moveSpeed = 5;
+		pm.movingPiece = Box("vultureCollision", at, new Vector3(1, 0.6f, 1), v.transform);
+	}
+
+	static void FlyingChicken(Vector3 at)
+	{
+		GameObject c = Obj("chickenFlying", at, null);
+		c.AddComponent<Animation>();
+		npcController npc = c.AddComponent<npcController>();
+		npc.moveSpeed = 1;
+		npc.amp = 0.5f;
+		npc.freq = 0.5f;
+	}
+
+	static void Balloon(Vector3 at) { Box("balloon", at, new Vector3(1, 1.4f, 1), null).AddComponent<balloonController>(); }
+
+	/// <summary>A pond that lifts what is in it (a trigger with a still body), with a log
+	/// under the surface.</summary>
+	static void Pond(Vector3 at)
+	{
+		GameObject water = Trigger("water", at, new Vector3(4, 2, 1), null);
+		Body(water, 1, true);
+		water.AddComponent<waterController>().waterBouyancy = 2;
+		Box("log", at + new Vector3(0, -0.6f, 0), new Vector3(1, 0.4f, 1), null);
 	}
 }

@@ -272,7 +272,8 @@ namespace UnityEngine
 		public Vector3 position
 		{
 			get { return parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition); }
-			set { localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
+			// A script moving a sleeping body's transform wakes it.
+			set { localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); if (owner != null && owner.rigidbody != null) owner.rigidbody.WakeUp(); }
 		}
 		public Quaternion rotation
 		{

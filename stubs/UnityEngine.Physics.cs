@@ -62,6 +62,17 @@ namespace UnityEngine
 		internal void Integrate(float dt)
 		{
 			if (isKinematic || asleep) { force = torque = Vector3.zero; return; }
+			// No joint simulation: a body on a joint to the world or to a live, active body hangs
+			// where it is; the joint breaks (OnJointBreak, then it is gone) when the force holding
+			// the body passes its breakForce.
+			foreach (Joint j in gameObject.GetComponents<Joint>())
+			{
+				if (!ReferenceEquals(j.connectedBody, null) && !(j.connectedBody && j.connectedBody.gameObject.active)) continue;
+				float load = ((force + (useGravity ? Physics.gravity : Vector3.zero)) * mass).magnitude;
+				if (load <= j.breakForce) { velocity = angularVelocity = force = torque = Vector3.zero; return; }
+				gameObject.SendMessage("OnJointBreak", load, SendMessageOptions.DontRequireReceiver);
+				Engine.DestroyNow(j);
+			}
 			velocity += (force + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
 			angularVelocity += torque * dt;
 			force = torque = Vector3.zero;
@@ -184,9 +195,19 @@ namespace UnityEngine
 		internal static void Simulate(float dt)
 		{
 			foreach (Rigidbody rb in Live<Rigidbody>().ToArray()) if (!rb.destroyed) rb.Integrate(dt);
-			foreach (ParticleEmitter pe in Live<ParticleEmitter>().ToArray()) pe.Simulate(dt);
+			ParticleEmitter[] emitters = Live<ParticleEmitter>().ToArray();
+			foreach (ParticleEmitter pe in emitters) pe.Simulate(dt);
 
 			Collider[] colliders = Live<Collider>().Where(c => c.enabled).ToArray();
+			// An object whose collider holds a live particle gets OnParticleCollision(the emitter's
+			// object), and the emitter's object gets it with that object.
+			foreach (ParticleEmitter pe in emitters)
+				foreach (Collider c in colliders)
+					if (pe && c && c.gameObject.active && c.gameObject != pe.gameObject && pe.particles.Any(p => Holds(c, p.position)))
+					{
+						c.gameObject.SendMessage("OnParticleCollision", pe.gameObject, SendMessageOptions.DontRequireReceiver);
+						pe.gameObject.SendMessage("OnParticleCollision", c.gameObject, SendMessageOptions.DontRequireReceiver);
+					}
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < colliders.Length; i++)
 				for (int j = i + 1; j < colliders.Length; j++)
@@ -211,6 +232,9 @@ namespace UnityEngine
 				Send(b, "OnTrigger" + phase, a);
 				return;
 			}
+			// A sleeping body wakes when a moving body touches it.
+			Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+			if (phase == "Enter" && ra != null && rb != null) { if (!ra.IsSleeping()) rb.WakeUp(); if (!rb.IsSleeping()) ra.WakeUp(); }
 			Vector3 va = a.attachedRigidbody != null ? a.attachedRigidbody.velocity : Vector3.zero;
 			Vector3 vb = b.attachedRigidbody != null ? b.attachedRigidbody.velocity : Vector3.zero;
 			Vector3 point = (a.bounds.center + b.bounds.center) / 2;
@@ -225,6 +249,14 @@ namespace UnityEngine
 			to.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 			Rigidbody rb = to.attachedRigidbody;
 			if (rb != null && rb.gameObject != to.gameObject) rb.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+		}
+
+		static bool Holds(Collider c, Vector3 p)
+		{
+			SphereCollider s = c as SphereCollider;
+			if (s != null) return Vector3.Distance(s.bounds.center, p) <= s.worldRadius;
+			Bounds b = c.bounds;
+			return p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y && p.z >= b.min.z && p.z <= b.max.z;
 		}
 
 		static bool Overlap(Collider a, Collider b)

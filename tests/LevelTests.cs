@@ -2,17 +2,14 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 using Act = characterController.action;
 using Hit = characterController.objectHit;
 using State = gameStates.player;
 
 public class LevelTests
 {
-	static void Type(params string[] lines) { foreach (string l in lines) Host.Command(l); }
-	static bool Shows(string text) { return GUI.drawn.Any(d => d.text == text); }
-	static AudioSource Sound(string name) { return soundController.sounds[(int)soundController.soundsD[name]].audio; }
 	static Transform Weasel { get { return characterController.rocketWeasel.transform; } }
-	static savedGameData Saved() { return new saveLoad().LoadFromFile("savegame.frz"); }
 	static Touch Finger(int id, float x, float y, TouchPhase phase) { return new Touch { fingerId = id, position = new Vector2(x, y), phase = phase }; }
 
 	/// <summary>A first run: OpenFeint Yes, stage select, level select, level 1.</summary>
@@ -41,21 +38,6 @@ public class LevelTests
 		Play.Restart();
 		Type("tap 512 603", "tap 256 434", level == 1 ? "tap 64 550" : "tap 192 550", "wait 6");
 		Play.Printed();
-	}
-
-	/// <summary>Runs frames until the scene is loaded, naming each scene passed on the way.</summary>
-	static List<string> FramesUntil(string scene)
-	{
-		List<string> seen = new List<string>();
-		string from = Application.loadedLevelName;
-		bool left = from != scene;
-		for (int i = 0; i < 150 && !(left && Application.loadedLevelName == scene); i++)
-		{
-			Engine.Frame();
-			left |= Application.loadedLevelName != from;
-			if (!seen.Contains(Application.loadedLevelName)) seen.Add(Application.loadedLevelName);
-		}
-		return seen;
 	}
 
 	static void FramesWhile(System.Func<bool> condition, int most = 300) { for (int i = 0; i < most && condition(); i++) Engine.Frame(); }

@@ -2,13 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class MenuTests
 {
-	static void Type(params string[] lines) { foreach (string l in lines) Host.Command(l); }
-	static bool Shows(string text) { return GUI.drawn.Any(d => d.text == text); }
 	static void Tap(string text) { Play.TapButton(d => d.text == text); }
-	static AudioSource Sound(string name) { return soundController.sounds[(int)soundController.soundsD[name]].audio; }
 
 	/// <summary>A first run, the OpenFeint prompt answered Yes: the main menu.</summary>
 	static void MainMenu() { Play.FirstRun(); Tap("Yes"); Play.Printed(); }
@@ -23,18 +21,6 @@ public class MenuTests
 		new saveLoad().SaveToFile(data, "savegame.frz");
 		Play.Restart();
 		Play.Printed();
-	}
-
-	/// <summary>Runs frames until the scene is loaded, naming each scene passed on the way.</summary>
-	static List<string> FramesUntil(string scene)
-	{
-		List<string> seen = new List<string>();
-		for (int i = 0; i < 120 && Application.loadedLevelName != scene; i++)
-		{
-			Engine.Frame();
-			if (!seen.Contains(Application.loadedLevelName)) seen.Add(Application.loadedLevelName);
-		}
-		return seen;
 	}
 
 	[Fact]

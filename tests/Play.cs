@@ -76,4 +76,25 @@ public static class Play
 		GUI.Drawn d = GUI.drawn.First(x => x.kind == "Button" && which(x));
 		Host.Tap(d.rect.x + d.rect.width / 2, UnityEngine.Screen.height - (d.rect.y + d.rect.height / 2));
 	}
+
+	/// <summary>Typed commands, one a line, as the start takes them.</summary>
+	public static void Type(params string[] lines) { foreach (string l in lines) Host.Command(l); }
+	public static bool Shows(string text) { return GUI.drawn.Any(d => d.text == text); }
+	public static AudioSource Sound(string name) { return soundController.sounds[(int)soundController.soundsD[name]].audio; }
+	public static savedGameData Saved() { return new saveLoad().LoadFromFile("savegame.frz"); }
+
+	/// <summary>Runs frames until the scene is loaded (again, if it is the one loaded now), naming each scene passed on the way.</summary>
+	public static List<string> FramesUntil(string scene)
+	{
+		List<string> seen = new List<string>();
+		string from = Application.loadedLevelName;
+		bool left = from != scene;
+		for (int i = 0; i < 150 && !(left && Application.loadedLevelName == scene); i++)
+		{
+			Engine.Frame();
+			left |= Application.loadedLevelName != from;
+			if (!seen.Contains(Application.loadedLevelName)) seen.Add(Application.loadedLevelName);
+		}
+		return seen;
+	}
 }

@@ -100,10 +100,10 @@ public class targetTransformController : MonoBehaviour {
 
 	/// <summary>
 	/// Vector3 arguments convert implicitly with w set to 0. Worked: end 5, start 2, divider 2
-	/// gives (-5 - 2) / 2 = -3.5, then times axisDirection. A divider of 0 yields infinity or NaN.
+	/// gives (2 - 5) / 2 = -1.5, then times axisDirection. A divider of 0 yields infinity or NaN.
 	/// </summary>
 	public void TakeDeltaOfThisTransformation (Vector4 start, Vector4 end) {
-		curMag = (-end[(int)thisTransformAxis] - start[(int)thisTransformAxis])/magnitudeDivider;
+		curMag = (start[(int)thisTransformAxis] - end[(int)thisTransformAxis])/magnitudeDivider;
 		curMag *= axisDirection;		
 		SetThisDeltaToTargetTransform(curMag);
 	}
