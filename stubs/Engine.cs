@@ -29,7 +29,6 @@ namespace UnityEngine
 		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 		public static int sceneCount { get { return scenes.Count; } }
 		internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
-		internal static string SceneName(int index) { return index >= 0 && index < scenes.Count ? scenes[index].Key : ""; }
 
 		/// <summary>Forgets every object, scene, timer and input, for a fresh start (tests).</summary>
 		public static void Reset()
@@ -428,7 +427,6 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name);
 			copy.awoken = true;
 			copy.tag = source.tag;
-			copy.layer = source.layer;
 			copy.active = source.active;
 			map[source] = copy;
 			map[source.transform] = copy.transform;

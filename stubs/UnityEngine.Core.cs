@@ -20,7 +20,6 @@ namespace UnityEngine
 		public Object() { id = nextId++; all.Add(this); }
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -36,7 +35,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { Destroy(o, 0); }
 		public static void Destroy(Object o, float delay) { if (!IsNull(o)) Engine.ScheduleDestroy(o, delay); }
-		public static void DestroyImmediate(Object o) { if (!IsNull(o)) Engine.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o is Component ? ((Component)o).gameObject : o as GameObject;
@@ -83,7 +81,6 @@ namespace UnityEngine
 		internal bool isPrefab, keepOnLoad, awoken;
 		bool activeSelf = true;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -179,7 +176,6 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
-		public void BroadcastMessage(string method) { SendMessage(method, null, SendMessageOptions.DontRequireReceiver); foreach (Transform child in transform.children.ToArray()) child.gameObject.BroadcastMessage(method); }
 
 		public static GameObject Find(string path)
 		{
@@ -194,8 +190,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.SceneObjects().Where(g => g.active && g.tag == tag).ToArray(); }
 	}
 
@@ -229,7 +223,6 @@ namespace UnityEngine
 		public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
 		public void SendMessage(string method, object value, SendMessageOptions options) { owner.SendMessage(method, value, options); }
 		public void SendMessage(string method, SendMessageOptions options) { owner.SendMessage(method, options); }
-		public void BroadcastMessage(string method) { owner.BroadcastMessage(method); }
 	}
 
 	public enum Space { World, Self }
@@ -265,8 +258,6 @@ namespace UnityEngine
 			if (value != null) value.children.Add(this);
 		}
 		public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Vector3 position
@@ -294,7 +285,6 @@ namespace UnityEngine
 			return new Vector3(Div(d.x, s.x), Div(d.y, s.y), Div(d.z, s.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
@@ -315,14 +305,6 @@ namespace UnityEngine
 			Quaternion q = Quaternion.AngleAxis(angle, space == Space.Self ? TransformDirection(axis) : axis);
 			rotation = q * rotation;
 		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) { LookAt(target.position); }
-		public void LookAt(Vector3 target) { rotation = Quaternion.LookRotation(target - position, Vector3.up); }
 
 		public Transform Find(string path)
 		{
@@ -335,7 +317,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
-		public bool IsChildOf(Transform other) { for (Transform t = this; t != null; t = t.parentTransform) if (t == other) return true; return false; }
 	}
 
 	public class Behaviour : Component
@@ -373,7 +354,6 @@ namespace UnityEngine
 		internal readonly List<KeyValuePair<string, float>> invokes = new List<KeyValuePair<string, float>>();
 		internal bool awoken, started;
 		internal int guiDepth;
-		public bool useGUILayout = true;
 
 		public static void print(object message) { Debug.Log(message); }
 
@@ -391,11 +371,6 @@ namespace UnityEngine
 			object result = Engine.Call(this, method, value);
 			return result is IEnumerator ? StartCoroutine((IEnumerator)result) : null;
 		}
-		public void StopCoroutine(string method) { coroutines.Clear(); }
-		public void StopAllCoroutines() { coroutines.Clear(); }
 		public void Invoke(string method, float time) { invokes.Add(new KeyValuePair<string, float>(method, Time.time + time)); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string method) { invokes.RemoveAll(i => i.Key == method); }
-		public bool IsInvoking(string method) { return invokes.Any(i => i.Key == method); }
 	}
 }

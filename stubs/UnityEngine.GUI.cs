@@ -8,11 +8,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class GUIStyleState { public Texture2D background; public Color textColor = Color.white; }
+	public class GUIStyleState { public Texture2D background; }
 
 	public class GUIStyle
 	{
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState();
 		public Font font;
 		public int fontSize;
 		public float CalcHeight(GUIContent content, float width)

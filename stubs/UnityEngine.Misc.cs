@@ -54,7 +54,6 @@ namespace UnityEngine
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 		public static int touchCount { get { return current.Length; } }
 		public static Touch GetTouch(int index) { return current[index]; }
-		public static bool GetMouseButton(int button) { return buttons[button]; }
 		public static bool GetMouseButtonDown(int button) { return down[button]; }
 		public static bool GetMouseButtonUp(int button) { return up[button]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
@@ -126,7 +125,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
@@ -170,7 +168,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void Save() { File.WriteAllLines(FilePath, Values.Select(p => p.Key + "\t" + p.Value)); }
 	}
 
@@ -213,7 +210,7 @@ namespace UnityEngine
 	public class Font : Object { }
 	public class Mesh : Object { }
 	public class Shader : Object { }
-	public class AudioClip : Object { public float length = 1; }
+	public class AudioClip : Object { }
 
 	public class Material : Object
 	{
@@ -225,7 +222,6 @@ namespace UnityEngine
 		public void SetColor(string property, Color value) { if (property == "_Color") color = value; properties[property] = value; }
 		public void SetTexture(string property, Texture value) { if (property == "_MainTex") mainTexture = value; properties[property] = value; }
 		public void SetTextureScale(string property, Vector2 scale) { properties[property + "_Scale"] = scale; }
-		public Color GetColor(string property) { object v; return properties.TryGetValue(property, out v) ? (Color)v : color; }
 	}
 
 	// ---- components: plain data with the members called ----
@@ -235,8 +231,7 @@ namespace UnityEngine
 		public float orthographicSize = 5;
 		public bool orthographic = true;
 		public float depth;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-		public RenderTexture targetTexture;
+		public float nearClipPlane = 0.3f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public static Camera main
 		{
@@ -275,32 +270,25 @@ namespace UnityEngine
 		public void Pause() { playing = false; }
 	}
 
-	public class AnimationClip : Object { public float length = 1; }
-
 	public class Animation : Behaviour
 	{
-		public AnimationClip clip;
-		public AnimationClip[] clips = new AnimationClip[0];
 		string playing;
 		float until;
 		public bool isPlaying { get { return playing != null && Time.time < until; } }
 		public bool IsPlaying(string name) { return isPlaying && playing == name; }
-		public bool Play() { return Play(clip != null ? clip.name : "default"); }
+		// Each clip plays for 1 s.
 		public bool Play(string name)
 		{
-			AnimationClip c = clips.FirstOrDefault(x => x != null && x.name == name);
 			playing = name;
-			until = Time.time + (c != null ? c.length : 1);
+			until = Time.time + 1;
 			return true;
 		}
-		public void Stop() { playing = null; }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 
@@ -311,20 +299,18 @@ namespace UnityEngine
 		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetWidth(float start, float end) { }
 	}
 
 	public class GUITexture : Behaviour
 	{
 		public Texture texture;
 		public Color color = Color.gray;
-		public Rect pixelInset;
 	}
 
 	public struct Particle
 	{
 		public Vector3 position, velocity;
-		public float rotation, size, energy, startEnergy;
+		public float rotation, size, energy;
 		public Color color;
 	}
 
@@ -337,16 +323,14 @@ namespace UnityEngine
 		float emitDebt;
 		public Particle[] particles { get { return live.ToArray(); } set { live = value.ToList(); } }
 		public int particleCount { get { return live.Count; } }
-		public void Emit() { Emit(1); }
 		public void Emit(int count)
 		{
 			for (int i = 0; i < count; i++)
 			{
 				float energy = Random.Range(minEnergy, maxEnergy);
-				live.Add(new Particle { position = transform.position, velocity = worldVelocity + transform.TransformDirection(localVelocity), size = Random.Range(minSize, maxSize), energy = energy, startEnergy = energy, color = Color.white });
+				live.Add(new Particle { position = transform.position, velocity = worldVelocity + transform.TransformDirection(localVelocity), size = Random.Range(minSize, maxSize), energy = energy, color = Color.white });
 			}
 		}
-		public void ClearParticles() { live.Clear(); }
 		// Ages and moves the particles, and emits while emit is on; the loop calls it every frame.
 		internal void Simulate(float dt)
 		{
@@ -367,7 +351,6 @@ namespace UnityEngine
 	public class ParticleAnimator : Component
 	{
 		public Color[] colorAnimation = new Color[5];
-		public bool autodestruct;
 	}
 	public class ParticleSystem : Component
 	{

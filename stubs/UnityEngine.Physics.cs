@@ -150,7 +150,6 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	public struct RaycastHit
@@ -162,19 +161,19 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
-	public struct SoftJointLimit { public float limit, spring, damper, bounciness; }
+	public struct SoftJointLimit { public float limit; }
 
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody;
 		public Vector3 anchor, axis = Vector3.right;
-		public float breakForce = Mathf.Infinity, breakTorque = Mathf.Infinity;
+		public float breakForce = Mathf.Infinity;
 	}
 	public class HingeJoint : Joint { }
 	public class CharacterJoint : Joint
 	{
 		public Vector3 swingAxis = Vector3.up;
-		public SoftJointLimit lowTwistLimit, highTwistLimit, swing1Limit, swing2Limit;
+		public SoftJointLimit lowTwistLimit, highTwistLimit, swing1Limit;
 	}
 
 	public static class Physics
