@@ -27,7 +27,6 @@ namespace UnityEngine
 		public static bool quitRequested;
 
 		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
-		public static int sceneCount { get { return scenes.Count; } }
 		internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
 
 		/// <summary>Forgets every object, scene, timer and input, for a fresh start (tests).</summary>
@@ -90,7 +89,6 @@ namespace UnityEngine
 			Time.deltaTime = dt;
 			StartPending();
 			Send("Update");
-			RunInvokes();
 			RunCoroutines();
 			Send("LateUpdate");
 			DrawGUI();
@@ -130,17 +128,6 @@ namespace UnityEngine
 		internal static void SendAll(string message, object arg)
 		{
 			foreach (MonoBehaviour mb in Live().ToArray()) if (!mb.destroyed) Call(mb, message, arg, true);
-		}
-
-		static void RunInvokes()
-		{
-			foreach (MonoBehaviour mb in Live().ToArray())
-				foreach (KeyValuePair<string, float> i in mb.invokes.ToArray())
-					if (i.Value <= Time.time + 1e-5f && !mb.destroyed)
-					{
-						mb.invokes.Remove(i);
-						Call(mb, i.Key, null, true);
-					}
 		}
 
 		static void RunCoroutines()

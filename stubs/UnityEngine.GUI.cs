@@ -34,7 +34,6 @@ namespace UnityEngine
 	public class GUIContent
 	{
 		public string text;
-		public Texture image;
 		public GUIContent(string text) { this.text = text; }
 	}
 

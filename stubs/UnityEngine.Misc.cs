@@ -18,7 +18,7 @@ namespace UnityEngine
 		internal static void Reset() { time = 0; deltaTime = 0; timeScale = 1; frameCount = 0; }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -29,7 +29,7 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode { None, Escape, Menu, Home, Return, Space }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
@@ -72,7 +72,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { LandscapeLeft, AutoRotation }
 
 	public static class Screen
 	{
@@ -80,12 +80,11 @@ namespace UnityEngine
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, Android }
 
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1 : 0; } }
 	}
 
 	public static class Application
@@ -94,7 +93,6 @@ namespace UnityEngine
 		public static bool isLoadingLevel { get; internal set; }
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
-		public static int levelCount { get { return Engine.sceneCount; } }
 
 		public static string persistentDataPath
 		{
@@ -179,7 +177,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum iPhoneMovieControlMode { Full, Minimal, CancelOnTouch, Hidden, CancelOnInput }
+	public enum iPhoneMovieControlMode { CancelOnTouch, CancelOnInput }
 
 	public static class iPhoneUtils
 	{
@@ -195,13 +193,13 @@ namespace UnityEngine
 	{
 		public int width = 64, height = 64;
 	}
-	public enum TextureFormat { ARGB32, RGB24, Alpha8, ARGB4444 }
+	public enum TextureFormat { ARGB32, RGB24, ARGB4444 }
 	public class Texture2D : Texture
 	{
 		public TextureFormat format = TextureFormat.ARGB32;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
-	public enum RenderTextureFormat { ARGB32, Depth, ARGB4444 }
+	public enum RenderTextureFormat { ARGB32, ARGB4444 }
 	public class RenderTexture : Texture
 	{
 		public RenderTextureFormat format = RenderTextureFormat.ARGB32;
@@ -209,7 +207,6 @@ namespace UnityEngine
 	public class Cubemap : Texture { public TextureFormat format = TextureFormat.ARGB32; }
 	public class Font : Object { }
 	public class Mesh : Object { }
-	public class Shader : Object { }
 	public class AudioClip : Object { }
 
 	public class Material : Object
@@ -261,7 +258,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool mute, loop;
+		public bool mute;
 		public float pitch = 1, volume = 1;
 		bool playing;
 		public bool isPlaying { get { return playing; } }
@@ -303,7 +300,6 @@ namespace UnityEngine
 
 	public class GUITexture : Behaviour
 	{
-		public Texture texture;
 		public Color color = Color.gray;
 	}
 
@@ -352,10 +348,5 @@ namespace UnityEngine
 	{
 		public Color[] colorAnimation = new Color[5];
 	}
-	public class ParticleSystem : Component
-	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-	}
+	public class ParticleSystem : Component { }
 }
