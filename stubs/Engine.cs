@@ -105,7 +105,7 @@ namespace UnityEngine
 			foreach (GameObject go in SceneObjects())
 				if (go.active)
 					foreach (Component c in go.components.ToArray())
-						if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).awoken && ((MonoBehaviour)c).enabled && go.active && !go.destroyed)
+						if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).awoken && ((MonoBehaviour)c).enabled)
 							yield return (MonoBehaviour)c;
 		}
 
@@ -115,19 +115,19 @@ namespace UnityEngine
 				if (!mb.started && !mb.destroyed && mb.enabled && mb.gameObject.active)
 				{
 					mb.started = true;
-					Call(mb, "Start", null, true);
+					Call(mb, "Start", null);
 				}
 		}
 
 		static void Send(string message)
 		{
 			foreach (MonoBehaviour mb in Live().ToArray())
-				if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.active) Call(mb, message, null, true);
+				if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.active) Call(mb, message, null);
 		}
 
 		internal static void SendAll(string message, object arg)
 		{
-			foreach (MonoBehaviour mb in Live().ToArray()) if (!mb.destroyed) Call(mb, message, arg, true);
+			foreach (MonoBehaviour mb in Live().ToArray()) if (!mb.destroyed) Call(mb, message, arg);
 		}
 
 		static void RunCoroutines()
@@ -185,7 +185,7 @@ namespace UnityEngine
 			{
 				if (!mb.started || mb.destroyed || FindMethod(mb.GetType(), "OnGUI", 0) == null) continue;
 				GUI.BeginScript();
-				Call(mb, "OnGUI", null, true);
+				Call(mb, "OnGUI", null);
 				mb.guiDepth = GUI.depth;
 			}
 			GUI.EndFrame();
@@ -241,9 +241,9 @@ namespace UnityEngine
 						{
 							((MonoBehaviour)c).awoken = true;
 							woken.Add((MonoBehaviour)c);
-							Call(c, "Awake", null, true);
+							Call(c, "Awake", null);
 						}
-			foreach (MonoBehaviour mb in woken) if (mb.enabled && !mb.destroyed) Call(mb, "OnEnable", null, true);
+			foreach (MonoBehaviour mb in woken) if (mb.enabled && !mb.destroyed) Call(mb, "OnEnable", null);
 		}
 
 		internal static void Register(GameObject go)
@@ -257,8 +257,8 @@ namespace UnityEngine
 			GameObject go = c.gameObject;
 			if (building || go.isPrefab || !go.awoken || !(c is MonoBehaviour) || !go.active || copying > 0) return;
 			((MonoBehaviour)c).awoken = true;
-			Call(c, "Awake", null, true);
-			if (((MonoBehaviour)c).enabled) Call(c, "OnEnable", null, true);
+			Call(c, "Awake", null);
+			if (((MonoBehaviour)c).enabled) Call(c, "OnEnable", null);
 		}
 
 		internal static void ActiveChanged(GameObject go)
@@ -269,8 +269,8 @@ namespace UnityEngine
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb == null || !mb.awoken || !mb.enabled) continue;
-				if (go.active) { if (mb.started) Call(mb, "OnEnable", null, true); }
-				else { mb.coroutines.Clear(); Call(mb, "OnDisable", null, true); }
+				if (go.active) { if (mb.started) Call(mb, "OnEnable", null); }
+				else { mb.coroutines.Clear(); Call(mb, "OnDisable", null); }
 			}
 		}
 
@@ -278,7 +278,7 @@ namespace UnityEngine
 		{
 			MonoBehaviour mb = b as MonoBehaviour;
 			if (mb == null || !mb.awoken || !mb.gameObject.active || mb.gameObject.isPrefab) return;
-			Call(mb, mb.enabled ? "OnEnable" : "OnDisable", null, true);
+			Call(mb, mb.enabled ? "OnEnable" : "OnDisable", null);
 		}
 
 		internal static void ScheduleDestroy(Object o, float delay) { destroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + delay)); }
@@ -313,7 +313,7 @@ namespace UnityEngine
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null && mb.awoken && mb.enabled && mb.gameObject.active && !mb.gameObject.isPrefab)
-				Call(mb, "OnDisable", null, true);
+				Call(mb, "OnDisable", null);
 		}
 
 		static void Kill(GameObject go)
@@ -339,12 +339,11 @@ namespace UnityEngine
 
 		/// <summary>Calls a message on one component if it has it; an IEnumerator result runs as a
 		/// coroutine. Returns whether the component had the method.</summary>
-		internal static bool Invoke(Component c, string name, object arg) { return Call(c, name, arg, false) != Missing; }
+		internal static bool Invoke(Component c, string name, object arg) { return Call(c, name, arg) != Missing; }
 
 		static readonly object Missing = new object();
-		internal static object Call(Component c, string name, object arg) { object r = Call(c, name, arg, false); return r == Missing ? null : r; }
 
-		static object Call(Component c, string name, object arg, bool engineMessage)
+		static object Call(Component c, string name, object arg)
 		{
 			MethodInfo m = arg != null ? FindMethod(c.GetType(), name, 1) ?? FindMethod(c.GetType(), name, 0) : FindMethod(c.GetType(), name, 0) ?? FindMethod(c.GetType(), name, 1);
 			if (m == null) return Missing;

@@ -70,8 +70,6 @@ namespace UnityEngine
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
@@ -82,14 +80,12 @@ namespace UnityEngine
 		bool activeSelf = true;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
 			AddComponent<Transform>();
 			Engine.Register(this);
 		}
-		public GameObject(string name, params Type[] types) : this(name) { foreach (Type t in types) AddComponent(t); }
 
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
@@ -352,12 +348,6 @@ namespace UnityEngine
 			coroutines.Add(c);
 			Engine.Step(this, c);
 			return c;
-		}
-		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
-		public Coroutine StartCoroutine(string method, object value)
-		{
-			object result = Engine.Call(this, method, value);
-			return result is IEnumerator ? StartCoroutine((IEnumerator)result) : null;
 		}
 	}
 }

@@ -575,26 +575,23 @@ public class LevelTests
 	{
 		try
 		{
-			Screen.width = 800;
-			Screen.height = 480;
-			Play.FirstRun();
-			Assert.Contains("medium resolution", Play.Printed());
-			Application.LoadLevel("s1lvl1");
-			Engine.Frame();
-			Assert.Equal("HPextraSmallFont", Play.Find<gameStates>().levelNumberText.label.font.name);
-			Assert.Equal("chickenCounterFontS", MenuScene.FontSkin("winScreenFontRight").label.font.name);
+			foreach (string[] size in new[] { new[] { "800", "480", "medium", "HPextraSmallFont", "chickenCounterFontS" }, new[] { "1024", "768", "large", "HPsmallFont", "chickenCounterFontL" } })
+			{
+				Screen.width = int.Parse(size[0]);
+				Screen.height = int.Parse(size[1]);
+				Play.FirstRun();
+				Assert.Contains(size[2] + " resolution", Play.Printed());
+				Application.LoadLevel("s1lvl1");
+				Engine.Frame();
+				Assert.Equal(size[3], Play.Find<gameStates>().levelNumberText.label.font.name);
+				Assert.Equal(size[4], MenuScene.FontSkin("winScreenFontRight").label.font.name);
+			}
 		}
 		finally
 		{
 			Screen.width = 1024;
 			Screen.height = 768;
 		}
-		Play.FirstRun();
-		Assert.Contains("large resolution", Play.Printed());
-		Application.LoadLevel("s1lvl1");
-		Engine.Frame();
-		Assert.Equal("HPsmallFont", Play.Find<gameStates>().levelNumberText.label.font.name);
-		Assert.Equal("chickenCounterFontL", MenuScene.FontSkin("winScreenFontRight").label.font.name);
 	}
 
 	[Fact]
