@@ -375,11 +375,17 @@ public static partial class Scenes
 		sc.camPos = cam;
 	}
 
-	/// <summary>The swipe hint: a hand that points from near the weasel along a flick.</summary>
+	/// <summary>The swipe hint: a hand that points from near the weasel along a flick. Its clips
+	/// hand on from switching on, through idling and moving the hand in place, to the swipe; the
+	/// off clip ends by hiding it.</summary>
 	static void SwipeHint(Vector3 weasel)
 	{
 		GameObject go = Obj("swipeTutorial", weasel + new Vector3(1, 1, -2), null);
 		go.AddComponent<Animation>();
+		Clip(go, "tutorialOn", "TurnOn");
+		Clip(go, "tutorialOnIdle", "PutHandInPlace");
+		Clip(go, "tutorialHandInPlace", "GetStartPos", "SetSwipeTutorial");
+		Clip(go, "tutorialOff", "TurnOff");
 		go.AddComponent<swipeTutorial>();
 		GameObject hand = Obj("swipeHand", go.transform.position, go.transform);
 		Obj("handPointerSpot", go.transform.position, hand.transform).AddComponent<MeshRenderer>().material.mainTexture = Tex("swipeHand");
@@ -474,6 +480,7 @@ public static partial class Scenes
 	{
 		GameObject b = Box("button", at, new Vector3(1.5f, 0.5f, 1), null);
 		b.AddComponent<Animation>();
+		Clip(b, "buttonPressed", "ActivateObject");
 		b.AddComponent<buttonController>().buttonClick = SoundOf("buttonClick", b.transform);
 	}
 
@@ -484,6 +491,7 @@ public static partial class Scenes
 		GameObject claw = Obj("claw", new Vector3(x, 9.5f, 0), null);
 		claw.AddComponent<MeshRenderer>().material.mainTexture = Tex("claw");
 		claw.AddComponent<Animation>();
+		Clip(claw, "clawOpen", "clawOpened");
 		claw.AddComponent<clawController>().clawOpen = SoundOf("clawOpen", claw.transform);
 		Transform grip = Obj("clawGrip", new Vector3(x, 8.5f, 0), claw.transform).transform;
 		GameObject anvil = Box("anvil", grip.position, Vector3.one, null);
@@ -679,6 +687,7 @@ public static partial class Scenes
 	{
 		GameObject sq = Box("squirrel", at, new Vector3(1.2f, 1.2f, 1), null);
 		sq.AddComponent<Animation>();
+		Clip(sq, "squirrelHammerSwing", "HammerSwingSound", "ReturnToIdle");
 		sq.AddComponent<squirrelController>();
 	}
 

@@ -58,6 +58,22 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>A clip on the object's Animation as its asset holds it: its events call the named
+	/// methods, evenly spaced over the clip, the last at its end.</summary>
+	public static void Clip(GameObject go, string name, params string[] events)
+	{
+		AnimationClip clip = new AnimationClip();
+		clip.name = name;
+		for (int i = 0; i < events.Length; i++)
+		{
+			AnimationEvent e = new AnimationEvent();
+			e.functionName = events[i];
+			e.time = clip.length * (i + 1) / events.Length;
+			clip.AddEvent(e);
+		}
+		go.animation.AddClip(clip, name);
+	}
+
 	/// <summary>The same layout for each of the three screen sizes (small, medium, large).</summary>
 	public static T[] PerScreen<T>(System.Func<T> make) { return new[] { make(), make(), make() }; }
 }

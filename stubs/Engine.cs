@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop and scene manager. The host program (example/)
 // registers scenes with a builder each, starts one, and runs frames; this class wakes the objects,
-// sends the engine's messages by name, steps coroutines and physics, draws the GUI and carries out
+// sends the engine's messages by name, steps coroutines, physics and clip events, draws the GUI and carries out
 // destroys and scene loads at the end of each frame, as shared/DESIGN.md describes.
 using System;
 using System.Collections;
@@ -90,6 +90,8 @@ namespace UnityEngine
 			StartPending();
 			Send("Update");
 			RunCoroutines();
+			foreach (GameObject go in SceneObjects())
+				if (go.active) foreach (Animation a in go.GetComponents<Animation>()) if (a.enabled) a.Sample();
 			Send("LateUpdate");
 			DrawGUI();
 			EndOfFrame();

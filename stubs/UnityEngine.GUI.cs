@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's immediate-mode GUI: skins and styles are plain data; Box, Label,
 // Button, DrawTexture and GUILayout.Label are recorded for the frame (GUI coordinates, y down) so
 // the host can print what the screen shows; a Button returns true in the frame that the host's tap
-// or click ends inside it. Groups and scroll views offset and clip what is inside them.
+// or click ends inside it, when the press began inside it too. Groups and scroll views offset and
+// clip what is inside them; a scroll view keeps its position within its content.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,7 +59,7 @@ namespace UnityEngine
 		static Vector2 offset;
 		static readonly Stack<Vector2> offsets = new Stack<Vector2>();
 		static List<Drawn> drawing = new List<Drawn>();
-		static Vector2? click;
+		static Vector2? click, press, pressStart;
 		static float layoutY;
 
 		public static GUISkin skin = new GUISkin();
@@ -68,15 +69,20 @@ namespace UnityEngine
 		/// <summary>What the last frame drew, in drawing order.</summary>
 		public static List<Drawn> drawn = new List<Drawn>();
 
-		internal static void Reset() { drawn = new List<Drawn>(); drawing = new List<Drawn>(); skin = new GUISkin(); color = Color.white; depth = 0; click = null; }
+		internal static void Reset() { drawn = new List<Drawn>(); drawing = new List<Drawn>(); skin = new GUISkin(); color = Color.white; depth = 0; click = press = pressStart = null; }
 
 		internal static void BeginFrame()
 		{
 			drawing = new List<Drawn>();
 			click = null;
 			foreach (Touch t in Input.touches)
+			{
+				if (t.phase == TouchPhase.Began) press = new Vector2(t.position.x, Screen.height - t.position.y);
 				if (t.phase == TouchPhase.Ended) click = new Vector2(t.position.x, Screen.height - t.position.y);
+			}
+			if (Input.GetMouseButtonDown(0)) press = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 			if (click == null && Input.GetMouseButtonUp(0)) click = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+			if (click != null) { pressStart = press; press = null; }
 		}
 		internal static void BeginScript()
 		{
@@ -94,7 +100,13 @@ namespace UnityEngine
 
 		public static void BeginGroup(Rect position) { Push(position, Vector2.zero); }
 		public static void EndGroup() { Pop(); }
-		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { Push(position, scrollPosition); return scrollPosition; }
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
+		{
+			scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0, Mathf.Max(viewRect.width - position.width, 0));
+			scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, Mathf.Max(viewRect.height - position.height, 0));
+			Push(position, scrollPosition);
+			return scrollPosition;
+		}
 		public static void EndScrollView() { Pop(); }
 		static void Push(Rect r, Vector2 scroll)
 		{
@@ -121,9 +133,9 @@ namespace UnityEngine
 		static bool Clicked(string kind, Rect position, string text)
 		{
 			Record(kind, position, text);
-			if (click == null) return false;
-			Vector2 p = click.Value;
-			if (!Place(position).Contains(p) || clips.Any(c => !c.Contains(p))) return false;
+			if (click == null || pressStart == null) return false;
+			Vector2 p = click.Value, start = pressStart.Value;
+			if (!Place(position).Contains(p) || !Place(position).Contains(start) || clips.Any(c => !c.Contains(p))) return false;
 			click = null;
 			return true;
 		}

@@ -267,18 +267,54 @@ namespace UnityEngine
 		public void Pause() { playing = false; }
 	}
 
+	/// <summary>A call a clip makes to its object's scripts when playback passes its time.</summary>
+	public class AnimationEvent
+	{
+		public string functionName;
+		public float time;
+	}
+
+	public class AnimationClip : Object
+	{
+		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+		// No curves: each clip plays for 1 s.
+		public float length { get { return 1; } }
+		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+	}
+
 	public class Animation : Behaviour
 	{
+		readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		string playing;
-		float until;
-		public bool isPlaying { get { return playing != null && Time.time < until; } }
-		public bool IsPlaying(string name) { return isPlaying && playing == name; }
-		// Each clip plays for 1 s.
+		float started, sampled;
+		int plays;
+		public bool isPlaying { get { return playing != null; } }
+		public bool IsPlaying(string name) { return playing != null && playing == name; }
+		public void AddClip(AnimationClip clip, string newName) { clips[newName] = clip; }
+		// A name the scene gave no clip plays for 1 s with no events.
 		public bool Play(string name)
 		{
 			playing = name;
-			until = Time.time + 1;
+			started = Time.time;
+			sampled = -1;
+			plays++;
 			return true;
+		}
+
+		// Once a frame, after the scripts' Update: the events whose time playback has passed since
+		// the last sample, in time order, until one of them plays another clip; then the clip ends
+		// once it has played for its length.
+		internal void Sample()
+		{
+			if (playing == null) return;
+			AnimationClip clip;
+			float from = sampled, to = Time.time - started + 1e-4f;
+			sampled = to;
+			int play = plays;
+			if (clips.TryGetValue(playing, out clip))
+				foreach (AnimationEvent e in clip.events.OrderBy(e => e.time).ToArray())
+					if (e.time > from && e.time <= to && play == plays) gameObject.SendMessage(e.functionName, null);
+			if (play == plays && to >= 1) playing = null;
 		}
 	}
 

@@ -139,7 +139,8 @@ namespace UnityEngine
 		public Collider collider;
 		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts;
-		public GameObject gameObject { get { return collider.gameObject; } }
+		// The object of the body the collider is attached to; the collider's own where it has none.
+		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 

@@ -186,6 +186,15 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void L4_AFlickReleasedOverTheButtonsPressesNone()
+	{
+		InLevel1();
+		Type("swipe 512 384 50 718", "wait 0.3");
+		Assert.Equal(State.play, gameStates.gameState);
+		Assert.Equal(Act.flying, characterController.curAction);
+	}
+
+	[Fact]
 	public void L4_OnADesktopTheMouseFlicksAsATouchDoes()
 	{
 		InLevel1();
@@ -281,6 +290,16 @@ public class LevelTests
 		Type("wait 0.5");
 		Assert.Equal(at, Weasel.position);
 		Assert.Equal(State.lose, gameStates.gameState);
+	}
+
+	[Fact]
+	public void L6_DartOnTheCageFreesTheFriendAndWins()
+	{
+		InLevel1();
+		Fit(5);
+		Type("swipe 512 384 642 724", "wait 6");
+		Assert.Equal(0, cameraMain.totalCages);
+		Assert.Equal(State.win, gameStates.gameState);
 	}
 
 	[Fact]
@@ -553,11 +572,12 @@ public class LevelTests
 		swipeTutorial hint = Play.Find<swipeTutorial>();
 		Assert.True(hint.animation.IsPlaying("tutorialOn"));
 
-		// The clip's events, as the engine would fire them.
-		hint.GetStartPos();
+		// The clips hand on: on, idle on, hand in place (which shows the arrow), then the swipe.
+		FramesWhile(() => swipeTutorial.curTutorial == swipeTutorial.tutorialStates.switchOn, 40);
+		Assert.True(hint.animation.IsPlaying("tutorialOnIdle"));
+		FramesWhile(() => swipeTutorial.curTutorial != swipeTutorial.tutorialStates.diagonalSwipe, 70);
+		Assert.True(hint.animation.IsPlaying("tutorialDiagonalSwipe"));
 		Assert.True(Weasel.GetComponent<characterController>().flightArrow.active);
-		hint.SetSwipeTutorial();
-		Assert.Equal(swipeTutorial.tutorialStates.diagonalSwipe, swipeTutorial.curTutorial);
 		Vector3 hand = Camera.main.WorldToScreenPoint(hint.thisHand.position);
 		Engine.Frame();
 		Assert.Equal(Mathf.Atan2(hand.y, hand.x) * Mathf.Rad2Deg, swipeTutorial.handleAngle.z, 2);
@@ -567,7 +587,13 @@ public class LevelTests
 		Engine.Frame();
 		Assert.Equal(swipeTutorial.tutorialStates.switchOff, swipeTutorial.curTutorial);
 		Assert.True(hint.animation.IsPlaying("tutorialOff"));
+		// Let go where it began (no launch): the off clip ends by hiding the hint.
+		Input.SetTouches(Finger(0, 512, 384, TouchPhase.Ended));
+		Engine.Frame();
 		Input.SetTouches();
+		FramesWhile(() => hint.gameObject.active, 40);
+		Assert.False(hint.gameObject.active);
+		Assert.Equal(swipeTutorial.tutorialStates.idleOff, swipeTutorial.curTutorial);
 	}
 
 	[Fact]

@@ -81,6 +81,9 @@ public class MenuTests
 		Type("swipe 300 400 800 400", "wait 0.5");
 		Assert.Equal(0, menuStates.scrollPosition.x);
 		Assert.Contains(GUI.drawn, d => d.kind == "Box" && d.rect.x == 568 && d.rect.y == 184);
+		// Dragged past the first stage, the scroll view keeps it within the stages.
+		Type("swipe 300 400 700 400", "wait 1");
+		Assert.Equal(0, menuStates.scrollPosition.x);
 		Type("tap 768 434");
 		Assert.Equal(menuStates.menu.stageSelect, menuStates.curMenu);
 		Type("tap 256 434");

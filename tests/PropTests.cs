@@ -227,17 +227,17 @@ public class PropTests
 		Assert.False(creak.isPlaying);
 
 		// The rocket burns the rope, whose weight falls on the button.
-		Type("swipe 512 384 262 634");
+		Type("swipe 512 384 290 600");
 		FramesWhile(() => !button.animation.IsPlaying("buttonPressed"), 250);
 		Assert.True(characterController.passedToNextLink);
-		button.GetComponent<buttonController>().ActivateObject();
-		Assert.True(buttonController.isButtonHit && button.GetComponent<buttonController>().buttonClick.audio.isPlaying);
+		// The press clip ends by calling ActivateObject, which opens the claw.
+		FramesWhile(() => !buttonController.isButtonHit, 40);
+		Assert.True(button.GetComponent<buttonController>().buttonClick.audio.isPlaying);
 		Engine.Frame();
 		Assert.True(claw.animation.IsPlaying("clawOpen") && anvil.rigidbody.isKinematic);
 		characterController.passedToNextLink = false;
-		claw.GetComponent<clawController>().clawOpened();
+		FramesWhile(() => clawController.held, 40);
 		Assert.True(claw.GetComponent<clawController>().clawOpen.audio.isPlaying);
-		Assert.False(clawController.held);
 		FramesWhile(() => !characterController.passedToNextLink, 60);
 		Assert.False(anvil.rigidbody.isKinematic);
 		Assert.Equal(-1, anvil.transform.position.z);
@@ -355,9 +355,9 @@ public class PropTests
 		GameObject squirrel = Named("squirrel");
 		TapOn(squirrel);
 		Assert.True(squirrel.animation.IsPlaying("squirrelHammerSwing"));
-		squirrel.GetComponent<squirrelController>().HammerSwingSound();
+		// The swing clip calls HammerSwingSound, then ReturnToIdle at its end.
+		FramesWhile(() => squirrel.animation.IsPlaying("squirrelHammerSwing"), 40);
 		Assert.True(Sound("squirrel").isPlaying);
-		squirrel.GetComponent<squirrelController>().ReturnToIdle();
 		Assert.True(squirrel.animation.IsPlaying("squirrelHouseIdle"));
 
 		Transform vulture = Named("vultureCollision").transform, chicken = Named("chickenFlying").transform, balloon = Named("balloon").transform;
