@@ -327,7 +327,10 @@ public class MenuTests
 		FramesUntil("menus");
 		Engine.Frame();
 		Assert.Equal(menuStates.menu.levelSelect, menuStates.curMenu);
-		Assert.True(Shows("Moonlighting"));
+		Assert.True(Shows("Moonlighting") && Shows("2/48"));
+		// Back onto stage select, the count is of every stage again.
+		Type("key escape");
+		Assert.True(Shows("2/192"));
 	}
 
 	[Fact]

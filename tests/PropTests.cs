@@ -194,7 +194,7 @@ public class PropTests
 	}
 
 	[Fact]
-	public void P5_WeaselPullsTheSiloLeverCornPoursAndThePileGrowsThreeSecondsLater()
+	public void P5_WeaselPullsTheSiloLeverCornPoursAndThePileGrowsThreeSecondsLaterUntilItStopsThePour()
 	{
 		InLevel("s1lvl2");
 		GameObject silo = Named("silo");
@@ -212,6 +212,13 @@ public class PropTests
 		Assert.InRange(Time.time - poured, 3, 3.1f);
 		Type("wait 2");
 		Assert.Equal(new Vector3(2, 1, 1), pile.localScale);
+		// The full pile stops the pour; its sound ends once the last corn has gone.
+		ParticleEmitter corn = GameObject.Find("siloCorn(Clone)").particleEmitter;
+		Assert.False(corn.emit);
+		Assert.True(Sound("siloCornPour").isPlaying);
+		FramesWhile(() => Sound("siloCornPour").isPlaying, 150);
+		Assert.Empty(corn.particles);
+		Assert.False(Sound("siloCornPour").isPlaying);
 	}
 
 	[Fact]

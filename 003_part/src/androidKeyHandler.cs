@@ -116,6 +116,8 @@ public class androidKeyHandler : MonoBehaviour {
                     {
                         //return to previous page
                         menuStates.curMenu-=1;
+                        if (menuStates.curMenu==menuStates.menu.stageSelect)
+                            GetComponent<menuStates>().SwitchToStageSelect();
                     }
                 }
                 else if ((int)menuStates.curSubMenu>0 && menuStates.curSubMenu!=menuStates.subMenuEnum.exitWindow)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The corn pile under the silo. It starts at zero scale and, once siloController raises startGrowing,
-/// grows to the size it was placed at.
+/// grows to the size it was placed at; then the silo has run out of corn (siloController.particleOff).
 /// </summary>
 [System.Serializable]
 public class cornPileController : MonoBehaviour {
@@ -26,6 +26,10 @@ public class cornPileController : MonoBehaviour {
 	
 	public void Update () {
 		if(startGrowing)
+		{
 			transform.localScale = Vector3.MoveTowards(transform.localScale, fullScale, fullScale.magnitude / growTime * Time.deltaTime);
+			if(transform.localScale == fullScale)
+				siloController.particleOff = true;
+		}
 	}
 }
