@@ -418,12 +418,28 @@ public class LevelTests
 	{
 		Play.FirstRun();
 		Type("tap 399 324");
-		PlayerPrefs.SetString("PurchasedGame", SystemInfo.deviceUniqueIdentifier);
-		PlayerPrefs.Save();
 		new saveLoad().SaveToFile(new savedGameData(), "savegame.frz");
 		Play.Restart();
-		Assert.True(menuStates.fullGame);
 		Engine.AddScene("s1lvl16", Scenes.Level1);
+		Application.LoadLevel("s1lvl16");
+		Type("wait 3", "swipe 512 384 814 686", "wait 5", "tap 712 118");
+		Assert.Equal("s1lvl16", Application.loadedLevelName);
+		Assert.Contains(GUI.drawn, d => d.kind == "Button" && d.rect.x == 312 && d.rect.y == 284);
+		Type("tap 512 384");
+		Assert.Contains("loadScreen", FramesUntil("menus"));
+		Assert.Equal(menuStates.menu.main, menuStates.curMenu);
+		Engine.Frame();
+
+		// The full game, bought with the game's own Buy button.
+		IABAndroid.testAnswer = IABAndroid.TestAnswer.Paid;
+		try
+		{
+			Play.TapButton(d => d.text == "Unlock");
+			Play.TapButton(d => d.text == "Buy Full Game");
+			Type("tap 512 234");
+		}
+		finally { IABAndroid.testAnswer = IABAndroid.TestAnswer.Unpaid; }
+		Assert.True(menuStates.fullGame);
 		float scroll = menuStates.scrollPosition.x;
 		Application.LoadLevel("s1lvl16");
 		Type("wait 3", "swipe 512 384 814 686", "wait 5");
@@ -434,15 +450,6 @@ public class LevelTests
 		Engine.Frame();
 		Assert.Equal(menuStates.menu.stageSelect, menuStates.curMenu);
 		Assert.Equal(scroll + 512, menuStates.scrollPosition.x);
-
-		menuStates.fullGame = false;
-		Application.LoadLevel("s1lvl16");
-		Type("wait 3", "swipe 512 384 814 686", "wait 5", "tap 712 118");
-		Assert.Equal("s1lvl16", Application.loadedLevelName);
-		Assert.Contains(GUI.drawn, d => d.kind == "Button" && d.rect.x == 312 && d.rect.y == 284);
-		Type("tap 512 384");
-		Assert.Contains("loadScreen", FramesUntil("menus"));
-		Assert.Equal(menuStates.menu.main, menuStates.curMenu);
 	}
 
 	[Fact]
