@@ -153,8 +153,6 @@ public static partial class Scenes
 		ls.loadFadeInOutTexture = Tex("loadFade");
 	}
 
-	// ---- messages ----
-
 	// ---- the rocket wheel and its menu cameras ----
 
 	/// <summary>The wheel: eight rockets on a circle of radius 1 (45 degrees a slot). The turning

@@ -5,8 +5,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public static readonly string[] buildOrder = { "menus", "yearbook", "s1lvl1", "s1lvl2", "loadScreen" };
-
 	public static void Register()
 	{
 		Engine.AddScene("menus", Menus);

@@ -91,7 +91,7 @@ namespace UnityEngine
 			Send("Update");
 			RunCoroutines();
 			foreach (GameObject go in SceneObjects())
-				if (go.active) foreach (Animation a in go.GetComponents<Animation>()) if (a.enabled) a.Sample();
+				if (go.active) foreach (Animation a in go.GetComponents<Animation>()) a.Sample();
 			Send("LateUpdate");
 			DrawGUI();
 			EndOfFrame();
@@ -107,14 +107,14 @@ namespace UnityEngine
 			foreach (GameObject go in SceneObjects())
 				if (go.active)
 					foreach (Component c in go.components.ToArray())
-						if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).awoken && ((MonoBehaviour)c).enabled)
+						if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).awoken)
 							yield return (MonoBehaviour)c;
 		}
 
 		static void StartPending()
 		{
 			foreach (MonoBehaviour mb in Live().ToArray())
-				if (!mb.started && !mb.destroyed && mb.enabled && mb.gameObject.active)
+				if (!mb.started && !mb.destroyed && mb.gameObject.active)
 				{
 					mb.started = true;
 					Call(mb, "Start", null);
@@ -124,7 +124,7 @@ namespace UnityEngine
 		static void Send(string message)
 		{
 			foreach (MonoBehaviour mb in Live().ToArray())
-				if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.active) Call(mb, message, null);
+				if (mb.started && !mb.destroyed && mb.gameObject.active) Call(mb, message, null);
 		}
 
 		internal static void SendAll(string message, object arg)
@@ -245,7 +245,7 @@ namespace UnityEngine
 							woken.Add((MonoBehaviour)c);
 							Call(c, "Awake", null);
 						}
-			foreach (MonoBehaviour mb in woken) if (mb.enabled && !mb.destroyed) Call(mb, "OnEnable", null);
+			foreach (MonoBehaviour mb in woken) if (!mb.destroyed) Call(mb, "OnEnable", null);
 		}
 
 		internal static void Register(GameObject go)
@@ -260,7 +260,7 @@ namespace UnityEngine
 			if (building || go.isPrefab || !go.awoken || !(c is MonoBehaviour) || !go.active || copying > 0) return;
 			((MonoBehaviour)c).awoken = true;
 			Call(c, "Awake", null);
-			if (((MonoBehaviour)c).enabled) Call(c, "OnEnable", null);
+			Call(c, "OnEnable", null);
 		}
 
 		internal static void ActiveChanged(GameObject go)
@@ -270,17 +270,10 @@ namespace UnityEngine
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null || !mb.awoken || !mb.enabled) continue;
+				if (mb == null || !mb.awoken) continue;
 				if (go.active) { if (mb.started) Call(mb, "OnEnable", null); }
 				else { mb.coroutines.Clear(); Call(mb, "OnDisable", null); }
 			}
-		}
-
-		internal static void EnabledChanged(Behaviour b)
-		{
-			MonoBehaviour mb = b as MonoBehaviour;
-			if (mb == null || !mb.awoken || !mb.gameObject.active || mb.gameObject.isPrefab) return;
-			Call(mb, mb.enabled ? "OnEnable" : "OnDisable", null);
 		}
 
 		internal static void ScheduleDestroy(Object o, float delay) { destroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + delay)); }
@@ -314,7 +307,7 @@ namespace UnityEngine
 		static void Disable(Component c)
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb != null && mb.awoken && mb.enabled && mb.gameObject.active && !mb.gameObject.isPrefab)
+			if (mb != null && mb.awoken && mb.gameObject.active && !mb.gameObject.isPrefab)
 				Call(mb, "OnDisable", null);
 		}
 

@@ -41,8 +41,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original) { return Engine.Copy(original, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Copy(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Copy(original, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Copy(original, position, rotation); }
 
@@ -143,27 +141,23 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponentInChildren<T>() where T : class { return GetComponentInChildren(typeof(T)) as T; }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+		public Component[] GetComponentsInChildren(Type type)
 		{
 			List<Object> found = new List<Object>();
-			CollectInChildren(type, includeInactive, found);
+			CollectInChildren(type, found);
 			Array array = Array.CreateInstance(type.IsSubclassOf(typeof(Component)) || type == typeof(Component) ? type : typeof(Component), found.Count);
 			for (int i = 0; i < found.Count; i++) array.SetValue(found[i], i);
 			return (Component[])array;
 		}
 		public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren(typeof(T)).Cast<T>().ToArray(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		void CollectInChildren(Type type, bool includeInactive, List<Object> found)
+		void CollectInChildren(Type type, List<Object> found)
 		{
-			if (!active && !includeInactive) return;
+			if (!active) return;
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
-			foreach (Transform child in transform.children) child.gameObject.CollectInChildren(type, includeInactive, found);
+			foreach (Transform child in transform.children) child.gameObject.CollectInChildren(type, found);
 		}
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -203,14 +197,9 @@ namespace UnityEngine
 		public HingeJoint hingeJoint { get { return owner.hingeJoint; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-		public Component GetComponent(string typeName) { return owner.GetComponent(typeName); }
-		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
-		public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type); }
 		public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
 	}
 
 	public enum Space { World, Self }
@@ -274,23 +263,14 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
 		public void Translate(Vector3 t, Space space) { position += space == Space.Self ? rotation * t : t; }
-		public void Translate(float x, float y, float z, Space space) { Translate(new Vector3(x, y, z), space); }
 		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space space) { Rotate(new Vector3(x, y, z), space); }
 		public void Rotate(Vector3 euler, Space space)
 		{
 			Quaternion q = Quaternion.Euler(euler);
 			if (space == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
-		}
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space space)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, space == Space.Self ? TransformDirection(axis) : axis);
-			rotation = q * rotation;
 		}
 
 		public Transform Find(string path)
@@ -306,20 +286,7 @@ namespace UnityEngine
 		public Transform FindChild(string path) { return Find(path); }
 	}
 
-	public class Behaviour : Component
-	{
-		bool isEnabled = true;
-		public bool enabled
-		{
-			get { return isEnabled; }
-			set
-			{
-				if (isEnabled == value) return;
-				isEnabled = value;
-				Engine.EnabledChanged(this);
-			}
-		}
-	}
+	public class Behaviour : Component { }
 
 	public class Coroutine
 	{

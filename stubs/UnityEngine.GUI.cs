@@ -15,10 +15,9 @@ namespace UnityEngine
 	{
 		public GUIStyleState normal = new GUIStyleState();
 		public Font font;
-		public int fontSize;
 		public float CalcHeight(GUIContent content, float width)
 		{
-			int lineHeight = fontSize > 0 ? fontSize + 4 : 20;
+			const int lineHeight = 20;
 			int charsPerLine = Math.Max(1, (int)(width / (lineHeight / 2)));
 			int lines = 0;
 			foreach (string line in (content.text ?? "").Split('\n')) lines += Math.Max(1, (line.Length + charsPerLine - 1) / charsPerLine);
@@ -117,18 +116,11 @@ namespace UnityEngine
 		static void Pop() { if (offsets.Count > 0) { offset = offsets.Pop(); clips.Pop(); } }
 
 		public static void Box(Rect position, string text) { Record("Box", position, text); }
-		public static void Box(Rect position, string text, GUIStyle style) { Record("Box", position, text); }
 		public static void Box(Rect position, Texture image) { Record("Box", position, Name(image)); }
-		public static void Box(Rect position, GUIContent content) { Record("Box", position, content.text); }
 		public static void Label(Rect position, string text) { Record("Label", position, text); }
-		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text); }
-		public static void Label(Rect position, Texture image) { Record("Label", position, Name(image)); }
 		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, Name(image)); }
 
 		public static bool Button(Rect position, string text) { return Clicked("Button", position, text); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked("Button", position, text); }
-		public static bool Button(Rect position, Texture image) { return Clicked("Button", position, Name(image)); }
-		public static bool Button(Rect position, GUIContent content) { return Clicked("Button", position, content.text); }
 
 		static bool Clicked(string kind, Rect position, string text)
 		{

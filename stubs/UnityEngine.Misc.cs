@@ -214,8 +214,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		readonly Dictionary<string, object> properties = new Dictionary<string, object>();
-		public Material() { }
-		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; name = source.name; }
 		public void SetColor(string property, Color value) { if (property == "_Color") color = value; properties[property] = value; }
 		public void SetTexture(string property, Texture value) { if (property == "_MainTex") mainTexture = value; properties[property] = value; }
 		public void SetTextureScale(string property, Vector2 scale) { properties[property + "_Scale"] = scale; }
@@ -226,7 +224,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 		public float depth;
 		public float nearClipPlane = 0.3f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
@@ -234,7 +231,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				GameObject go = GameObject.FindGameObjectsWithTag("MainCamera").FirstOrDefault(g => g.camera != null && g.camera.enabled);
+				GameObject go = GameObject.FindGameObjectsWithTag("MainCamera").FirstOrDefault(g => g.camera != null);
 				return go == null ? null : go.camera;
 			}
 		}
@@ -259,7 +256,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool mute;
-		public float pitch = 1, volume = 1;
+		public float pitch = 1;
 		bool playing;
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; }
@@ -334,21 +331,17 @@ namespace UnityEngine
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 	}
 
-	public class GUITexture : Behaviour
-	{
-		public Color color = Color.gray;
-	}
+	public class GUITexture : Behaviour { }
 
 	public struct Particle
 	{
 		public Vector3 position, velocity;
 		public float rotation, size, energy;
-		public Color color;
 	}
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true, enabled = true;
+		public bool emit = true;
 		public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 1, maxEnergy = 1, minEmission = 10, maxEmission = 10;
 		public Vector3 localVelocity, worldVelocity;
 		List<Particle> live = new List<Particle>();
@@ -360,7 +353,7 @@ namespace UnityEngine
 			for (int i = 0; i < count; i++)
 			{
 				float energy = Random.Range(minEnergy, maxEnergy);
-				live.Add(new Particle { position = transform.position, velocity = worldVelocity + transform.TransformDirection(localVelocity), size = Random.Range(minSize, maxSize), energy = energy, color = Color.white });
+				live.Add(new Particle { position = transform.position, velocity = worldVelocity + transform.TransformDirection(localVelocity), size = Random.Range(minSize, maxSize), energy = energy });
 			}
 		}
 		// Ages and moves the particles, and emits while emit is on; the loop calls it every frame.
@@ -373,7 +366,7 @@ namespace UnityEngine
 				p.position += p.velocity * dt;
 				if (p.energy <= 0) live.RemoveAt(i); else live[i] = p;
 			}
-			if (!emit || !enabled || dt <= 0) return;
+			if (!emit || dt <= 0) return;
 			emitDebt += Random.Range(minEmission, maxEmission) * dt;
 			int n = (int)emitDebt;
 			emitDebt -= n;

@@ -44,7 +44,6 @@ namespace UnityEngine
 			Constrain();
 		}
 		public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f), ForceMode.Force); }
-		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
 		public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
 		public void AddTorque(Vector3 t, ForceMode mode)
 		{
@@ -116,23 +115,18 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center, size = Vector3.one;
-		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Abs(Vector3.Scale(size, transform.lossyScale))); } }
+		public Vector3 size = Vector3.one;
+		public override Bounds bounds { get { return new Bounds(transform.position, Abs(Vector3.Scale(size, transform.lossyScale))); } }
 	}
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
 		public float worldRadius { get { Vector3 s = Abs(transform.lossyScale); return radius * Math.Max(s.x, Math.Max(s.y, s.z)); } }
-		public override Bounds bounds { get { float r = worldRadius; return new Bounds(transform.TransformPoint(center), new Vector3(2 * r, 2 * r, 2 * r)); } }
+		public override Bounds bounds { get { float r = worldRadius; return new Bounds(transform.position, new Vector3(2 * r, 2 * r, 2 * r)); } }
 	}
 
-	public struct ContactPoint
-	{
-		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
-	}
+	public struct ContactPoint { public Vector3 point; }
 
 	public class Collision
 	{
@@ -150,19 +144,13 @@ namespace UnityEngine
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 	}
 
-	public struct RaycastHit
-	{
-		public Collider collider;
-		public Vector3 point, normal;
-		public float distance;
-	}
+	public struct RaycastHit { public Collider collider; }
 
 	public struct SoftJointLimit { public float limit; }
 
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody;
-		public Vector3 axis = Vector3.right;
 		public float breakForce = Mathf.Infinity;
 	}
 	public class HingeJoint : Joint { }
@@ -233,8 +221,8 @@ namespace UnityEngine
 			Vector3 va = a.attachedRigidbody != null ? a.attachedRigidbody.velocity : Vector3.zero;
 			Vector3 vb = b.attachedRigidbody != null ? b.attachedRigidbody.velocity : Vector3.zero;
 			Vector3 point = (a.bounds.center + b.bounds.center) / 2;
-			Send(a, "OnCollision" + phase, new Collision { collider = b, relativeVelocity = vb - va, contacts = new[] { new ContactPoint { point = point, normal = (a.bounds.center - b.bounds.center).normalized, thisCollider = a, otherCollider = b } } });
-			Send(b, "OnCollision" + phase, new Collision { collider = a, relativeVelocity = va - vb, contacts = new[] { new ContactPoint { point = point, normal = (b.bounds.center - a.bounds.center).normalized, thisCollider = b, otherCollider = a } } });
+			Send(a, "OnCollision" + phase, new Collision { collider = b, relativeVelocity = vb - va, contacts = new[] { new ContactPoint { point = point } } });
+			Send(b, "OnCollision" + phase, new Collision { collider = a, relativeVelocity = va - vb, contacts = new[] { new ContactPoint { point = point } } });
 		}
 
 		// To the collider's object, and to its rigidbody's object when that is another one.
@@ -271,8 +259,6 @@ namespace UnityEngine
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray.origin, ray.direction, out hit, distance); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { return Raycast(ray.origin, ray.direction, out hit, distance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance)
 		{
 			hit = new RaycastHit();
@@ -284,7 +270,7 @@ namespace UnityEngine
 				float t;
 				if (!Cross(c, origin, direction, out t) || t > best) continue;
 				best = t;
-				hit = new RaycastHit { collider = c, distance = t, point = origin + direction * t, normal = -direction };
+				hit = new RaycastHit { collider = c };
 			}
 			return hit.collider != null;
 		}
