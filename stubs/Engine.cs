@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop and scene manager. The host program (example/)
 // registers scenes with a builder each, starts one, and runs frames; this class wakes the objects,
-// sends the engine's messages by name, steps coroutines, physics and clip events, draws the GUI and carries out
-// destroys and scene loads at the end of each frame, as shared/DESIGN.md describes.
+// sends the engine's messages by name, steps coroutines, physics and clip events, draws the GUI and
+// carries out destroys and scene loads at the end of each frame, as shared/DESIGN.md describes.
 using System;
 using System.Collections;
 using System.Collections.Generic;

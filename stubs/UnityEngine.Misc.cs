@@ -286,7 +286,7 @@ namespace UnityEngine
 		float started, sampled;
 		int plays;
 		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying(string name) { return playing != null && playing == name; }
+		public bool IsPlaying(string name) { return playing == name; }
 		public void AddClip(AnimationClip clip, string newName) { clips[newName] = clip; }
 		// A name the scene gave no clip plays for 1 s with no events.
 		public bool Play(string name)
