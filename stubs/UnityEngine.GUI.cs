@@ -120,14 +120,13 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { Record("Label", position, text); }
 		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, Name(image)); }
 
-		public static bool Button(Rect position, string text) { return Clicked("Button", position, text); }
-
-		static bool Clicked(string kind, Rect position, string text)
+		public static bool Button(Rect position, string text)
 		{
-			Record(kind, position, text);
+			Record("Button", position, text);
 			if (click == null || pressStart == null) return false;
-			Vector2 p = click.Value, start = pressStart.Value;
-			if (!Place(position).Contains(p) || !Place(position).Contains(start) || clips.Any(c => !c.Contains(p))) return false;
+			Rect placed = Place(position);
+			Vector2 p = click.Value;
+			if (!placed.Contains(p) || !placed.Contains(pressStart.Value) || clips.Any(c => !c.Contains(p))) return false;
 			click = null;
 			return true;
 		}

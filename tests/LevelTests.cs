@@ -40,7 +40,6 @@ public class LevelTests
 		Play.Printed();
 	}
 
-	static void FramesWhile(System.Func<bool> condition, int most = 300) { for (int i = 0; i < most && condition(); i++) Engine.Frame(); }
 
 	/// <summary>The seconds left on the level timer, read through the time bonus (500 a second) as a win would.</summary>
 	static float TimeLeft()

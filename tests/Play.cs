@@ -83,6 +83,9 @@ public static class Play
 	public static AudioSource Sound(string name) { return soundController.sounds[(int)soundController.soundsD[name]].audio; }
 	public static savedGameData Saved() { return new saveLoad().LoadFromFile("savegame.frz"); }
 
+	/// <summary>Runs frames while the condition holds, at most that many.</summary>
+	public static void FramesWhile(Func<bool> condition, int most = 300) { for (int i = 0; i < most && condition(); i++) Engine.Frame(); }
+
 	/// <summary>Runs frames until the scene is loaded (again, if it is the one loaded now), naming each scene passed on the way.</summary>
 	public static List<string> FramesUntil(string scene)
 	{

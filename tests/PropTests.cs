@@ -8,7 +8,6 @@ using State = gameStates.player;
 
 public class PropTests
 {
-	static void FramesWhile(System.Func<bool> condition, int most = 300) { for (int i = 0; i < most && condition(); i++) Engine.Frame(); }
 	static Obj StateOf(GameObject go) { return go.GetComponent<objectActivityController>().curObjState; }
 
 	/// <summary>The prop of that name (not the sound object of the same name).</summary>
