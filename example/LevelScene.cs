@@ -86,14 +86,14 @@ public static partial class Scenes
 		gs.inGameButtonSettings = Menu(() => new[] {
 			Grid(1, 3, 90, 90, 5, 5, new Rect(0, 0, 300, 100),
 				Btn("pause", Skin("pauseButton")), Btn("restart", Skin("restartButton")), Btn("rocketMenu", Skin("rocketButton"))) });
-		// Pause buttons sit left of their cell edge by the negative buffers: a column of five at
-		// x 20, y 10 + 120 n; unpause at (20, 640).
+		// Pause buttons end their buffer short of their cell's far edge: a column of five at x 20,
+		// y 10 + 120 n; unpause at (20, 640).
 		gs.pauseMenuSettings = Menu(() => new[] {
 			Grid(1, 1, 227, 768, 0, 0, new Rect(0, 0, 227, 768), Btn("panel", Skin("pausePanel"))),
-			Grid(5, 1, 180, 80, -387, -190, new Rect(0, 0, 227, 600),
+			Grid(5, 1, 180, 80, 27, 30, new Rect(0, 0, 227, 600),
 				Btn("home", Skin("homeButton")), Btn("levelSelect", Skin("levelSelectButton")), Btn("yearbookMenu", Skin("yearbookButton")),
 				Btn("leaderboards", Skin("leaderboardsButton")), Btn("achievements", Skin("achievementsButton"))),
-			Grid(1, 1, 180, 80, -387, -180, new Rect(0, 620, 227, 120), Btn("unpause", Skin("unpauseButton"))) });
+			Grid(1, 1, 180, 80, 27, 20, new Rect(0, 620, 227, 120), Btn("unpause", Skin("unpauseButton"))) });
 		// Win screen: 0 meta slots, 1 buttons, 2 title ("Level " + "S - L"), 3 score rows (the
 		// captions are the actions), 4 highscore row (old record, new record), 5 backing, 6 upsell.
 		GUISkin right = MenuScene.FontSkin("winScreenFontRight");

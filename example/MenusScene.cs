@@ -56,7 +56,7 @@ public static class MenuScene
 		});
 		m.levelMenuSettings = Ratio(() => new[] {
 			Levels(1),
-			At(20, 668, 150, 80),                                                              // back (placed by chicken counter 2)
+			At(20, 668, 150, 80),                                                              // back
 			At(312, 20, 400, 100),                                                             // wordmark
 			Levels(2), Levels(3), Levels(4),
 			Skinned(At(312, 668, 400, 60), FontSkin("stageTitle")),                            // stage name
@@ -64,7 +64,7 @@ public static class MenuScene
 		m.chickenCounterSettings = Ratio(() => new[] {
 			At(780, 20, 224, 90),
 			Skinned(At(850, 40, 140, 50), FontSkin("chickenCounterFont")),
-			ChickenIcon(),
+			At(790, 35, 50, 50),                                                               // icon
 		});
 
 		subMenuStates s = menu.AddComponent<subMenuStates>();
@@ -278,9 +278,9 @@ public static class MenuScene
 		return l;
 	}
 
-	/// <summary>A stage's 16 level buttons ("sSlvlL", meta slots below each), 8 a row. The level
-	/// select reads the group size from GUIGroupPosX/Y and adds size plus buffer to each cell's
-	/// corner, hence the negative buffers.</summary>
+	/// <summary>A stage's 16 level buttons ("sSlvlL", meta slots below each), 8 a row, in a group
+	/// of 1024x512 that the level select places a sixth of the screen down. Each button ends its
+	/// buffer short of its cell's far corner, and so do the meta slots.</summary>
 	static menuLayout Levels(int stage)
 	{
 		buttonOptions[] levels = new buttonOptions[16];
@@ -289,20 +289,10 @@ public static class MenuScene
 			levels[i] = Button("s" + stage + "lvl" + (i + 1), i > 0);
 			levels[i].hasMetaSlots = true;
 		}
-		menuLayout l = Grid(2, 8, 1024, 512, 1024, 512, 100, 100, -214, -316, levels);
+		menuLayout l = Grid(2, 8, 0, 128, 1024, 512, 100, 100, 14, 116, levels);
 		l.metaWidth = 25; l.metaHeight = 25;
 		l.metaScorePosBufferX = 89; l.metaScorePosBufferY = 86;
 		l.metaScoreSpacing = 30;
-		return l;
-	}
-
-	/// <summary>The chicken counter's icon. The level select's Back button takes its place from the
-	/// last group values set, which are this layout's GUIGroupPosX and GUIGroupSizeY.</summary>
-	static menuLayout ChickenIcon()
-	{
-		menuLayout l = At(790, 35, 50, 50);
-		l.GUIGroupPosX = 20;
-		l.GUIGroupSizeY = 668;
 		return l;
 	}
 

@@ -179,6 +179,11 @@ public class LevelTests
 		Type("wait 0.3");
 		Assert.Equal(Act.flying, characterController.curAction);
 		Assert.True(Sound("rocketFireLoop").isPlaying && characterController.weaselHasFlown);
+		// In flight a touch on the flight circle winds nothing up.
+		Vector3 circle = Camera.main.WorldToScreenPoint(GameObject.Find("flightCircle").transform.position);
+		Host.Tap(circle.x, circle.y);
+		Assert.Equal(characterController.animate.fly, characterController.curAnim);
+		Assert.False(weasel.flightArrow.active);
 		// 91 px of the 426.7 px limit, of the full 426 force, times the rocket's power, for one 0.02 s step.
 		Assert.Equal(2, characterController.baseDistanceAmount);
 		Assert.Equal(91 / characterController.magLaunchLimiter * 426 * 2 * 0.02f, Weasel.rigidbody.velocity.x, 2);
@@ -272,6 +277,18 @@ public class LevelTests
 		Engine.Frame();
 		Input.SetTouches();
 		Assert.True(Mathf.Abs(Mathf.DeltaAngle(before, Weasel.eulerAngles.z)) > 20);
+
+		// On a desktop, a pixel of mouse drag up turns it a degree.
+		Input.SetTouches(Finger(0, 300, 300, TouchPhase.Ended));
+		Engine.Frame();
+		Input.SetTouches();
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		Input.SetMouse(new Vector3(300, 500, 0), true);
+		Engine.Frame();
+		before = Weasel.eulerAngles.z;
+		Input.SetMouse(new Vector3(300, 530, 0), true);
+		Engine.Frame();
+		Assert.Equal(30, Mathf.DeltaAngle(before, Weasel.eulerAngles.z), 1);
 	}
 
 	[Fact]
@@ -336,6 +353,17 @@ public class LevelTests
 		Type("wait 0.5");
 		flyUntil("swipe 512 384 814 686", Hit.wall);
 		Assert.True(Sound("cageWoodSmash").isPlaying);
+
+		// The same flight, the ground touched just before the wall: no wall hit.
+		Sound("cageWoodSmash").Stop();
+		Type("tap 150 718");
+		FramesUntil("s1lvl2");
+		Type("wait 0.5", "swipe 512 384 814 686");
+		FramesWhile(() => Weasel.position.x < 18, 150);
+		characterController.collidedWith = Hit.ground;
+		FramesWhile(() => Weasel.position.x < 21, 30);
+		Assert.Equal(Hit.ground, characterController.collidedWith);
+		Assert.False(Sound("cageWoodSmash").isPlaying);
 	}
 
 	[Fact]
@@ -494,6 +522,15 @@ public class LevelTests
 		Type("tap 95 708");
 		Assert.Equal(State.pause, gameStates.gameState);
 		Assert.Equal(4, rocketSelectionMenu.curRocketIndex);
+
+		// A wheel of radius 2 still puts its rockets 45 degrees apart.
+		GameObject prefab = Play.Find<gameStates>().rocketSelectionWheel;
+		prefab.GetComponentInChildren<rocketSelectionMenu>().radius = 2;
+		Transform wheel = ((GameObject)Object.Instantiate(prefab)).GetComponentInChildren<rocketSelectionMenu>().transform;
+		prefab.GetComponentInChildren<rocketSelectionMenu>().radius = 1;
+		Vector3 second = wheel.Find("rocketSprite1(Clone)").position - wheel.position;
+		Assert.Equal(2 * Mathf.Cos(Mathf.PI / 4), second.x, 3);
+		Assert.Equal(2 * Mathf.Sin(Mathf.PI / 4), second.z, 3);
 	}
 
 	[Fact]
@@ -529,10 +566,15 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L12_ALevel15NoteReportsItsAchievement()
+	public void L12_ALevel15NoteReportsItsAchievementAndACollectableNoteFollowsIt()
 	{
 		Play.FirstRun();
 		Type("tap 399 324");
+		// A collectable note for the level, laid out as the friend notes are.
+		messageController box = menuStates.thisMessageBox.GetComponent<messageController>();
+		messageOptions found = new messageOptions { message = messageOptions.type.collectable, secondaryState = true, levelToRunOn = "s1lvl15",
+			messageText = "You found a golden egg!", messageSettings = box.friendMessageSettings[0].messageLayout[0].messageSettings };
+		box.collectableMessageSettings = new[] { new messageScreenRatio { messageLayout = new[] { found } } };
 		Engine.AddScene("s1lvl15", Scenes.Level1);
 		Application.LoadLevel("s1lvl15");
 		FramesUntil("s1lvl15");
@@ -540,6 +582,11 @@ public class LevelTests
 		string printed = Play.Printed();
 		Assert.Contains("[GameCenter] achievement parachute_1440502 100%", printed);
 		Assert.Contains("[OpenFeint] achievement 1440502 unlocked", printed);
+		Assert.False(Shows("You found a golden egg!"));
+		Type("tap 512 384");
+		Assert.True(Shows("You found a golden egg!"));
+		Type("tap 512 384");
+		Assert.False(found.secondaryState || Shows("You found a golden egg!"));
 	}
 
 	[Fact]
@@ -584,10 +631,14 @@ public class LevelTests
 		FramesWhile(() => swipeTutorial.curTutorial != swipeTutorial.tutorialStates.diagonalSwipe, 70);
 		Assert.True(hint.animation.IsPlaying("tutorialDiagonalSwipe"));
 		Assert.True(Weasel.GetComponent<characterController>().flightArrow.active);
-		Vector3 hand = Camera.main.WorldToScreenPoint(hint.thisHand.position);
+		// The swipe clip moves the hand one unit left and two up (38.4 px a unit).
+		Vector3 hand = hint.thisHand.position + new Vector3(-1, 2, 0);
+		hint.thisHand.position = hand;
 		Engine.Frame();
-		Assert.Equal(Mathf.Atan2(hand.y, hand.x) * Mathf.Rad2Deg, swipeTutorial.handleAngle.z, 2);
-		Assert.Equal(characterController.magLaunchLimiter, swipeTutorial.handPosMag);
+		Engine.Frame();
+		Assert.Equal(hand, hint.thisHand.position);
+		Assert.Equal(Mathf.Atan2(2, -1) * Mathf.Rad2Deg, swipeTutorial.handleAngle.z, 2);
+		Assert.Equal(Mathf.Sqrt(5) * 38.4f, swipeTutorial.handPosMag, 2);
 
 		Input.SetTouches(Finger(0, 512, 384, TouchPhase.Began));
 		Engine.Frame();
@@ -640,6 +691,20 @@ public class LevelTests
 
 		Type("tap 512 384", "wait 3");
 		GameObject sprite = Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().First(g => g.name == "swipeSprite(Clone)");
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		Input.SetMouse(new Vector3(540, 400, 0), true);
+		Engine.Frame();
+		Input.SetMouse(new Vector3(704, 576, 0), true);
+		Engine.Frame();
+		Assert.True(sprite.active);
+		Assert.Equal(new Vector3(5, 5, 0), sprite.transform.position);
+		// Let go near the start (no launch): the sprite eases back to where the drag began.
+		Input.SetMouse(new Vector3(560, 410, 0), false);
+		Type("wait 0.5");
+		Assert.Equal(Act.preflight, characterController.curAction);
+		Vector3 began = Camera.main.ScreenToWorldPoint(new Vector3(540, 400, 0));
+		Assert.Equal(new Vector3(began.x, began.y, 0), sprite.transform.position);
+		Application.platform = RuntimePlatform.Android;
 		Input.SetTouches(Finger(0, 512, 384, TouchPhase.Began));
 		Engine.Frame();
 		Input.SetTouches(Finger(0, 704, 576, TouchPhase.Moved));

@@ -39,6 +39,12 @@ public class MenuTests
 		foreach (System.Type t in new[] { typeof(soundController), typeof(messageController), typeof(mobileFontConverter), typeof(EtceteraAndroidManager) })
 			Assert.Single(Object.FindObjectsOfType(t));
 
+		Play.Printed();
+		Type("pause");
+		Assert.Contains("[Flurry] end session", Play.Printed());
+		Type("resume");
+		Assert.Contains("[Flurry] start session", Play.Printed());
+
 		RestartWithSave();
 		Assert.True(scoreSubController.metaScores[1, 1, 2]);
 		Assert.True(scoreSubController.levelsComplete[1, 1]);
@@ -367,6 +373,9 @@ public class MenuTests
 		loadScreen.curLoadState = loadScreen.loadStates.isFadingOutReset;
 		Type("wait 1");
 		Assert.Equal(0.5f, loadScreen.loadFadeColor.a, 2);
+		Type("wait 1.1");
+		Assert.Equal(1, loadScreen.loadFadeColor.a);
+		Assert.Equal(loadScreen.loadStates.isIdle, loadScreen.curLoadState);
 		loadScreen.loadFadeColor.a = 0;
 		loadScreen.curLoadState = loadScreen.loadStates.isFadingOutNoImage;
 		Type("wait 1");

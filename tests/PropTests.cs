@@ -138,6 +138,26 @@ public class PropTests
 		FramesWhile(() => !Sound("hitMetalCageNoBreak").isPlaying, 200);
 		Assert.InRange(weight.transform.position.y, -3, 0);
 		Assert.True(weight.rigidbody.velocity.y < 0);
+
+		// A chain to an end one unit away: the anchor and one piece, on the end.
+		GameObject chain = new GameObject("chain");
+		chain.active = false;
+		chain.AddComponent<Rigidbody>().isKinematic = true;
+		chain.AddComponent<LineRenderer>();
+		chain.AddComponent<objectActivityController>();
+		GameObject end = new GameObject("chainEnd");
+		end.transform.position = new Vector3(0, -1, 0);
+		end.AddComponent<Rigidbody>();
+		ropeMaker maker = chain.AddComponent<ropeMaker>();
+		maker.endTarget = end.transform;
+		maker.isChain = true;
+		maker.chainTexture = new Material();
+		Play.Printed();
+		chain.active = true;
+		Engine.Frame();
+		Assert.DoesNotContain("Exception", Play.Printed());
+		Assert.Equal(2, chain.GetComponent<LineRenderer>().positions.Length);
+		Assert.Equal(end.transform.position, end.GetComponent<CharacterJoint>().connectedBody.transform.position);
 	}
 
 	[Fact]
@@ -146,8 +166,14 @@ public class PropTests
 		InLevel("s1lvl2");
 		Transform bar = Named("sliderBar").transform, pad = Named("accelerator").transform, board = Named("swingBoard").transform;
 		GameObject plank = Named("woodPlank");
+		// A second slider below, with its own hit box, stays put while the first is dragged.
+		GameObject other = (GameObject)Object.Instantiate(bar.gameObject, bar.position + new Vector3(0, -3, 0), Quaternion.identity);
+		other.GetComponent<sliderControls>().sliderHitBox = (GameObject)Object.Instantiate(Named("sliderHitBox"));
+		Object.Destroy(other.GetComponent<targetTransformController>());
+		Engine.Frame();
 		Vector3 p = Camera.main.WorldToScreenPoint(bar.position);
 		Host.Swipe(p.x, p.y, p.x + 150, p.y);
+		Assert.Equal(10.5f, other.transform.position.x);
 		// 150 px is 3.9 units; the bar stops at 12.5 and the pad follows it by as much.
 		Assert.Equal(12.5f, bar.position.x);
 		Assert.Equal(22, pad.position.x, 3);
@@ -218,6 +244,17 @@ public class PropTests
 		FramesWhile(() => Sound("siloCornPour").isPlaying, 150);
 		Assert.Empty(corn.particles);
 		Assert.False(Sound("siloCornPour").isPlaying);
+
+		// The lever pulled again: its new pour takes the old one's place.
+		Transform weasel = characterController.rocketWeasel.transform;
+		weasel.rigidbody.isKinematic = true;
+		weasel.position = silo.transform.position + new Vector3(0, 5, 0);
+		Engine.Frame();
+		weasel.position = silo.transform.position;
+		Engine.Frame();
+		Engine.Frame();
+		Assert.True(Named("siloLever").animation.IsPlaying("leverPush"));
+		Assert.Single(Object.FindObjectsOfType(typeof(ParticleEmitter)), e => e.name == "siloCorn(Clone)");
 	}
 
 	[Fact]
@@ -225,6 +262,12 @@ public class PropTests
 	{
 		LoadLevel("s1lvl1");
 		GameObject plank = Named("seeSawPlank"), button = Named("button"), claw = Named("claw"), anvil = Named("anvil");
+		// A second anvil, not held, stays where it is put.
+		GameObject loose = (GameObject)Object.Instantiate(anvil, new Vector3(-5, 0, 0), Quaternion.identity);
+		loose.GetComponent<anvilController>().anvilIsHeld = loose.GetComponent<anvilController>().heldByClaw = false;
+		Engine.Frame();
+		Assert.Equal(-5, loose.transform.position.x);
+		Object.Destroy(loose);
 		AudioSource creak = plank.GetComponent<seeSawScript>().seeSawSound.audio;
 		// Set turning at the start (startingJoltController), it creaks, and stops once still.
 		Assert.True(plank.transform.eulerAngles.z > 0 && creak.isPlaying);
@@ -331,6 +374,12 @@ public class PropTests
 		Assert.Equal(-8 * Mathf.Sin(30 * Mathf.Deg2Rad), GameObject.Find("ball01(Clone)").rigidbody.velocity.x, 3);
 		Type("wait 1.1");
 		Assert.True(barrel.eulerAngles.z < 29.9f);
+
+		// Turned at 1.5 degrees a second (under 0.1 a frame), it still leaves upright after its hold.
+		FramesWhile(() => barrel.eulerAngles.z != 0, 60);
+		barrel.GetComponent<pivotController>().pivotSpeed = 1.5f;
+		Type("wait 2");
+		Assert.InRange(barrel.eulerAngles.z, 0.5f, 3);
 	}
 
 	[Fact]
@@ -352,6 +401,9 @@ public class PropTests
 		FramesWhile(() => !Sound("oxHit").isPlaying, 30);
 		Assert.True(Sound("oxHit").isPlaying);
 		Assert.Equal(Vector3.one, spring.localScale);
+		// Back down on the spring, the top is not sprung again: it falls on through (no collision response).
+		FramesWhile(() => top.transform.position.y > spring.position.y, 200);
+		Assert.True(top.transform.position.y < spring.position.y);
 	}
 
 	[Fact]
@@ -378,6 +430,14 @@ public class PropTests
 		Assert.Equal(y + 2, balloon.position.y, 1);
 		// The log has risen until it left the water (top at -19).
 		Assert.InRange(Named("log").transform.position.y, -18.85f, -18.75f);
+		// One lap of twenty points: between points the vulture stays within 2.5 cm of its circle.
+		float nearest = 2;
+		for (int i = 0; i < 75; i++)
+		{
+			Engine.Frame();
+			nearest = System.Math.Min(nearest, Vector3.Distance(vulture.position, new Vector3(24, -12, 0)));
+		}
+		Assert.InRange(nearest, 1.97f, 2);
 	}
 
 	[Fact]

@@ -637,11 +637,11 @@ public class rocketSelectionMenu : MonoBehaviour
 		}
 		
 		/// <summary>
-		/// Divides the circle, cuts up the rotation by wheelSplit and wheelSplitDeg (in degrees).
+		/// Divides the circle, cuts up the rotation by wheelSplit (in radians) and wheelSplitDeg (in degrees).
 		/// </summary>
 		public void DivideCircle()
 		{
-				wheelSplit=circumference/ rocketCollection.Length;
+				wheelSplit=2* Mathf.PI/ rocketCollection.Length;
 				// Integer division: 8 rockets give 45 degrees per slot, 7 give 51 and the
 				// remainder is dropped. An empty rocketCollection throws here.
 				wheelSplitDeg=360/ rocketCollection.Length;
@@ -659,9 +659,8 @@ public class rocketSelectionMenu : MonoBehaviour
 		{
 				for(int i=0;i!=rocketSelectionSprites.Length;i+=1)
 				{
-						// Cos and Sin take radians, so wheelSplit*i is read as an angle: with
-						// radius 1 and 6 rockets, wheelSplit is 1.047, which is 60 degrees per
-						// slot.
+						// Cos and Sin take radians: with 6 rockets, wheelSplit is 1.047, which is
+						// 60 degrees per slot, whatever the radius.
 						circlePlots[i].x=this.transform.position.x + radius*Mathf.Cos(wheelSplit*((float)i)) ;
 						circlePlots[i].y=this.transform.position.y;
 						circlePlots[i].z=this.transform.position.z + radius*Mathf.Sin(wheelSplit*((float)i)) ;

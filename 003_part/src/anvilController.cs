@@ -19,7 +19,7 @@ public class anvilController : MonoBehaviour {
             clawController.held = anvilIsHeld;
             rigidbody.isKinematic = true;
         }
-        if (clawController.held)
+        if (anvilIsHeld)
            transform.position = anvilHolder.position;
 
     }

@@ -359,7 +359,7 @@ public class characterController : MonoBehaviour
 							}
 						}
 					}
-					else if (Input.GetMouseButtonDown(0) && isFlicking == false)
+					else if (Input.GetMouseButton(0) && isFlicking == false)
 					{
 						if (curAnim == animate.fly)
 						{
@@ -400,10 +400,9 @@ public class characterController : MonoBehaviour
 					{
 						if (Physics.Raycast(ray, out hit) && hit.collider.tag == ("flightCircle"))
 						{
-							// && binds before ||. A touch below the top GUI strip starts a flick
-							// in any action. A touch in the top strip starts one only in preflight
-							// and right of the GUI width.
-							if ((curAction == action.preflight && Input.touches[i].position.x > gameStates.inGameGUISizeX) || Input.touches[i].position.y < (Screen.height - gameStates.inGameGUISizeY))
+							// Only in preflight: a touch below the top GUI strip, or in it right of
+							// the GUI width, starts a flick.
+							if (curAction == action.preflight && (Input.touches[i].position.x > gameStates.inGameGUISizeX || Input.touches[i].position.y < (Screen.height - gameStates.inGameGUISizeY)))
 							{
 								isFlicking = true;
 								curAnim = animate.windUp;
@@ -858,7 +857,7 @@ public class characterController : MonoBehaviour
 			if (gyroIsOn)
 				gyroIsOn = false;
 			
-			if (collidedWith != objectHit.startingPoint || collidedWith != objectHit.ground)
+			if (collidedWith != objectHit.startingPoint && collidedWith != objectHit.ground)
 			{
 				if (!passedToNextLink)
 				soundController.PlaySound((int)soundController.soundsD["cageWoodSmash"], new Vector3(transform.position.x, transform.position.y, staticCamPos.z));

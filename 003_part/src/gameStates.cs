@@ -600,10 +600,9 @@ public class gameStates : MonoBehaviour
 				if (i == 0) curRow = 1;
 				buttonOffsetX = curButtonSizeX + curButtonPosBufferX;
 				buttonOffsetY = curButtonSizeY + curButtonPosBufferY;
-				// Here the offset is added, so the position is the cell's far edge plus the button
-				// size and buffer.
-				buttonPosX = curGUIGroupSizeX / columnTotal * curColumn + buttonOffsetX;
-				buttonPosY = curGUIGroupSizeY / rowTotal * curRow + buttonOffsetY;
+				// The button ends the buffer short of its cell's far edge.
+				buttonPosX = curGUIGroupSizeX / columnTotal * curColumn - buttonOffsetX;
+				buttonPosY = curGUIGroupSizeY / rowTotal * curRow - buttonOffsetY;
 				
 				
 				if(pauseMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonSettings[i].secondaryState)
@@ -709,8 +708,8 @@ public class gameStates : MonoBehaviour
 				if (i == 0) curRow = 1;
 				buttonOffsetX = curButtonSizeX + curButtonPosBufferX;
 				buttonOffsetY = curButtonSizeY + curButtonPosBufferY;
-				buttonPosX = curGUIGroupSizeX / columnTotal * curColumn + buttonOffsetX;
-				buttonPosY = curGUIGroupSizeY / rowTotal * curRow + buttonOffsetY;
+				buttonPosX = curGUIGroupSizeX / columnTotal * curColumn - buttonOffsetX;
+				buttonPosY = curGUIGroupSizeY / rowTotal * curRow - buttonOffsetY;
 				
 				if(pauseMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonSettings[i].secondaryState)
 					GUI.skin = pauseMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonSettings[i].optionalGUISkin;

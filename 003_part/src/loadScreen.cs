@@ -185,7 +185,7 @@ public class loadScreen : MonoBehaviour {
 			// On a win the reset fade is skipped and the screen snaps clear.
 			if(gameStates.gameState != gameStates.player.win){
 				FadeOutReset();
-				if(loadFadeColor.a <= 0)
+				if(loadFadeColor.a >= 1)
 					curLoadState = loadScreen.loadStates.isIdle;
 			}else{
 				FlashToGame();

@@ -534,8 +534,10 @@ public class menuStates : MonoBehaviour {
 		curButtonPosBufferX = levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].buttonPosBufferX*Screen.width/curScreenMaxX;
 		curButtonPosBufferY = levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].buttonPosBufferY*Screen.height/curScreenMaxY;
 		
-		curGUIGroupSizeX = levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupPosX*Screen.width/curScreenMaxX;
-		curGUIGroupSizeY = levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupPosY*Screen.height/curScreenMaxY;
+		curGUIGroupPosX = levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupPosX*Screen.width/curScreenMaxX;
+		curGUIGroupPosY = levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupPosY*Screen.height/curScreenMaxY;
+		curGUIGroupSizeX = levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupSizeX*Screen.width/curScreenMaxX;
+		curGUIGroupSizeY = levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupSizeY*Screen.height/curScreenMaxY;
 		
 		curMetaSizeX = levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].metaWidth*Screen.width/curScreenMaxX;
 		curMetaSizeY = levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].metaHeight*Screen.height/curScreenMaxY;
@@ -841,8 +843,8 @@ public class menuStates : MonoBehaviour {
 				buttonOffsetX = curButtonPosBufferX + curButtonSizeX;
 				buttonOffsetY = curButtonPosBufferY + curButtonSizeY;
 				
-				buttonPosX = curGUIGroupSizeX / columnTotal * curColumn + buttonOffsetX;
-				buttonPosY = curGUIGroupSizeY / rowTotal * curRow + buttonOffsetY;
+				buttonPosX = curGUIGroupSizeX / columnTotal * curColumn - buttonOffsetX;
+				buttonPosY = curGUIGroupSizeY / rowTotal * curRow - buttonOffsetY;
 				
 				//Check if the level is locked, set the GUI accordingly
 				if(levelMenuSettings[(int)screen].buttonLayout[curLayoutIndex].buttonSettings[i].secondaryState){

@@ -183,13 +183,15 @@ public class messageController: MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Assignment order sets priority. During start, a queued tutorial overrides a friend note.
-	/// During play, a text message goes to its own slot, so it can show beside a rocket message.
+	/// Assignment order sets priority. During start, a queued tutorial overrides a friend note,
+	/// and both override an achievement or collectable note. During play, a text message goes to its own slot, so it can show beside a rocket message.
 	/// Only element 0 of each list is used, and the next entry shows once the first is removed.
 	/// Other game states leave both picks unchanged.
 	/// </summary>
 	public void ReadAndSortOrder() {
 		if(gameStates.gameState == gameStates.player.start) {
+			if(collectableList.Count > 0) curMessageSetup = (messageOptions)collectableList[0];
+			if(achievementList.Count > 0) curMessageSetup = (messageOptions)achievementList[0];
 			if(friendList.Count > 0) curMessageSetup = (messageOptions)friendList[0];
 			if(tutorialList.Count > 0) curMessageSetup = (messageOptions)tutorialList[0];
 		}
@@ -199,8 +201,8 @@ public class messageController: MonoBehaviour {
 		}
 	}
 	public void ShowMessages() {
-		// showMessage is true only while a tutorial or friend message is queued. The collectable
-		// and achievement branches in OnGUI test it too, so they draw only then.
+		// showMessage is true while any tutorial, friend, collectable or achievement message is
+		// queued; only a tutorial or friend note reports the level-15 achievements.
 		if(tutorialList.Count > 0 || friendList.Count > 0) {
 			showMessage = true;
 			//	set achievements
@@ -232,7 +234,7 @@ public class messageController: MonoBehaviour {
 				if(Application.loadedLevelName == "s2lvl15") menuStates.openFeintController.UnlockAchievement(1441522);
 				if(Application.loadedLevelName == "s3lvl15") menuStates.openFeintController.UnlockAchievement(1441532);
 			}
-		} else showMessage = false;
+		} else showMessage = collectableList.Count > 0 || achievementList.Count > 0;
 	}
 	public void OnGUI () {
 		if(showMessage == true && curMessageSetup.message == messageOptions.type.tutorial) {

@@ -62,9 +62,9 @@ public class pathMoverController : MonoBehaviour
 	void FindCircumference()
 	{
 		circumference = 2 * Mathf.PI * pathRadius;
-		// The angle step in radians is 2π·pathRadius/lineLength. For example, radius 1 with 20
-		// points gives 0.314 rad, one full lap.
-		circleSplit = circumference / lineLength;
+		// The angle step in radians is 2π/lineLength, whatever the radius. For example, 20 points
+		// give 0.314 rad, one full lap.
+		circleSplit = 2 * Mathf.PI / lineLength;
 	}
 
 	public void Update()

@@ -36,13 +36,13 @@ public class pivotController : MonoBehaviour
 			}
 
 			// eulerAngles.z reads back in 0–360, so minAngle and maxAngle must lie in that range
-			// or this never matches.
-			if (pivotSpot.transform.eulerAngles.z > minAngle - 0.1f && pivotSpot.transform.eulerAngles.z < minAngle + 0.1f)
+			// or this never matches. Only the end it is turning to holds it there.
+			if (targetAngle == minAngle && pivotSpot.transform.eulerAngles.z > minAngle - 0.1f && pivotSpot.transform.eulerAngles.z < minAngle + 0.1f)
 			{
 				HoldTime();
 				SwitchTarget();
 			}
-			else if (pivotSpot.transform.eulerAngles.z > maxAngle - 0.1f && pivotSpot.transform.eulerAngles.z < maxAngle + 0.1f)
+			else if (targetAngle == maxAngle && pivotSpot.transform.eulerAngles.z > maxAngle - 0.1f && pivotSpot.transform.eulerAngles.z < maxAngle + 0.1f)
 			{
 				HoldTime();
 				SwitchTarget();
@@ -51,7 +51,7 @@ public class pivotController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The timer grows only while within 0.1° of an end. Once nonzero, rotation stops until
+	/// The timer grows only while within 0.1° of the end it turns to. Once nonzero, rotation stops until
 	/// SwitchTarget resets it.
 	/// </summary>
 	public void HoldTime()

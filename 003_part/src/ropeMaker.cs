@@ -248,8 +248,9 @@ public class ropeMaker : MonoBehaviour
 	public virtual void BuildRope()
 	{
 		this.line = base.gameObject.GetComponent<LineRenderer>();
-		// Truncates: a distance of 9.9 at 0.5 gives 4 segments.
-		this.segments = (int)(Vector3.Distance(base.transform.position, this.endTarget.position) * this.ropeJoints);
+		// Truncates: a distance of 9.9 at 0.5 gives 4 segments. A rope has at least 2, this object
+		// and one piece on endTarget.
+		this.segments = (int)Mathf.Max(2f, Vector3.Distance(base.transform.position, this.endTarget.position) * this.ropeJoints);
 		this.line.SetVertexCount(this.segments);
 		if (this.isRope)
 		{

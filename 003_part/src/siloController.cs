@@ -68,11 +68,13 @@ public class siloController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each call clones a fresh emitter; 3 seconds later it sets the static flag that starts the
-	/// corn pile growing.
+	/// Each call clones a fresh emitter in place of the last one; 3 seconds later it sets the
+	/// static flag that starts the corn pile growing.
 	/// </summary>
 	public IEnumerator GetCornGoing(){
 		
+		if(mineralPoof != null)
+			Destroy(mineralPoof);
 		//clone the desired prefab and immediately get the particle source visible
 		mineralPoof = Instantiate(siloParticle,particleLocator.position,Quaternion.Euler(0,0,0)) as GameObject;
 		mineralPoof.particleEmitter.emit = true;

@@ -32,7 +32,7 @@ public class sliderControls : MonoBehaviour {
 	public GameObject dottedLine;
 	//relflects currentSliderPos
 	
-	public static bool isBarSliding;
+	public bool isBarSliding;
 	//bool to see if the slider is currently being dragged
 	
 	
@@ -52,8 +52,7 @@ public class sliderControls : MonoBehaviour {
 	
 	// Use this for initialization
 	public void Start () {
-		// Static, so it is shared by every slider: while any bar is dragged, no slider slides
-		// back.
+		// Each slider has its own: only the bar whose hit box was touched follows the finger.
 		isBarSliding = false;
 		
 		// The return target is captured once, at start.
@@ -119,7 +118,7 @@ public class sliderControls : MonoBehaviour {
 					
 				if(Input.GetTouch(0).phase == TouchPhase.Began){					
 					if(Physics.Raycast(touchRay,out touchRayHit))
-						if(touchRayHit.collider.name == "sliderHitBox"){
+						if(touchRayHit.collider.gameObject == sliderHitBox){
 						
 						//the slider is being dragged
 						isBarSliding = true;

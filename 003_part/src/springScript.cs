@@ -3,9 +3,9 @@ using UnityEngine;
 public class springScript : MonoBehaviour {
 
 	/// <summary>
-	/// Shared by every spring; each Player hit overwrites it with the hit spring's current scale.
+	/// Each spring's own scale, taken at its first Player hit, before any squish.
 	/// </summary>
-	public static Vector3 defaultSpringScale;
+	public Vector3 defaultSpringScale;
 	
 	//get the diff between start scale
 	public Vector3 springSquish;
@@ -25,7 +25,8 @@ public class springScript : MonoBehaviour {
 			spring = gameObject.transform;
 			
 			//set the default scale
-			defaultSpringScale = spring.transform.localScale;
+			if(defaultSpringScale == Vector3.zero)
+				defaultSpringScale = spring.transform.localScale;
 			//set the limit
 			scaleLimit = defaultSpringScale * 1.5f;
 			

@@ -15,19 +15,21 @@ public class springTop : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The offset is measured from where the top was when the Player first touched it.
+	/// The offset is measured from where the top was when the Player first touched it, and only
+	/// the Player's contact springs it.
 	/// </summary>
 	public void OnCollisionStay(Collision collider){
 		if(collider.gameObject.tag == "Player"){
 			//this has to update frequently so we know we have reached the total pos
 			springTopTotalPos = transform.position - springTopStartPos;
-			Debug.Log("springTopTotalPos is " + springTopTotalPos);}
+			Debug.Log("springTopTotalPos is " + springTopTotalPos);
 			
-		//limit the spriungTopTotalPos to stretchLimit
-		if(Mathf.Abs(springTopTotalPos.y) > stretchLimit){
-			// A fixed upward speed of 20 replaces the current y velocity.
-			int newYVelo = 20;
-			rigidbody.velocity = new Vector3(rigidbody.velocity.x,newYVelo,rigidbody.velocity.z);
+			//limit the spriungTopTotalPos to stretchLimit
+			if(Mathf.Abs(springTopTotalPos.y) > stretchLimit){
+				// A fixed upward speed of 20 replaces the current y velocity.
+				int newYVelo = 20;
+				rigidbody.velocity = new Vector3(rigidbody.velocity.x,newYVelo,rigidbody.velocity.z);
+			}
 		}
 		
 	}		

@@ -60,13 +60,13 @@ public class swipeTutorial : MonoBehaviour
 				}
 				else if(curTutorial==tutorialStates.diagonalSwipe)
 				{
-					thisHand.position = Camera.main.WorldToScreenPoint(thisHand.position);
+					curHandPos = Camera.main.WorldToScreenPoint(thisHand.position);
 					GetSwipeHandPosMagnitude();
 					
 				}
 				else if(curTutorial==tutorialStates.aimSwipe)
 				{
-					thisHand.position = Camera.main.WorldToScreenPoint(thisHand.position);
+					curHandPos = Camera.main.WorldToScreenPoint(thisHand.position);
 					GetSwipeHandPosMagnitude();
 				}
 			}
@@ -83,9 +83,10 @@ public class swipeTutorial : MonoBehaviour
 	public void GetSwipeHandPosMagnitude()
 	{
 		
-		curHandPos.y = thisHand.position.y - startPos.y;
-		curHandPos.x = thisHand.position.x - startPos.x;
-		curHandPos = thisHand.position;
+		// curHandPos holds the hand's screen position; startPos is where it stood when the swipe
+		// began.
+		curHandPos.y = curHandPos.y - startPos.y;
+		curHandPos.x = curHandPos.x - startPos.x;
 		
 		float angle = Mathf.Atan2(curHandPos.y,curHandPos.x);
 		

@@ -50,6 +50,7 @@ public class targetCam : MonoBehaviour {
 		if(characterController.isFlicking == true && thisSprite.active == false){
 			//gets called once
 			//trail has begun
+			thisSprite.active = true;
 		}
 		else if(characterController.isFlicking == false && thisSprite.active == true)
 			SwipeTrailEnded();
@@ -71,7 +72,7 @@ public class targetCam : MonoBehaviour {
 						lastMousePos = Input.mousePosition;}
 					
 					
-					else if(Input.GetMouseButtonDown(0) && targetMove == true){
+					else if(Input.GetMouseButton(0) && targetMove == true){
 						// Skips the conversion when the pointer has not moved.
 						if(lastMousePos != Input.mousePosition){
 							thisSprite.transform.position = SwipeTrailMoved(Input.mousePosition);
@@ -123,7 +124,7 @@ public class targetCam : MonoBehaviour {
 	//begin spot swipe
 	public Vector2 SwipeTrailBegin(Vector2 pos){
 		//return the mouse position at the moment the user touches something
-		Vector2 trailStartPos = thisCam.ScreenToWorldPoint(new Vector3(pos.x,pos.y,0));
+		trailStartPos = thisCam.ScreenToWorldPoint(new Vector3(pos.x,pos.y,0));
 		// A z of 0 asks for the point at zero distance from the camera; the Vector2 return drops
 		// depth.
 		return trailStartPos;
