@@ -193,6 +193,20 @@ public class PropTests
 		Type("wait 0.5");
 		Assert.NotEqual(x, board.position.x);
 		Assert.InRange(board.position.x, 18, 22);
+
+		// A link on the scale of a child of a scaled parent: unchanged, it moves nothing.
+		GameObject parent = new GameObject("scaledParent"), child = new GameObject("scaleLink"), target = new GameObject("linkTarget");
+		parent.transform.localScale = new Vector3(2, 2, 2);
+		child.transform.parent = parent.transform;
+		targetTransformController link = child.AddComponent<targetTransformController>();
+		link.thisTransform = targetTransformController.transformType.scale;
+		link.targetTransformObj = target;
+		link.targetTransformMin = -10;
+		link.targetTransformMax = 10;
+		link.magnitudeDivider = 1;
+		link.axisDirection = 1;
+		Type("wait 0.2");
+		Assert.Equal(Vector3.zero, target.transform.position);
 	}
 
 	[Fact]

@@ -523,12 +523,12 @@ public class characterController : MonoBehaviour
 		
 		flickMoveTime = time;
 		
-		// One pixel of vertical drag turns the weasel one degree. The branch compares against the
-		// launch start point, and an equal y leaves the angle unchanged.
+		// One pixel of vertical drag turns the weasel one degree, a drag down the other way. The
+		// branch compares against the launch start point, and an equal y leaves the angle unchanged.
 		if (pos.y > flickStartPos.y)
 			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, startRotAngle.z + (startEnd.y));
 		else if (pos.y < flickStartPos.y)
-			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, startRotAngle.z - (startEnd.y));
+			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, startRotAngle.z + (startEnd.y));
 		
 		rotCurPos = transform.eulerAngles;
 	}

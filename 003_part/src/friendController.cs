@@ -99,11 +99,11 @@ public class friendController : MonoBehaviour
 			
 			//the perpetual pump of the friend after being freed
 			gameObject.transform.localScale = new Vector3(
-				amp * Mathf.Sin(2f * freq * (Time.deltaTime * scaleSpeed)) + startScale.x,
-				amp * Mathf.Sin(2f * freq * (Time.deltaTime * scaleSpeed)) + startScale.y, 0);
+				amp * Mathf.Sin(2f * freq * (Time.time * scaleSpeed)) + startScale.x,
+				amp * Mathf.Sin(2f * freq * (Time.time * scaleSpeed)) + startScale.y, 0);
 			
-			// Example: amp 4, freq 4, deltaTime 0.016, scaleSpeed 1 gives 4 * sin(0.128), about
-			// 0.51 above startScale. The clamp keeps each axis between startScale and startScale +
+			// Example: amp 4, freq 4, scaleSpeed 1 gives 4 * sin(8 t), a pump of up to 4 above
+			// startScale every 0.79 s. The clamp keeps each axis between startScale and startScale +
 			// 100.
 			gameObject.transform.localScale = new Vector3(
 				Mathf.Clamp (gameObject.transform.localScale.x, startScale.x, startScale.x + 100),

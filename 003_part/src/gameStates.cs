@@ -684,7 +684,7 @@ public class gameStates : MonoBehaviour
 							if(OpenFeintController.IsInitialized())
 								menuStates.openFeintController.LaunchAchievements();
 							else
-								menuStates.openFeintController.LaunchAchievements();
+								OpenFeintController.Init();
 							
 							FlurryAndroid.logEvent("Game:Pause:Achievements", false);
 						}

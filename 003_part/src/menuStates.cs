@@ -556,7 +556,7 @@ public class menuStates : MonoBehaviour {
 		curButtonPosBufferY = chickenCounterSettings[(int)screen].buttonLayout[curLayoutIndex].buttonPosBufferY*Screen.height/curScreenMaxY;
 		
 		curGUIGroupPosX = chickenCounterSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupPosX*Screen.width/curScreenMaxX;
-		curGUIGroupPosY = chickenCounterSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupSizeY*Screen.height/curScreenMaxY;
+		curGUIGroupPosY = chickenCounterSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupPosY*Screen.height/curScreenMaxY;
 		curGUIGroupSizeX = chickenCounterSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupSizeX*Screen.width/curScreenMaxX;
 		curGUIGroupSizeY = chickenCounterSettings[(int)screen].buttonLayout[curLayoutIndex].GUIGroupSizeY*Screen.height/curScreenMaxY;
 	}
@@ -567,7 +567,7 @@ public class menuStates : MonoBehaviour {
 		//For the main menu
 		if(curMenu == menu.main){
 			
-			if(!doRateAppCheck){
+			if(doRateAppCheck){
 				doRateAppCheck = false;
 				
 				EtceteraAndroid.askForReview( 20, 720, 168, stringTable["rateGameName"].ToString(), stringTable["ratePrompt"].ToString(), "http://www.ign.com" );

@@ -328,7 +328,8 @@ public class pushDirectionController : MonoBehaviour
 	
 	public void OnTriggerExit(Collider other)
 	{
-		if(thisPusher == pushType.hedgeHogMound && other.gameObject == hedgeHog && isPushed == true) isPushed = false;
+		// A hedgehog that leaves before its launch waits the whole delay when it comes back.
+		if(thisPusher == pushType.hedgeHogMound && other.gameObject == hedgeHog && isPushed == true) { isPushed = false; pushTime = 0; }
 		
 	}
 	

@@ -49,6 +49,8 @@ public class sliderControls : MonoBehaviour {
 	private Vector3 sliderStartPoint;
 	//where the spring will return to 
 	private Vector3 slideStartPos;
+	//offset between the slider and the touched point
+	private Vector3 touchRayHitPos;
 	
 	// Use this for initialization
 	public void Start () {
@@ -101,9 +103,6 @@ public class sliderControls : MonoBehaviour {
 		}
 
 		
-		//offset between the slider and the touched point
-		Vector3 touchRayHitPos = Vector3.zero;
-		
 		//check to see if sliders are pulled and released
 		foreach (Touch touch in Input.touches){
 			//returns nothing it hit anything
@@ -122,6 +121,7 @@ public class sliderControls : MonoBehaviour {
 						
 						//the slider is being dragged
 						isBarSliding = true;
+						slideBackCounter = 0;
 						
 						//mouse start position
 						slideStartPos = new Vector3(touch.position.x, touch.position.y,0);

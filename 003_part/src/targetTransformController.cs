@@ -39,8 +39,8 @@ public class targetTransformController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Records the baseline that each delta is measured from; scale and localscale both read
-	/// localScale here.
+	/// Records the baseline that each delta is measured from, read as the delta reads it: scale
+	/// from lossyScale, localscale from localScale.
 	/// </summary>
 	public void SetStartPos () {
 		
@@ -53,7 +53,7 @@ public class targetTransformController : MonoBehaviour {
 		else if(thisTransform == transformType.localRotation){
 			startTransform = thisTransformer.transform.localEulerAngles;}
 		else if(thisTransform == transformType.scale){
-			startTransform = thisTransformer.transform.localScale;} 
+			startTransform = thisTransformer.transform.lossyScale;} 
 		else if(thisTransform == transformType.localscale){
 			startTransform = thisTransformer.transform.localScale;}
 			
@@ -62,32 +62,32 @@ public class targetTransformController : MonoBehaviour {
 	public void DiffBetweenStartAndCurTransforms () {
 
 		if(thisTransform == transformType.position){ 
-			if(!Equals(startTransform, curTransform.position[(int)thisTransformAxis])){
+			if(!Equals(startTransform[(int)thisTransformAxis], curTransform.position[(int)thisTransformAxis])){
 					TakeDeltaOfThisTransformation(startTransform, curTransform.position);
 				}
 			} 
 		else if(thisTransform == transformType.localPosition){
-			if(!Equals(startTransform, curTransform.localPosition[(int)thisTransformAxis])){
+			if(!Equals(startTransform[(int)thisTransformAxis], curTransform.localPosition[(int)thisTransformAxis])){
 					TakeDeltaOfThisTransformation(startTransform, curTransform.localPosition);
 				}
 		}
 		else if(thisTransform == transformType.rotation){
-			if(!Equals(startTransform, curTransform.eulerAngles[(int)thisTransformAxis])){
+			if(!Equals(startTransform[(int)thisTransformAxis], curTransform.eulerAngles[(int)thisTransformAxis])){
 					TakeDeltaOfThisTransformation(startTransform, curTransform.eulerAngles);
 				}
 			}
 		else if(thisTransform == transformType.localRotation){
-			if(!Equals(startTransform, curTransform.localEulerAngles[(int)thisTransformAxis])){
+			if(!Equals(startTransform[(int)thisTransformAxis], curTransform.localEulerAngles[(int)thisTransformAxis])){
 					TakeDeltaOfThisTransformation(startTransform, curTransform.localEulerAngles);	
 				}
 			}
 		else if(thisTransform == transformType.scale){
-			if(!Equals(startTransform, curTransform.lossyScale[(int)thisTransformAxis])){
+			if(!Equals(startTransform[(int)thisTransformAxis], curTransform.lossyScale[(int)thisTransformAxis])){
 					TakeDeltaOfThisTransformation(startTransform, curTransform.lossyScale);
 				}
 			} 
 		else if(thisTransform == transformType.localscale){
-			if(!Equals(startTransform, curTransform.localScale[(int)thisTransformAxis])){
+			if(!Equals(startTransform[(int)thisTransformAxis], curTransform.localScale[(int)thisTransformAxis])){
 					TakeDeltaOfThisTransformation(startTransform, curTransform.localScale);
 				}
 			}
