@@ -184,7 +184,8 @@ public class messageController: MonoBehaviour {
 
 	/// <summary>
 	/// Assignment order sets priority. During start, a queued tutorial overrides a friend note,
-	/// and both override an achievement or collectable note. During play, a text message goes to its own slot, so it can show beside a rocket message.
+	/// and both override an achievement or collectable note. During play, a text message goes to
+	/// its own slot, so it can show beside a rocket message.
 	/// Only element 0 of each list is used, and the next entry shows once the first is removed.
 	/// Other game states leave both picks unchanged.
 	/// </summary>
