@@ -17,16 +17,16 @@ public class testScript : MonoBehaviour
         // to values, so an empty inspector array gives an empty list.
         textureArray = new Texture2D[values.Length];
         int i = default(int);
-        System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object)Builtins.range(0, values.Length));
+        System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(Builtins.range(0, values.Length));
         while (enumerator.MoveNext())
         {
             i = RuntimeServices.UnboxInt32(enumerator.Current);
             textureArray[i] = values[i];
             // Pushes i back into the enumerator after each step; the loop still visits 0 to
             // values.Length - 1 once each.
-            UnityRuntimeServices.Update(enumerator, (object)i);
-            MonoBehaviour.print((object)textureArray[i]);
-            UnityRuntimeServices.Update(enumerator, (object)i);
+            UnityRuntimeServices.Update(enumerator, i);
+            MonoBehaviour.print(textureArray[i]);
+            UnityRuntimeServices.Update(enumerator, i);
         }
     }
 

@@ -17,16 +17,16 @@ public class textureHolder : MonoBehaviour
         // kept.
         tSetToPass = new textureClass[textureSet.Length];
         int i = default(int);
-        System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object)Builtins.range(0, tSetToPass.Length));
+        System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(Builtins.range(0, tSetToPass.Length));
         while (enumerator.MoveNext())
         {
             i = RuntimeServices.UnboxInt32(enumerator.Current);
             // Copies the reference, not the settings, so edits through tSetToPass also change this
             // component's textureSet.
             tSetToPass[i] = textureSet[i];
-            UnityRuntimeServices.Update(enumerator, (object)i);
+            UnityRuntimeServices.Update(enumerator, i);
         }
-        Debug.Log((object)"Texture Set Ready To Be Tweaked!");
+        Debug.Log("Texture Set Ready To Be Tweaked!");
     }
 
     public virtual void Main()
