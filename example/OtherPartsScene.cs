@@ -1,5 +1,5 @@
-// The other parts' scripts, held by level 2: the collectible manager (001_part), the texture sets
-// and test scripts (002_part), and the developer overlay and test scripts of 003_part.
+// The other parts' scripts, held by level 2: the collectible manager, the texture sets and test
+// scripts, and the developer overlay and test scripts.
 using UnityEngine;
 
 public static partial class Scenes
