@@ -38,8 +38,7 @@ public class burnableObjectController : MonoBehaviour {
     /// Any particle collision lights the object and starts the flame emitter.
     /// </summary>
     public void  OnParticleCollision ( GameObject other  ){
-        GameObject hitObject = other.gameObject;
-        print(hitObject.name);
+        print(other.name);
         lighterBurn.particleEmitter.emit = true;
         lighterIsLit = true;
     }

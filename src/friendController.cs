@@ -138,7 +138,6 @@ public class friendController : MonoBehaviour
 			thisFriendParticles[i].particleEmitter.emit = false;
 		}
 		
-		//zero out the Z for sidescrolling movement reasons		
 		Vector3 runPosition = gameObject.transform.position;
 		// Fixed depth for the run; the particles sit at z 3.
 		runPosition.z = -6;

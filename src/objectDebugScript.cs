@@ -33,35 +33,35 @@ public void  OnGUI (){
 		GUILayout.Label("Components "+ Resources.FindObjectsOfTypeAll(typeof(Component)).Length);
 		//********Texture Debug
 		Texture[] textureArray = Resources.FindObjectsOfTypeAll(typeof(Texture)) as Texture[];
-		var renderTextureCount = 0;
-		var texturecounter = 0;
+		var textureCount = 0;
+		var totalTextureSize = 0;
 		var a=0;
 		for(var i = 0; i < textureArray.Length; i++){
 
 			// Counts every texture found, not only render textures, and includes the ones listed
 			// as Other Texture.
-			renderTextureCount++;
+			textureCount++;
 			if(textureArray[i] is RenderTexture) {
-				var renderText1 = textureArray[i] as RenderTexture;
+				var renderTexture = textureArray[i] as RenderTexture;
 				// Estimated bytes are width times height times bytes per pixel, top level only. A
 				// 256x256 ARGB32 texture adds 262,144. Formats that FormatSize does not list add
 				// 0.
-				texturecounter = (int)(texturecounter + renderText1.height*renderText1.width*FormatSize(renderText1.format));
+				totalTextureSize = (int)(totalTextureSize + renderTexture.height*renderTexture.width*FormatSize(renderTexture.format));
 			}
 						
 			else if (textureArray[i] is Texture2D) {
-				Texture2D renderText2 = textureArray[i] as Texture2D;
-				texturecounter = (int)(texturecounter + renderText2.height*renderText2.width*FormatSize(renderText2.format));
+				Texture2D texture2D = textureArray[i] as Texture2D;
+				totalTextureSize = (int)(totalTextureSize + texture2D.height*texture2D.width*FormatSize(texture2D.format));
 			}
 			else if (textureArray[i] is Cubemap) {		
-				Cubemap renderText3 = textureArray[i] as Cubemap;
-				texturecounter = (int)(texturecounter + renderText3.height*renderText3.width*FormatSize(renderText3.format));
+				Cubemap cubemap = textureArray[i] as Cubemap;
+				totalTextureSize = (int)(totalTextureSize + cubemap.height*cubemap.width*FormatSize(cubemap.format));
 			}
 			else 
 				GUILayout.Label("Other Texture: "+textureArray[i].ToString());
 		}
 		
-		GUILayout.Label("Texture Count: "+ renderTextureCount.ToString() + " Total size: "+ texturecounter.ToString("N0"));
+		GUILayout.Label("Texture Count: "+ textureCount.ToString() + " Total size: "+ totalTextureSize.ToString("N0"));
 		// Cleared first so that counts from an earlier GUI event do not carry over.
 		textureHash.Clear();
 		for(a = 0; a < textureArray.Length; a++)
@@ -87,12 +87,12 @@ public void  OnGUI (){
 		for(var i2 = 10; i2<Mathf.Min(20, gameObjectArray.Length); i2++)
 		{
 			var gameObject = gameObjectArray[i2];
-			bool ifTexture = false;
+			bool hasGUITexture = false;
 			gameObjectCounter++;
 			if(gameObject.guiTexture == null)
-				ifTexture=false;
-				else ifTexture=true;
-			GUILayout.Label("i: "+gameObjectCounter+"Name: "+gameObject.name + " hierarchy: "+ GetHierarchy(gameObject) + " Texture: "+ifTexture);
+				hasGUITexture=false;
+				else hasGUITexture=true;
+			GUILayout.Label("i: "+gameObjectCounter+"Name: "+gameObject.name + " hierarchy: "+ GetHierarchy(gameObject) + " Texture: "+hasGUITexture);
 		}
 
 		foreach(var gameObject in gameObjectArray)
@@ -119,11 +119,11 @@ public string GetHierarchy (GameObject g)
 		var hierarchy = (gameObjectName)+path;
 		// Reversing puts the root first. Object c under b under a gives c/b/a, which becomes
 		// /a/b/c.
-		string[] nn = hierarchy.Split('/');
-		System.Array.Reverse(nn);
+		string[] names = hierarchy.Split('/');
+		System.Array.Reverse(names);
 		var splitNames = new List<string>();
 		
-		foreach(string s in nn)
+		foreach(string s in names)
 			splitNames.Add(s);
 		return "/"+string.Join("/", splitNames.ToArray());
 		

@@ -6,7 +6,7 @@ public class oxController : MonoBehaviour
 {
 	public void Update()
 	{
-		// The eating sound plays while the character is off the ground and stops once grounded.
+		// The eating sound plays in every action but grounded (from preflight on) and stops once grounded.
 		// The isPlaying checks keep it from restarting every frame.
 		if (characterController.curAction != characterController.action.grounded)
 		{

@@ -50,9 +50,9 @@ public class plungerController : MonoBehaviour
 
 	public void Update()
 	{
-		foreach (Touch i in Input.touches)
+		foreach (Touch touch in Input.touches)
 		{
-			Ray ray = Camera.main.ScreenPointToRay(new Vector3(i.position.x, i.position.y, 0));
+			Ray ray = Camera.main.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, 0));
 			RaycastHit hit = new RaycastHit();
 			// Fires only when exactly one touch is on screen and it has just begun.
 			if (Input.touchCount == 1)

@@ -102,12 +102,11 @@ public class rocketSelectionCamController : MonoBehaviour
 	
 	public void OnGUI ()
 	{
-		rocketSelectionCamController rocketSelectCam = this;
 		if (gameStates.gameState == gameStates.player.rocketMenu) {
 			// Each block sets curLayoutIndex, then recomputes sizes, then takes the skin.
 			// SetRocketMenuButtons reads the index, so this order must hold.
 			curLayoutIndex = 0;
-			rocketSelectCam.SetRocketMenuButtons ();
+			SetRocketMenuButtons ();
 			GUI.skin = rocketMenuSettings [(int)menuStates.screen].buttonLayout [curLayoutIndex].buttonSettings [0].curGUIskin;
 			if (GUI.Button (new Rect (curButtonPosBufferX, curButtonPosBufferY, curButtonSizeX, curButtonSizeY), "")) {
 				// Back puts the wheel back to the held rocket and pauses.
@@ -119,7 +118,7 @@ public class rocketSelectionCamController : MonoBehaviour
 			if (rocketSelectionMenu.rayHitRocket) {
 				if (rocketSelectionMenu.rocketCollection [rocketSelectionMenu.curRocketIndex].name != "Coming Soon!") {
 					curLayoutIndex = 1;
-					rocketSelectCam.SetRocketMenuButtons ();
+					SetRocketMenuButtons ();
 					GUI.skin = rocketMenuSettings [(int)menuStates.screen].buttonLayout [curLayoutIndex].buttonSettings [0].curGUIskin;
 					if (GUI.Button (new Rect (curButtonPosBufferX, curButtonPosBufferY, curButtonSizeX, curButtonSizeY), "")) {
 						rocketSelectionMenu.rocketMenuStartRotation = gameStates.rocketWheel.transform.eulerAngles;
@@ -130,7 +129,7 @@ public class rocketSelectionCamController : MonoBehaviour
 				}
 			}
 			curLayoutIndex = 2;
-			rocketSelectCam.SetRocketMenuButtons ();
+			SetRocketMenuButtons ();
 			GUI.skin = rocketMenuSettings [(int)menuStates.screen].buttonLayout [curLayoutIndex].buttonSettings [0].curGUIskin;
 			// A locked rocket shows "Locked" instead of its name, and its unlock stage instead of
 			// a description.
@@ -139,7 +138,7 @@ public class rocketSelectionCamController : MonoBehaviour
 			else
 				GUI.Label (new Rect (curButtonPosBufferX, curButtonPosBufferY, curButtonSizeX, curButtonSizeY), rocketSelectionMenu.rocketCollection [rocketSelectionMenu.curRocketIndex].name);
 			curLayoutIndex = 3;
-			rocketSelectCam.SetRocketMenuButtons ();
+			SetRocketMenuButtons ();
 			GUI.skin = rocketMenuSettings [(int)menuStates.screen].buttonLayout [curLayoutIndex].buttonSettings [0].curGUIskin;
 			if (rocketSelectionMenu.rocketCollection [rocketSelectionMenu.curRocketIndex].isLocked)
 				GUI.Label (new Rect (curButtonPosBufferX, curButtonPosBufferY, curButtonSizeX, curButtonSizeY), "Unlock this rocket in Stage " + rocketSelectionMenu.rocketCollection [rocketSelectionMenu.curRocketIndex].stageAquired);

@@ -33,10 +33,8 @@ public class ropeBurn : MonoBehaviour
 	//when colliding with fire
 	public void OnParticleCollision (GameObject other)
 	{
-		GameObject particle = other.gameObject;
-
 		//starts on contact
-		if (particle) {
+		if (other) {
 			soundController.PlaySound ((int)soundController.soundsD ["ropeFlame"], transform.position);
 			burnClone.active = true;
 			// The rope's parent must carry a ropeMaker, or this throws.

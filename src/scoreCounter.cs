@@ -22,7 +22,7 @@ public class scoreCounter : MonoBehaviour
         scoreSubController.totalTargetsAquired = 0;
         int index = (int)soundController.soundsD["chickenPop"];
         GameObject[] sounds = soundController.sounds;
-        sounds[RuntimeServices.NormalizeArrayIndex(sounds as Array, index)].audio.pitch = 1f;
+        sounds[RuntimeServices.NormalizeArrayIndex(sounds, index)].audio.pitch = 1f;
     }
 
     public virtual void TargetAquired()
@@ -30,18 +30,18 @@ public class scoreCounter : MonoBehaviour
         if (scoreSubController.totalTargetsAquired < 3)
         {
             bool[] curMetaScore = scoreSubController.curMetaScore;
-            curMetaScore[RuntimeServices.NormalizeArrayIndex(curMetaScore as Array, scoreSubController.totalTargetsAquired)] = true;
+            curMetaScore[RuntimeServices.NormalizeArrayIndex(curMetaScore, scoreSubController.totalTargetsAquired)] = true;
             int index = (int)soundController.soundsD["chickenPop"];
             GameObject[] sounds = soundController.sounds;
             // Each hit raises the pitch by 0.2, so the third hit plays at 1.6.
-            sounds[RuntimeServices.NormalizeArrayIndex(sounds as Array, index)].audio.pitch = soundController.sounds[RuntimeServices.NormalizeArrayIndex(soundController.sounds as Array, (int)soundController.soundsD["chickenPop"])].audio.pitch + 0.2f;
+            sounds[RuntimeServices.NormalizeArrayIndex(sounds, index)].audio.pitch = soundController.sounds[RuntimeServices.NormalizeArrayIndex(soundController.sounds, (int)soundController.soundsD["chickenPop"])].audio.pitch + 0.2f;
             return ;
         }
         if (scoreSubController.totalTargetsAquired >= 3)
         {
             int index = (int)soundController.soundsD["chickenPop"];
             GameObject[] sounds = soundController.sounds;
-            sounds[RuntimeServices.NormalizeArrayIndex(sounds as Array, index)].audio.pitch = soundController.sounds[RuntimeServices.NormalizeArrayIndex(soundController.sounds as Array, (int)soundController.soundsD["chickenPop"])].audio.pitch + 0.2f;
+            sounds[RuntimeServices.NormalizeArrayIndex(sounds, index)].audio.pitch = soundController.sounds[RuntimeServices.NormalizeArrayIndex(soundController.sounds, (int)soundController.soundsD["chickenPop"])].audio.pitch + 0.2f;
             return ;
         }
     }

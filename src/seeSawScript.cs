@@ -9,7 +9,7 @@ public class seeSawScript : MonoBehaviour {
 	public void Start () {
 		//set seeSaw soundObj to the pivot point of the seeSaw
 		seeSawSound.transform.position =  new Vector3(transform.position.x, transform.position.y, -20);
-		//the adjustment variable for detect that the creak sound should only happens after the full motion is made
+		//last frame's angle, so the creak plays only while the angle is changing
 		curRot.z = transform.eulerAngles.z;
 	}
 	

@@ -5,7 +5,7 @@ public class soundController : MonoBehaviour {
 
 	//all gameobjects that have an audio source
 	public GameObject[] visibleSounds;
-	//all gameobjects that have an audio source hidden for clarity
+	//each sound object's name, mapped to its index in sounds
 	public static Hashtable soundsD;
 	/// <summary>
 	/// Indexed by the int stored in soundsD under each object's name; callers cast it.
@@ -48,7 +48,7 @@ public class soundController : MonoBehaviour {
 		}	
 	}
 	
-	//static func sets the theObj pos to the player pos and plays the audio source until it completes
+	//static func moves the sound object to pos and plays its audio source until it completes
 	public static void PlaySound(int index, Vector3 pos){
 		//set the position of the object with the sound in case it is not parented with a weasel
 		sounds[index].transform.localPosition = pos;

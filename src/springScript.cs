@@ -7,7 +7,7 @@ public class springScript : MonoBehaviour {
 	/// </summary>
 	public Vector3 defaultSpringScale;
 	
-	//get the diff between start scale
+	//impact speed, clamped per axis between defaultSpringScale and scaleLimit
 	public Vector3 springSquish;
 	public Vector3 scaleLimit;
 	

@@ -27,8 +27,7 @@ public class springTop : MonoBehaviour {
 			//limit the spriungTopTotalPos to stretchLimit
 			if(Mathf.Abs(springTopTotalPos.y) > stretchLimit){
 				// A fixed upward speed of 20 replaces the current y velocity.
-				int newYVelo = 20;
-				rigidbody.velocity = new Vector3(rigidbody.velocity.x,newYVelo,rigidbody.velocity.z);
+				rigidbody.velocity = new Vector3(rigidbody.velocity.x,20,rigidbody.velocity.z);
 			}
 		}
 		

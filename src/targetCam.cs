@@ -36,7 +36,7 @@ public class targetCam : MonoBehaviour {
 		//put this camera on the sprite plane
 		transform.position = new Vector3(transform.position.x,transform.position.y,0);
 		
-		//make the sprite where this camera will follow when aiming via input
+		//make the sprite that marks the aimed point when aiming via input
 		thisSprite = Instantiate(swipeSprite,
 		new Vector3(transform.position.x,transform.position.y,0),
 		Quaternion.Euler(0,180,0)) as GameObject;
@@ -99,7 +99,7 @@ public class targetCam : MonoBehaviour {
 						}
 						
 						else if(Input.GetTouch(0).phase == TouchPhase.Moved){	
-							//limit the position of this camera to the end of the swipe
+							//move the swipe sprite to the touch's point
 							thisSprite.transform.position = SwipeTrailMoved(touch.position);
 						}
 							
@@ -133,8 +133,7 @@ public class targetCam : MonoBehaviour {
 	//swipe spot
 	public Vector2 SwipeTrailMoved(Vector2 pos){
 		//return the mouse position at the moment the user touches something
-		Vector2 trailMovedPos = thisCam.ScreenToWorldPoint(new Vector3(pos.x,pos.y,0));
-		return trailMovedPos;
+		return thisCam.ScreenToWorldPoint(new Vector3(pos.x,pos.y,0));
 	}
 	
 	//release swipe colorTrail containment

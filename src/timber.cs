@@ -11,9 +11,7 @@ public class timber : MonoBehaviour {
    
     void OnParticleCollision(GameObject other) {
     	
-		GameObject colliderObj = other.gameObject;
-			
-		if(colliderObj){
+		if(other){
 			
 			// Lerp clamps its factor at 1, so the colour becomes exactly red once burnCount
 			// reaches 1. A changeSpeed of 0 reaches red on the first hit.
