@@ -123,14 +123,14 @@ public class androidMarket : MonoBehaviour
 
 	public void SetAndroidBuyMenuButtons()
 	{
-		curButtonSizeX = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonWidth * (float)Screen.width / curScreenMaxX;
-		curButtonSizeY = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonHeight * (float)Screen.height / curScreenMaxY;
-		curButtonPosBufferX = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonPosBufferX * (float)Screen.width / curScreenMaxX;
-		curButtonPosBufferY = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonPosBufferY * (float)Screen.height / curScreenMaxY;
-		curGUIGroupPosX = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].GUIGroupPosX * (float)Screen.width / curScreenMaxX;
-		curGUIGroupPosY = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].GUIGroupPosY * (float)Screen.height / curScreenMaxY;
-		curGUIGroupSizeX = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].GUIGroupSizeX * (float)Screen.width / curScreenMaxX;
-		curGUIGroupSizeY = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].GUIGroupSizeY * (float)Screen.height / curScreenMaxY;
+		curButtonSizeX = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonWidth * Screen.width / curScreenMaxX;
+		curButtonSizeY = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonHeight * Screen.height / curScreenMaxY;
+		curButtonPosBufferX = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonPosBufferX * Screen.width / curScreenMaxX;
+		curButtonPosBufferY = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonPosBufferY * Screen.height / curScreenMaxY;
+		curGUIGroupPosX = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].GUIGroupPosX * Screen.width / curScreenMaxX;
+		curGUIGroupPosY = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].GUIGroupPosY * Screen.height / curScreenMaxY;
+		curGUIGroupSizeX = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].GUIGroupSizeX * Screen.width / curScreenMaxX;
+		curGUIGroupSizeY = subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].GUIGroupSizeY * Screen.height / curScreenMaxY;
 	}
 
 	public void OnGUI()
@@ -219,9 +219,7 @@ public class androidMarket : MonoBehaviour
 							{
 								subMenuStates.buyState = subMenuStates.buyEnum.buyStart;
 								IABAndroid.purchaseProduct(fullGameProductID);
-								string title = string.Empty;
-								string message = (string)subMenuStatesObject.stringTable["buyStart"];
-								EtceteraAndroid.showProgressDialog(title, message);
+								EtceteraAndroid.showProgressDialog(string.Empty, (string)subMenuStatesObject.stringTable["buyStart"]);
 							}
 						}
 						else if (subMenuStatesObject.buyMenuSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonSettings[buttonIndex].actionToRun == "getTran")
@@ -235,9 +233,7 @@ public class androidMarket : MonoBehaviour
 							{
 								subMenuStates.buyState = subMenuStates.buyEnum.transactionsStart;
 								IABAndroid.restoreTransactions();
-								string restoreTitle = string.Empty;
-								string restoreMessage = (string)subMenuStatesObject.stringTable["getTrans"];
-								EtceteraAndroid.showProgressDialog(restoreTitle, restoreMessage);
+								EtceteraAndroid.showProgressDialog(string.Empty, (string)subMenuStatesObject.stringTable["getTrans"]);
 							}
 						}
 					}
@@ -284,19 +280,19 @@ public class androidMarket : MonoBehaviour
 				menuStates.fullGame = true;
 				menuStates.curSubMenu = menuStates.subMenuEnum.main;
 				FlurryAndroid.logEvent("MainMenu:Buy:BuyComplete", false);
-				Dictionary<string, string> dictionary = new Dictionary<string, string>();
+				Dictionary<string, string> parameters = new Dictionary<string, string>();
 				int levelCount = scoreSubController.levelsComplete.GetLength(1);
 				for (int level = 1; level < levelCount; level++)
 				{
 					if ((bool)scoreSubController.levelsComplete.GetValue(1, level))
 					{
-						dictionary["Level"] = level.ToString();
-						FlurryAndroid.logEvent("BuyAtLevel", dictionary, false);
+						parameters["Level"] = level.ToString();
+						FlurryAndroid.logEvent("BuyAtLevel", parameters, false);
 						return;
 					}
 				}
-				dictionary["Level"] = "0";
-				FlurryAndroid.logEvent("BuyAtLevel", dictionary, false);
+				parameters["Level"] = "0";
+				FlurryAndroid.logEvent("BuyAtLevel", parameters, false);
 			}
 		}
 		else if (subMenuStates.buyState == subMenuStates.buyEnum.buyCancel)

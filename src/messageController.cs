@@ -306,7 +306,7 @@ public class messageController: MonoBehaviour {
 			if(curMessageSetup.message == messageOptions.type.rocket) {
 				// A rocket tip shows only while the selected rocket matches the message's
 				// enumIndex, so switching rockets hides it without dismissing it.
-				if(rocketSelectionMenu.curRocketIndex == (int)curMessageSetup.enumIndex) {
+				if(rocketSelectionMenu.curRocketIndex == curMessageSetup.enumIndex) {
 					curLayoutIndex = 0;
 					SetMessage();
 					if(curMessageSetup.secondaryState == true) {

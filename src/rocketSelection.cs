@@ -75,7 +75,7 @@ public class rocketSelectionMenu : MonoBehaviour
 		/// </summary>
 		public static Rocket[] rocketCollection;
 		
-		private float rocketPanEndTime;
+		private float rocketPanDuration;
 		private float rocketStartTime;
 		private Vector2 rocketStartPos; 
 		private Vector3 rocketOffset;
@@ -144,7 +144,7 @@ public class rocketSelectionMenu : MonoBehaviour
 		public static bool rocketCircleRotatedProperly;
 		
 		public static Vector3 rocketMenuStartRotation;
-		Vector2 rocketPanEndPos;
+		Vector2 rocketPanDelta;
 		Vector3 lastRotationAngle;
 		/// <summary>
 		/// Awake this instance;<br />
@@ -344,7 +344,7 @@ public class rocketSelectionMenu : MonoBehaviour
 												{
 														if( wheelState==rocketSelectionMenu.rockets.stationary)
 														{
-																rocketPanEndTime=0;
+																rocketPanDuration=0;
 																rocketStartTime=Time.time;
 																rocketStartPos=touch.position;	
 														}
@@ -366,39 +366,39 @@ public class rocketSelectionMenu : MonoBehaviour
 												{
 														if( wheelState==rocketSelectionMenu.rockets.rotating)
 														{
-																rocketPanEndPos=touch.position-rocketStartPos;
-																rocketPanEndTime=Time.time-rocketStartTime;
+																rocketPanDelta=touch.position-rocketStartPos;
+																rocketPanDuration=Time.time-rocketStartTime;
 																
 																// Integer division: on a 1080-pixel-wide screen a
 																// swipe must cover more than 108 pixels.
-																if(Mathf .Abs(rocketPanEndPos.x)>Screen.width/10)
+																if(Mathf .Abs(rocketPanDelta.x)>Screen.width/10)
 																{
 																		
 																		// Flooring the pan time at 0.1 s keeps a
 																		// near-instant swipe from dividing by zero or
 																		// producing a huge speed.
-																		if(rocketPanEndTime<0.1f)
+																		if(rocketPanDuration<0.1f)
 																		{
-																				rocketPanEndTime=0.1f;
+																				rocketPanDuration=0.1f;
 																		}
 																		// A swipe to the right turns the wheel left, which
 																		// lowers its y angle by one slot.
 																		if(touch.position.x>rocketStartPos.x)
 																		{
 																				wheelState=rocketSelectionMenu.rockets.turningLeft;
-																				rotateSpeed=Mathf.Abs(rocketPanEndPos.x)/rocketPanEndTime;
+																				rotateSpeed=Mathf.Abs(rocketPanDelta.x)/rocketPanDuration;
 																		}
 																		else if(touch.position.x<rocketStartPos.x)
 																		{
 																				wheelState=rocketSelectionMenu.rockets.turningRight;
-																				rotateSpeed=Mathf.Abs(rocketPanEndPos.x)/rocketPanEndTime;
+																				rotateSpeed=Mathf.Abs(rocketPanDelta.x)/rocketPanDuration;
 																		}
 																}
 																else
 																{
 																		wheelState=rocketSelectionMenu.rockets.stationary;
 																		rocketStartPos=Vector2.zero;
-																		rocketPanEndPos=Vector2.zero;
+																		rocketPanDelta=Vector2.zero;
 																}
 																// Pixels per second become degrees per second: 300
 																// pixels in 0.5 s gives 600, clamped to 130. A short
@@ -432,9 +432,9 @@ public class rocketSelectionMenu : MonoBehaviour
 								
 								// Aligns the wheel to the stored rocket: with 45 degrees per slot
 								// and curRocketIndex 2, the wheel's y is set to 135.
-								int rotationIndex=wheelSplitDeg*(curRocketIndex+1);
+								int wheelAngle=wheelSplitDeg*(curRocketIndex+1);
 								Vector3 rAngle=transform.eulerAngles;
-								rAngle.y=rotationIndex;
+								rAngle.y=wheelAngle;
 								transform.eulerAngles=rAngle;
 								curRotationAngle=(int) transform.eulerAngles.y;
 		
@@ -481,9 +481,9 @@ public class rocketSelectionMenu : MonoBehaviour
 					{
 							// Swings the sparkly between -40 and 40 degrees about z, one full
 							// swing every 2 seconds.
-							float j=(rotAmp * Mathf.Sin(2*Mathf.PI*rotFreq*(Time.time*rotSpeed)));
+							float swingAngle=(rotAmp * Mathf.Sin(2*Mathf.PI*rotFreq*(Time.time*rotSpeed)));
 							Vector3 sparklyTrans=menuSparkly01.transform.eulerAngles;
-							sparklyTrans.z=j;
+							sparklyTrans.z=swingAngle;
 							menuSparkly01.transform.eulerAngles=sparklyTrans;
 					}
 
@@ -661,9 +661,9 @@ public class rocketSelectionMenu : MonoBehaviour
 				{
 						// Cos and Sin take radians: with 6 rockets, wheelSplit is 1.047, which is
 						// 60 degrees per slot, whatever the radius.
-						circlePlots[i].x=this.transform.position.x + radius*Mathf.Cos(wheelSplit*((float)i)) ;
+						circlePlots[i].x=this.transform.position.x + radius*Mathf.Cos(wheelSplit*i) ;
 						circlePlots[i].y=this.transform.position.y;
-						circlePlots[i].z=this.transform.position.z + radius*Mathf.Sin(wheelSplit*((float)i)) ;
+						circlePlots[i].z=this.transform.position.z + radius*Mathf.Sin(wheelSplit*i) ;
 						rocketSelectionSprites[i]=Instantiate(rocketCollection[i].rocketMenuSprites, circlePlots[i],Quaternion.Euler(0,180, 55)) as GameObject;
 						// Parenting makes the sprites turn with the wheel; setting
 						// transform.parent keeps their world position.

@@ -146,7 +146,7 @@ public class scoreSubController : MonoBehaviour {
 				i = j;
 				// Pickup flags only ever change from false to true, so a worse later run never
 				// loses an earlier pickup.
-				if ( curMetaScore[i] && !((bool)metaScores[curStage, curLevel, i])) {
+				if ( curMetaScore[i] && !metaScores[curStage, curLevel, i]) {
 					metaScores[curStage, curLevel, i] = curMetaScore[i];
 				}
 					
@@ -154,8 +154,8 @@ public class scoreSubController : MonoBehaviour {
 			
 			// The best score is replaced only when strictly beaten. A first clear, with a stored
 			// 0, stores its score but does not count as a new high score.
-			if ( (GetMetaBonus () + GetTimeBonus ()) > ((int)totalScores[curStage, curLevel]) ) {
-				if ( ((int)totalScores[curStage, curLevel]) > 0 )		// the level must already have been played
+			if ( (GetMetaBonus () + GetTimeBonus ()) > totalScores[curStage, curLevel] ) {
+				if ( totalScores[curStage, curLevel] > 0 )		// the level must already have been played
 					newHighScore = true;
 				totalScores[curStage, curLevel] = GetMetaBonus () + GetTimeBonus ();
 			}
@@ -239,7 +239,7 @@ public class scoreSubController : MonoBehaviour {
 	/// Best stored score for the level loaded in this scene.
 	/// </summary>
 	public int GetHighscore () {
-		return ((int)totalScores[curStage, curLevel]);
+		return totalScores[curStage, curLevel];
 	}          
 	
 	/// <summary>
@@ -293,8 +293,8 @@ public class scoreSubController : MonoBehaviour {
 	/// by menuStates.freeGame below, so keys must exist in both variants.
 	/// </summary>
 	public void UpdateGameCenter () {
-		Hash 	gameGlobalCenterStates;
-		Hash	gameFreeCenterStates;
+		Hash 	leaderboardIds;
+		Hash	achievementIds;
 
 		Hash	iPhoneGlobalCenterStates 	= 
 			new Hash {
@@ -367,11 +367,11 @@ public class scoreSubController : MonoBehaviour {
 		
 		print ("In Game center");
 		if ( menuStates.freeGame ) {
-			gameGlobalCenterStates = iPhoneGlobalCenterStates;
-			gameFreeCenterStates = gameGlobalAchieveStates;
+			leaderboardIds = iPhoneGlobalCenterStates;
+			achievementIds = gameGlobalAchieveStates;
 		} else {
-			gameGlobalCenterStates = iPhoneFreeCenterStates;
-			gameFreeCenterStates = gameFreeAchieveStates;
+			leaderboardIds = iPhoneFreeCenterStates;
+			achievementIds = gameFreeAchieveStates;
 		}
 
 		// The total leaderboard sums every best score across all stages and levels into a long.
@@ -380,89 +380,89 @@ public class scoreSubController : MonoBehaviour {
 			for ( int j = 0; j < totalScores.GetLength(1); j++ )
 				score += totalScores[i, j];
 
-		GameCenterBinding.reportScore (score, (string)gameGlobalCenterStates["total"]);
+		GameCenterBinding.reportScore (score, (string)leaderboardIds["total"]);
 
 		if ( newHighScore ) {
-			GameCenterBinding.reportAchievement((string)gameFreeCenterStates["newhighscore"], (float)100.0f);
+			GameCenterBinding.reportAchievement((string)achievementIds["newhighscore"], 100.0f);
 		}
 
 		score = 0;
 		if ( curStage == 1 ) {
 			// Progress is the pickup count for the stage over 48, as a percentage: 24 pickups
 			// report 50.
-			GameCenterBinding.reportAchievement((string)gameFreeCenterStates["3piece1"], (float)(ChickenCount (curStage) / 48.0 * 100.0));
+			GameCenterBinding.reportAchievement((string)achievementIds["3piece1"], (float)(ChickenCount (curStage) / 48.0 * 100.0));
 			
 			if ( curLevel == 1 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["raccoon"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["raccoon"], 100.0f);
 			}
 			if ( curLevel == 9 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["tabbycat"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["tabbycat"], 100.0f);
 			}
 			if ( curLevel == 10 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["sheep"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["sheep"], 100.0f);
 			}
 			if ( curLevel == 16 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["warthog"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["warthog"], 100.0f);
 			}
 			// On stage 1, level 16 also sends unlock2, but only when menuStates.fullGame is set.
 			if ( curLevel == 16 && menuStates.fullGame) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["unlock2"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["unlock2"], 100.0f);
 			}
 			
 			// Stage leaderboards get the sum of that stage's best scores. Stages outside 1 to 4
 			// report only the total and the new high score achievement.
 			score = TotalStageScore (curStage);
-			GameCenterBinding.reportScore(score, (string)gameGlobalCenterStates["stage1"]);
+			GameCenterBinding.reportScore(score, (string)leaderboardIds["stage1"]);
 		} else if ( curStage == 2 ) {
-			GameCenterBinding.reportAchievement((string)gameFreeCenterStates["3piece2"], (float)(ChickenCount (curStage) / 48.0 * 100.0));
+			GameCenterBinding.reportAchievement((string)achievementIds["3piece2"], (float)(ChickenCount (curStage) / 48.0 * 100.0));
 			
 			if ( curLevel == 1 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["bear"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["bear"], 100.0f);
 			}
 			if ( curLevel == 5 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["horse"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["horse"], 100.0f);
 			}
 			if ( curLevel == 8 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["squirrel"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["squirrel"], 100.0f);
 			}
 			if ( curLevel == 9 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["otter"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["otter"], 100.0f);
 			}
 			if ( curLevel == 16 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["unlock3"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["unlock3"], 100.0f);
 			}
 
 			score = TotalStageScore (curStage);
-			GameCenterBinding.reportScore(score, (string)gameGlobalCenterStates["stage2"]);
+			GameCenterBinding.reportScore(score, (string)leaderboardIds["stage2"]);
 			
 		} else if ( curStage == 3 ) {
-			GameCenterBinding.reportAchievement((string)gameFreeCenterStates["3piece3"], (float)(ChickenCount (curStage) / 48.0 * 100.0));
+			GameCenterBinding.reportAchievement((string)achievementIds["3piece3"], (float)(ChickenCount (curStage) / 48.0 * 100.0));
 
 			if ( curLevel == 1 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["possum"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["possum"], 100.0f);
 			}
 			if ( curLevel == 16 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["unlock4"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["unlock4"], 100.0f);
 			}
 			
 			score = TotalStageScore (curStage);
-			GameCenterBinding.reportScore(score, (string)gameGlobalCenterStates["stage3"]);
+			GameCenterBinding.reportScore(score, (string)leaderboardIds["stage3"]);
 			
 		} else if ( curStage == 4 ) {
-			GameCenterBinding.reportAchievement((string)gameFreeCenterStates["3piece4"], (float)(ChickenCount (curStage) / 48.0 * 100.0));
+			GameCenterBinding.reportAchievement((string)achievementIds["3piece4"], (float)(ChickenCount (curStage) / 48.0 * 100.0));
 
 			if ( curLevel == 1 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["lynx"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["lynx"], 100.0f);
 			}
 			if ( curLevel == 5 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["frog"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["frog"], 100.0f);
 			}
 			if ( curLevel == 14 ) {
-				GameCenterBinding.reportAchievement((string)gameFreeCenterStates["raccoonhelp"], (float)100.0f);
+				GameCenterBinding.reportAchievement((string)achievementIds["raccoonhelp"], 100.0f);
 			}
 			
 			score = TotalStageScore (curStage);
-			GameCenterBinding.reportScore(score, (string)gameGlobalCenterStates["stage4"]);
+			GameCenterBinding.reportScore(score, (string)leaderboardIds["stage4"]);
 		}
 	}
 
@@ -542,14 +542,14 @@ public class scoreSubController : MonoBehaviour {
 			};
 		
 		print ("In Open Feint");
-		Hash gameGlobalCenterStates;
-		Hash	gameFreeCenterStates;
+		Hash leaderboardIds;
+		Hash	achievementIds;
 		if ( menuStates.freeGame ) {
-			gameGlobalCenterStates = openFeintGlobalCenterStates;
-			gameFreeCenterStates = openFeintGlobalAchieveStates;
+			leaderboardIds = openFeintGlobalCenterStates;
+			achievementIds = openFeintGlobalAchieveStates;
 		} else {
-			gameGlobalCenterStates = openFeintFreeCenterStates;
-			gameFreeCenterStates = openFeintFreeAchieveStates;
+			leaderboardIds = openFeintFreeCenterStates;
+			achievementIds = openFeintFreeAchieveStates;
 		}
 
 		long score = 0;
@@ -559,100 +559,100 @@ public class scoreSubController : MonoBehaviour {
 		
 		// The long total is narrowed to int for OpenFeintController.ReportScore.
 		int	tempScore = (int) score;
-		OpenFeintController.ReportScore(tempScore, (string)gameGlobalCenterStates["total"]);
+		OpenFeintController.ReportScore(tempScore, (string)leaderboardIds["total"]);
 		
 		if ( newHighScore ) {
-			menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["newhighscore"], (float)100.0f, true);
+			menuStates.openFeintController.UpdateAchievement((int)achievementIds["newhighscore"], 100.0f, true);
 		}
 
 		score = 0;
 		if ( curStage == 1 ) {
-			menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["3piece1"], (float)(ChickenCount (curStage) / 48.0 * 100.0), true);
+			menuStates.openFeintController.UpdateAchievement((int)achievementIds["3piece1"], (float)(ChickenCount (curStage) / 48.0 * 100.0), true);
 			
 			if ( curLevel == 1 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["raccoon"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["raccoon"], 100.0f, true);
 			}
 			if ( curLevel == 9 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["tabbycat"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["tabbycat"], 100.0f, true);
 			}
 			if ( curLevel == 10 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["sheep"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["sheep"], 100.0f, true);
 			}
 			if ( curLevel == 16 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["warthog"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["warthog"], 100.0f, true);
 			}
 			if ( curLevel == 16 && menuStates.fullGame) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["unlock2"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["unlock2"], 100.0f, true);
 			}
 			
 			score = TotalStageScore (curStage);
 			tempScore = (int) score;
-			OpenFeintController.ReportScore(tempScore, (string)gameGlobalCenterStates["stage1"]);
+			OpenFeintController.ReportScore(tempScore, (string)leaderboardIds["stage1"]);
 		} else if ( curStage == 2 ) {
-			menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["3piece2"], (float)(ChickenCount (curStage) / 48.0 * 100.0), true);
+			menuStates.openFeintController.UpdateAchievement((int)achievementIds["3piece2"], (float)(ChickenCount (curStage) / 48.0 * 100.0), true);
 			
 			if ( curLevel == 1 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["bear"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["bear"], 100.0f, true);
 			}
 			if ( curLevel == 5 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["horse"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["horse"], 100.0f, true);
 			}
 			if ( curLevel == 8 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["squirrel"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["squirrel"], 100.0f, true);
 			}
 			if ( curLevel == 9 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["otter"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["otter"], 100.0f, true);
 			}
 			if ( curLevel == 16 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["unlock3"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["unlock3"], 100.0f, true);
 			}
 			
 			score = TotalStageScore (curStage);
 			tempScore = (int) score;
-			OpenFeintController.ReportScore(tempScore, (string)gameGlobalCenterStates["stage2"]);
+			OpenFeintController.ReportScore(tempScore, (string)leaderboardIds["stage2"]);
 			
 		} else if ( curStage == 3 ) {
-			menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["3piece3"], (float)(ChickenCount (curStage) / 48.0 * 100.0), true);
+			menuStates.openFeintController.UpdateAchievement((int)achievementIds["3piece3"], (float)(ChickenCount (curStage) / 48.0 * 100.0), true);
 			
 			if ( curLevel == 1 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["possum"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["possum"], 100.0f, true);
 			}
 			if ( curLevel == 16 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["unlock4"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["unlock4"], 100.0f, true);
 			}
 			
 			score = TotalStageScore (curStage);
 			tempScore = (int) score;
-			OpenFeintController.ReportScore(tempScore, (string)gameGlobalCenterStates["stage3"]);
+			OpenFeintController.ReportScore(tempScore, (string)leaderboardIds["stage3"]);
 			
 		} else if ( curStage == 4 ) {
-			menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["3piece4"], (float)(ChickenCount (curStage) / 48.0 * 100.0), true);
+			menuStates.openFeintController.UpdateAchievement((int)achievementIds["3piece4"], (float)(ChickenCount (curStage) / 48.0 * 100.0), true);
 			
 			if ( curLevel == 1 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["lynx"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["lynx"], 100.0f, true);
 			}
 			if ( curLevel == 5 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["frog"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["frog"], 100.0f, true);
 			}
 			if ( curLevel == 14 ) {
-				menuStates.openFeintController.UpdateAchievement((int)gameFreeCenterStates["raccoonhelp"], (float)100.0f, true);
+				menuStates.openFeintController.UpdateAchievement((int)achievementIds["raccoonhelp"], 100.0f, true);
 			}
 			
 			score = TotalStageScore (curStage);
 			tempScore = (int) score;
-			OpenFeintController.ReportScore(tempScore, (string)gameGlobalCenterStates["stage4"]);
+			OpenFeintController.ReportScore(tempScore, (string)leaderboardIds["stage4"]);
 		}
 	}
 	/// <summary>
 	/// Counts every pickup flag set across all levels of the given stage.
 	/// </summary>
 	public int ChickenCount ( int stage ) {
-		int i, j, score = 0;
+		int i, j, count = 0;
 		for ( j = 0; j < metaScores.GetLength(1); j++ )
 			for ( i = 0; i < metaScores.GetLength(2); i++ )
-				if ( (bool)metaScores[stage, j, i] )
-					score++;
-		return score;
+				if ( metaScores[stage, j, i] )
+					count++;
+		return count;
 	}
 	
 	/// <summary>
@@ -661,7 +661,7 @@ public class scoreSubController : MonoBehaviour {
 	public int TotalStageScore ( int stage ) {
 		int j, score = 0;
 		for ( j = 0; j < totalScores.GetLength(1); j++ )
-			score += (int)totalScores[stage, j];
+			score += totalScores[stage, j];
 		return score;
 	}
 
