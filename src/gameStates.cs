@@ -41,7 +41,7 @@ public class gameStates : MonoBehaviour
 		rubber
 	};
 
-	bool hasPlayed;
+	bool hasPlayedLoseSound;
 	bool hasPlayedWinMenuMusic;
 
 	[System.NonSerialized]
@@ -229,7 +229,7 @@ public class gameStates : MonoBehaviour
 		youWon = false;
 		
 		gameState = player.start;
-		hasPlayed = false;
+		hasPlayedLoseSound = false;
 		hasPlayedWinMenuMusic = false;
 		
 		loseCount = 0;
@@ -348,15 +348,15 @@ public class gameStates : MonoBehaviour
 		
 		if(gameState == player.lose)
 		{
-			// hasPlayed limits the lose sound to once per scene load. Background music is stopped
+			// hasPlayedLoseSound limits the lose sound to once per scene load. Background music is stopped
 			// first so the two do not overlap.
-			if(!soundController.sounds[(int)soundController.soundsD["loseSound"]].audio.isPlaying && !hasPlayed 
+			if(!soundController.sounds[(int)soundController.soundsD["loseSound"]].audio.isPlaying && !hasPlayedLoseSound 
 				&& !Application.isLoadingLevel)
 			{
 				soundController.StopSound((int)soundController.soundsD["bgMusic"]);
 				soundController.sounds[(int)soundController.soundsD["loseSound"]].transform.position = transform.position;
 				soundController.PlaySound((int)soundController.soundsD["loseSound"], transform.position);
-				hasPlayed = true;
+				hasPlayedLoseSound = true;
 			}
 		}
 		
@@ -528,7 +528,7 @@ public class gameStates : MonoBehaviour
 					{
 						if(inGameButtonSettings[(int)menuStates.screen].buttonLayout[curLayoutIndex].buttonSettings[i].actionToRun == "pause")
 						{
-							//pause button toggles back to play state like a user expects
+							//the in-game buttons are only drawn during play, so the pause button only ever pauses
 							if(gameState == player.pause)
 							{
 								gameState = player.play;
@@ -560,8 +560,7 @@ public class gameStates : MonoBehaviour
 			
 			//no skin, so these button = black area where nohting happens.
 			GUI.skin = null;
-			// The unskinned full-screen box sits behind the menu and takes clicks that miss the
-			// buttons.
+			// The unskinned full-screen box only fills the screen behind the menu; a box takes no clicks.
 			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty);//fill the screen behind the menu
 			
 			// The exit request from Update is applied here, and the rest of the pause menu still
@@ -725,16 +724,16 @@ public class gameStates : MonoBehaviour
 			GUI.EndGroup();
 			
 			GUI.skin = levelNumberText;
-			int firstUnderscore = Application.loadedLevelName.IndexOf("lvl") - 1;
-			int lastUnderscore = Application.loadedLevelName.IndexOf("lvl") + 3;
+			int stageDigits = Application.loadedLevelName.IndexOf("lvl") - 1;
+			int levelStart = Application.loadedLevelName.IndexOf("lvl") + 3;
 			// Scene names must be one leading character, then the stage digits, then "lvl", then
 			// the level digits, so "s3lvl12" gives stage 3 and level 12. A name without "lvl"
 			// makes Substring throw, and non-digits make int.Parse throw.
-			int stage = (int.Parse(Application.loadedLevelName.Substring(1, firstUnderscore)));
-			int level = int.Parse(Application.loadedLevelName.Substring(lastUnderscore));
-			// Lines sit at fixed twentieths of screen height from the bottom. At 768 high each
-			// step is 38.4, so the level line is at 595.2, the caption at 652.8 and the value at
-			// 691.2.
+			int stage = (int.Parse(Application.loadedLevelName.Substring(1, stageDigits)));
+			int level = int.Parse(Application.loadedLevelName.Substring(levelStart));
+			// Lines sit at fixed twentieths of screen height from the bottom. At 768 high each step is
+			// 38 (Screen.height is an int, so /20 drops the .4), so the level line is at 597, the
+			// caption at 654 and the value at 692.
 			GUI.Label(new Rect(Screen.width/60, Screen.height - (Screen.height/20)*4.5f, Screen.width / 2, Screen.height / 20), stringTable["level"].ToString() + stage + " - " + level);
 			
 			scoreSubController currentScore = GetComponent<scoreSubController>();
@@ -749,10 +748,10 @@ public class gameStates : MonoBehaviour
 				
 				if(!timeToUpsell)
 				{
-					int firstUnderscore = Application.loadedLevelName.IndexOf("lvl") - 1;
-					int lastUnderscore = Application.loadedLevelName.IndexOf("lvl") + 3;
-					int stage = (int.Parse(Application.loadedLevelName.Substring(1, firstUnderscore)));
-					int level = int.Parse(Application.loadedLevelName.Substring(lastUnderscore));
+					int stageDigits = Application.loadedLevelName.IndexOf("lvl") - 1;
+					int levelStart = Application.loadedLevelName.IndexOf("lvl") + 3;
+					int stage = (int.Parse(Application.loadedLevelName.Substring(1, stageDigits)));
+					int level = int.Parse(Application.loadedLevelName.Substring(levelStart));
 					
 					curLayoutIndex = 5;//fake out the system
 					SetWinMenuButtons();
@@ -958,16 +957,16 @@ public class gameStates : MonoBehaviour
 								if(i == 0) //1st row: meta bonus
 								{
 									curScoreToShow = currentScore.GetMetaBonus();
-									totalScore = (int)curScoreToShow;
+									totalScore = curScoreToShow;
 								}
 								else if(i == 1)//2nd row: Time Bonus
 								{
 									curScoreToShow = currentScore.GetTimeBonus();
-									totalScore = totalScore + (int)curScoreToShow;
+									totalScore = totalScore + curScoreToShow;
 								}
 								else if(i == 2) //3rd row: total
 								{
-									curScoreToShow = (int)totalScore;
+									curScoreToShow = totalScore;
 								}
 							}
 							

@@ -281,7 +281,7 @@ public class menuStates : MonoBehaviour {
 		
 		//If OpenFeint is set to ask the player what they want to do, bring up the dialog box
 		if(openFeintSetting == openFeintStartEnum.none){
-			openFeintSetting = (openFeintStartEnum)PlayerPrefs.GetInt("OpenFeint", 1);
+			openFeintSetting = (openFeintStartEnum)PlayerPrefs.GetInt("OpenFeint", (int)openFeintStartEnum.askUser);
 			if(openFeintSetting == openFeintStartEnum.askUser){
 				curMenu = menu.main;
 				curSubMenu = subMenuEnum.openFeintPrompt;
@@ -408,13 +408,13 @@ public class menuStates : MonoBehaviour {
 	
 	public void CalculateChickenCounter(){
 		chickenCounterCur = 0;
-		int stageMax;
-		int curStageToChecK;
+		int levelMax;
+		int curLevelToCheck;
 		int chickenMax = 3;
 		int curChickenToCheck;
 		if(curMenu == menu.levelSelect){
-			stageMax = levelMenuSettings[(int)screen].buttonLayout[0].buttonSettings.Length;
-			chickenCounterTotal = stageMax*chickenMax;
+			levelMax = levelMenuSettings[(int)screen].buttonLayout[0].buttonSettings.Length;
+			chickenCounterTotal = levelMax*chickenMax;
 			
 			int curStageCheckedForTotal = 0;
 			
@@ -429,11 +429,11 @@ public class menuStates : MonoBehaviour {
 			}
 			
 			//For levelSelect
-			for (int curStage = 1; curStage <= stageMax; curStage++){
-				curStageToChecK = curStage;
+			for (int curLevel = 1; curLevel <= levelMax; curLevel++){
+				curLevelToCheck = curLevel;
 				for(int curChicken = 0; curChicken < chickenMax; curChicken++){
 					curChickenToCheck = curChicken;
-					if((bool)scoreSubController.metaScores.GetValue(curStageCheckedForTotal, curStageToChecK, curChickenToCheck)){chickenCounterCur +=1;}
+					if((bool)scoreSubController.metaScores.GetValue(curStageCheckedForTotal, curLevelToCheck, curChickenToCheck)){chickenCounterCur +=1;}
 				}
 			}
 			
@@ -441,21 +441,21 @@ public class menuStates : MonoBehaviour {
 			//For Stage Select
 			
 			//Subtract 2 to not count the extra buttons.
-			stageMax = levelMenuSettings[(int)screen].buttonLayout[0].buttonSettings.Length;
-			int levelMax = stageMenuSettings[(int)screen].buttonLayout[0].buttonSettings.Length-2;
-			chickenCounterTotal = levelMax*stageMax*chickenMax;
+			levelMax = levelMenuSettings[(int)screen].buttonLayout[0].buttonSettings.Length;
+			int stageMax = stageMenuSettings[(int)screen].buttonLayout[0].buttonSettings.Length-2;
+			chickenCounterTotal = stageMax*levelMax*chickenMax;
 			
-			int curLevelCheckedForTotal;
+			int curStageCheckedForTotal;
 			
 			
-			for (int curLevel = 1; curLevel <= levelMax; curLevel++){
-				curLevelCheckedForTotal = curLevel;
-				for (int curStage = 1; curStage <= stageMax; curStage++){
-					curStageToChecK = curStage;
+			for (int curStage = 1; curStage <= stageMax; curStage++){
+				curStageCheckedForTotal = curStage;
+				for (int curLevel = 1; curLevel <= levelMax; curLevel++){
+					curLevelToCheck = curLevel;
 					for(int curChicken = 0; curChicken < chickenMax; curChicken++){
 						curChickenToCheck = curChicken;
 						//For a simple count of how many chickens we've saved
-						if((bool)scoreSubController.metaScores.GetValue(curLevelCheckedForTotal, curStageToChecK, curChickenToCheck)){chickenCounterCur +=1;}
+						if((bool)scoreSubController.metaScores.GetValue(curStageCheckedForTotal, curLevelToCheck, curChickenToCheck)){chickenCounterCur +=1;}
 					}
 				}
 			}
@@ -468,7 +468,7 @@ public class menuStates : MonoBehaviour {
 		int stageAmount = stageMenuSettings[(int)screen].buttonLayout[0].buttonSettings.Length-2; 
 		int levelAmount;
 		int levelCheck;
-		int levelCheckPrev;
+		int curLevel;
 		int stageMenu;
 
 		for(int i = 1; i <= stageAmount; i++){
@@ -480,20 +480,20 @@ public class menuStates : MonoBehaviour {
 			levelAmount = levelMenuSettings[(int)screen].buttonLayout[levelCheck].buttonSettings.Length;
 			
 			for (int j = 1; j <= levelAmount; j++){
-				levelCheckPrev = j;
+				curLevel = j;
 				
 				//Unlock sequential levels in the stage
-				if((bool)scoreSubController.levelsComplete.GetValue(stageMenu, levelCheckPrev) || (bool)scoreSubController.levelsComplete.GetValue(stageMenu, levelCheckPrev -1)){
+				if((bool)scoreSubController.levelsComplete.GetValue(stageMenu, curLevel) || (bool)scoreSubController.levelsComplete.GetValue(stageMenu, curLevel -1)){
 					//Unlock the level
-					levelMenuSettings[(int)screen].buttonLayout[levelCheck].buttonSettings[levelCheckPrev-1].secondaryState = false;
+					levelMenuSettings[(int)screen].buttonLayout[levelCheck].buttonSettings[curLevel-1].secondaryState = false;
 					
 					//Unlock the stage
-					if(levelCheckPrev == levelAmount && stageMenu < 4 && fullGame && (bool)scoreSubController.levelsComplete.GetValue(stageMenu, levelCheckPrev)){
+					if(curLevel == levelAmount && stageMenu < 4 && fullGame && (bool)scoreSubController.levelsComplete.GetValue(stageMenu, curLevel)){
 						stageMenuSettings[(int)screen].buttonLayout[0].buttonSettings[stageMenu].secondaryState = false;
 						openFeintController.UnlockAchievement(1439992);
 					}
 				} else {
-					levelMenuSettings[(int)screen].buttonLayout[levelCheck].buttonSettings[levelCheckPrev-1].secondaryState = true;
+					levelMenuSettings[(int)screen].buttonLayout[levelCheck].buttonSettings[curLevel-1].secondaryState = true;
 				}
 			}
 			//The first button is always unlocked
@@ -633,7 +633,7 @@ public class menuStates : MonoBehaviour {
 			for(int currentButton = 0; currentButton != mmLoopEnd; currentButton += mmLoopIncrement){
 				int i = currentButton;
 				//Find the coordinates
-				curColumn = (int)(i % mainMenuSettings[(int)screen].buttonLayout[curLayoutIndex].column);
+				curColumn = i % mainMenuSettings[(int)screen].buttonLayout[curLayoutIndex].column;
 				
 				buttonPosX = curGUIGroupSizeX / columnTotal * curColumn + curButtonPosBufferX;
 				buttonPosY = curGUIGroupSizeY / rowTotal * curRow+ curButtonPosBufferY;
@@ -684,9 +684,7 @@ public class menuStates : MonoBehaviour {
 			
 			GUI.skin = mainMenuSettings[(int)screen].buttonLayout[curLayoutIndex].buttonSettings[curRow].curGUIskin;
 			
-			string theFontPref = stringTable["voteText"].ToString();
-			
-			if(GUI.Button(new Rect(buttonPosX, buttonPosY, curButtonSizeX, curButtonSizeY), theFontPref)){
+			if(GUI.Button(new Rect(buttonPosX, buttonPosY, curButtonSizeX, curButtonSizeY), stringTable["voteText"].ToString())){
 				FlurryAndroid.logEvent("MainMenu:Survey", false);
 				EtceteraAndroid.showWebView(stringTable["voteText"].ToString(), "http://redirect.gamestudio.example/rocketweaselnewrocketsurvey.html");
 				//Achievement Stuff
