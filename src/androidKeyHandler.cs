@@ -92,10 +92,10 @@ public class androidKeyHandler : MonoBehaviour {
             if (Application.loadedLevelName=="menus")
             {
                 //main menus
-                if (menuStates.curSubMenu==0 || menuStates.curSubMenu==menuStates.subMenuEnum.exitWindow)
+                if (menuStates.curSubMenu==menuStates.subMenuEnum.main || menuStates.curSubMenu==menuStates.subMenuEnum.exitWindow)
                 {
                     //main menu
-                    if ((int)menuStates.curMenu==0)
+                    if (menuStates.curMenu==menuStates.menu.main)
                     {
                         //exit game confirm message
                         if (showExitMessage==true)
@@ -112,7 +112,7 @@ public class androidKeyHandler : MonoBehaviour {
                     
                     // This is a separate check from the toggle above, so on menu page 0 only the
                     // prompt toggles.
-                    if ((int)menuStates.curMenu>0)
+                    if (menuStates.curMenu>menuStates.menu.main)
                     {
                         //return to previous page
                         menuStates.curMenu-=1;
@@ -120,7 +120,7 @@ public class androidKeyHandler : MonoBehaviour {
                             GetComponent<menuStates>().SwitchToStageSelect();
                     }
                 }
-                else if ((int)menuStates.curSubMenu>0 && menuStates.curSubMenu!=menuStates.subMenuEnum.exitWindow)
+                else if (menuStates.curSubMenu>menuStates.subMenuEnum.main && menuStates.curSubMenu!=menuStates.subMenuEnum.exitWindow)
                 {
                     //sub menus
                     if (menuStates.curSubMenu==menuStates.subMenuEnum.options)
@@ -221,8 +221,7 @@ public class androidKeyHandler : MonoBehaviour {
     /// </summary>
     private System.Collections.IEnumerator LoadThatScene (int levelToLoad)
     {
-        var async = Application.LoadLevelAsync(levelToLoad);
-            yield return async;
+        yield return Application.LoadLevelAsync(levelToLoad);
     }
     
     //********

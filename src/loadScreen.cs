@@ -168,9 +168,8 @@ public class loadScreen : MonoBehaviour {
 	void OnGUI(){
 		// GUI.color keeps this alpha for the rest of OnGUI, so later drawing inherits the fade.
 		if(loadFadeColor.a > 0){
-			float curFadeCounter = loadFadeColor.a;
 			Color	fadeColor = GUI.color;
-					fadeColor.a = curFadeCounter;
+					fadeColor.a = loadFadeColor.a;
 			GUI.color = fadeColor;
 	
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), loadFadeInOutTexture);
@@ -201,9 +200,8 @@ public class loadScreen : MonoBehaviour {
 			SetMessage();
 	
 			// Full alpha draws the message box opaque over the fade.
-			float curFadeCounter = 1f;
 			Color fadeColor = GUI.color;
-				  fadeColor.a = curFadeCounter;
+				  fadeColor.a = 1f;
 				  
 			GUI.color = fadeColor;
 			GUI.skin = curLoadScreenOptions.curGUIskin;

@@ -340,7 +340,7 @@ public class pushDirectionController : MonoBehaviour
 		// The factor is pi/180, turning degrees into radians, and sin/cos of it give the object's
 		// rotated up axis. For example, eulerAngles.z = 90 gives -1.5708 rad, so the push is
 		// (-pushSpeed, 0, 0). startAngle is only ever zero, so only the current rotation counts.
-		convertedAngle = (-lastAngle.z - startAngle.z) * 0.0174532924f;
+		convertedAngle = (-lastAngle.z - startAngle.z) * Mathf.Deg2Rad;
 	}
 	
 	public void ObjectPushLaunchPrep(Collider other)

@@ -241,7 +241,7 @@ public class rocketController : MonoBehaviour
 							
 							// A true result means the tap hit one of the tappable animals or
 							// props. The tap is then left to that object and no parachute opens.
-							if(IsRocketAbilityPossible(paraRay , paraHit))
+							if(IsTapOnTappableObject(paraRay , paraHit))
 							{
 								continue;
 							}
@@ -278,57 +278,57 @@ public class rocketController : MonoBehaviour
 		}
 	}
 	
-	//takes ray calculation from setRocketAbility to determine if rocket ability will be possible
-	public bool IsRocketAbilityPossible(Ray ray, RaycastHit hit)
+	//takes ray calculation from SetRocketAbility to determine if the tap hit a tappable animal or prop (then no parachute opens)
+	public bool IsTapOnTappableObject(Ray ray, RaycastHit hit)
 	{
-		bool rocketAbilityPossible;
+		bool isTappableObject;
 		
 		// The hit passed in is overwritten by this method's own raycast.
 		if(Physics.Raycast(ray, out hit))
 		{
 			if(hit.collider.gameObject.name == "sheep")
 			{
-				rocketAbilityPossible = true;
+				isTappableObject = true;
 			}
 			else if(hit.collider.gameObject.name == "sheepSmall")
 			{
-				rocketAbilityPossible = true;
+				isTappableObject = true;
 			}
 			else if(hit.collider.gameObject.name == "sheepAngular")
 			{
-				rocketAbilityPossible = true;
+				isTappableObject = true;
 			}
 			else if(hit.collider.gameObject.name == "pig")
 			{
-				rocketAbilityPossible = true;
+				isTappableObject = true;
 			}
 			else if(hit.collider.gameObject.name == "squirrelScaleSpot")
 			{
-				rocketAbilityPossible = true;
+				isTappableObject = true;
 			}
 			else if(hit.collider.gameObject.name == "cannon")
 			{
-				rocketAbilityPossible = true;
+				isTappableObject = true;
 			}
 			else if(hit.collider.gameObject.name == "frog")
 			{
-				rocketAbilityPossible = true;
+				isTappableObject = true;
 			}
 			else if(hit.collider.gameObject.name == "horseScaler")
 			{
-				rocketAbilityPossible = true;
+				isTappableObject = true;
 			}
 			else
 			{
-				rocketAbilityPossible = false;
+				isTappableObject = false;
 			}
 		}
 		else
 		{
-			rocketAbilityPossible = false;
+			isTappableObject = false;
 		}
 
-		return rocketAbilityPossible;		
+		return isTappableObject;		
 	}
 	
 	public void SetRocketStrength()

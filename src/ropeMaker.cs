@@ -187,7 +187,7 @@ public class ropeMaker : MonoBehaviour
 					this.thisObjState = objectActivityController.objState.lose;
 					this.SetThisObjState();
 				}
-				// Hides the line from the next frame on, so this cleanup runs once.
+				// Hides the line from the next frame on.
 				this.rope = false;
 			}
 		}
@@ -228,17 +228,17 @@ public class ropeMaker : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns the index of the first smallest value: {3, 1, 1} gives 1. f must not be empty.
+	/// Returns the index of the first smallest value: {3, 1, 1} gives 1. values must not be empty.
 	/// </summary>
-	public virtual int LowestLink(int[] f)
+	public virtual int LowestLink(int[] values)
 	{
-		int lowest = f[0];
+		int lowest = values[0];
 		int result = 0;
-		for (int i = 0; i < f.Length; i++)
+		for (int i = 0; i < values.Length; i++)
 		{
-			if (f[RuntimeServices.NormalizeArrayIndex(f, i)] < lowest)
+			if (values[RuntimeServices.NormalizeArrayIndex(values, i)] < lowest)
 			{
-				lowest = f[RuntimeServices.NormalizeArrayIndex(f, i)];
+				lowest = values[RuntimeServices.NormalizeArrayIndex(values, i)];
 				result = i;
 			}
 		}
@@ -267,14 +267,14 @@ public class ropeMaker : MonoBehaviour
 		this.segmentPos = new Vector3[this.segments];
 		this.joints = new GameObject[this.segments];
 		// Tiles the texture 1.5 times per segment: 5 segments give 7.5 repeats.
-		this.line.material.SetTextureScale("_MainTex", new Vector2((float)this.joints.Length * 1.5f, 1f));
+		this.line.material.SetTextureScale("_MainTex", new Vector2(this.joints.Length * 1.5f, 1f));
 		// The first slot is this object and the last is endTarget. The loop writes the last slot
 		// again with the same point, so the last joint sits on endTarget.
 		this.segmentPos[0] = base.transform.position;
 		this.segmentPos[RuntimeServices.NormalizeArrayIndex(this.segmentPos, this.segments - 1)] = this.endTarget.position;
 		int gaps = this.segments - 1;
 		// With 5 segments there are 4 gaps, so each step is a quarter of the span.
-		Vector3 segmentStep = (this.endTarget.position - base.transform.position) / (float)gaps;
+		Vector3 segmentStep = (this.endTarget.position - base.transform.position) / gaps;
 		int index = 1;
 		int count = this.segments;
 		int step = ((index <= count) ? 1 : (-1));
@@ -282,14 +282,11 @@ public class ropeMaker : MonoBehaviour
 		{
 			int current = index;
 			index += step;
-			Vector3 position = segmentStep * (float)current + base.transform.position;
-			this.segmentPos[RuntimeServices.NormalizeArrayIndex(this.segmentPos, current)] = position;
+			this.segmentPos[RuntimeServices.NormalizeArrayIndex(this.segmentPos, current)] = segmentStep * current + base.transform.position;
 			this.AddJointPhysics(current);
 		}
 		this.endTarget.gameObject.AddComponent("CharacterJoint");
-		CharacterJoint component = this.endTarget.GetComponent<CharacterJoint>();
-		GameObject[] array = this.joints;
-		component.connectedBody = array[RuntimeServices.NormalizeArrayIndex(array, checked(this.joints.Length - 1))].transform.rigidbody;
+		this.endTarget.GetComponent<CharacterJoint>().connectedBody = this.joints[RuntimeServices.NormalizeArrayIndex(this.joints, checked(this.joints.Length - 1))].transform.rigidbody;
 		this.endTarget.GetComponent<CharacterJoint>().swingAxis = this.swingAxis;
 		// SoftJointLimit is a struct. It must be copied, changed and assigned back, or the change
 		// is lost.

@@ -50,7 +50,7 @@ public class sliderControls : MonoBehaviour {
 	//where the spring will return to 
 	private Vector3 slideStartPos;
 	//offset between the slider and the touched point
-	private Vector3 touchRayHitPos;
+	private Vector3 touchOffset;
 	
 	// Use this for initialization
 	public void Start () {
@@ -72,7 +72,7 @@ public class sliderControls : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
-		//make sure swipe collider is always scaled and rotated with this
+		//make sure the hit box always follows this bar's x and y
 		MakeSwipeCageFollow();
 		
 		//recoils back to starting position
@@ -80,7 +80,7 @@ public class sliderControls : MonoBehaviour {
 			//return to start position
 			if(transform.position.x != sliderStartPoint.x && !isBarSliding){
 				// Runs every frame the bar is off its start point and not being dragged; the
-				// counter only clears once the bar is back exactly on the start point.
+				// counter clears when the bar is back exactly on the start point or a new grab begins.
 				SlideBack();		
 					
 			}
@@ -127,7 +127,7 @@ public class sliderControls : MonoBehaviour {
 						slideStartPos = new Vector3(touch.position.x, touch.position.y,0);
 			
 						//camera world position of the point you touch to get the origin of the object you click relative to camera position					
-						touchRayHitPos = transform.position -  Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y,0));
+						touchOffset = transform.position -  Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y,0));
 					
 					}
 				}
@@ -135,7 +135,7 @@ public class sliderControls : MonoBehaviour {
 				
 					if(isBarSliding && moveOnX){
 						//camera converter
-						slideCurPos = Camera.main.ScreenToWorldPoint((Vector3)touch.position) + touchRayHitPos;
+						slideCurPos = Camera.main.ScreenToWorldPoint(touch.position) + touchOffset;
 						//slider moves with camera on x
 						transform.position = new Vector3(slideCurPos.x,transform.position.y,transform.position.z);
 						//clammp the position of the slider
@@ -147,7 +147,7 @@ public class sliderControls : MonoBehaviour {
 					
 					if(isBarSliding && moveOnY){
 						//camera converter
-						slideCurPos = Camera.main.ScreenToWorldPoint((Vector3)touch.position) + touchRayHitPos;
+						slideCurPos = Camera.main.ScreenToWorldPoint(touch.position) + touchOffset;
 						//slider moves with camera on y
 						transform.position = new Vector3(transform.position.x,slideCurPos.y,transform.position.z);
 						//clammp the position of the slider

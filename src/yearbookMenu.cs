@@ -156,7 +156,7 @@ public class yearbookMenu : MonoBehaviour {
 		
 		int i = 0;
 		
-		bool secondaryState = false;
+		bool isFriendFreed = false;
 		
 		// Only rows*columns tiles fit. Entries past that capacity are never drawn, and i counts
 		// entries placed.
@@ -168,18 +168,18 @@ public class yearbookMenu : MonoBehaviour {
 					// message flag.
 					if(menuStates.messageScript.friendMessageSettings[i].messageLayout[0].secondaryState == true) {	//Checks to see if this yearbook image should load with the secondary look
 						curTexture = yearbookList[i].picture[0];
-						secondaryState = false;
+						isFriendFreed = false;
 					}
 					else {
 						curTexture = yearbookList[i].picture[1];
-						secondaryState = true;
+						isFriendFreed = true;
 					}
 					
 					GUI.DrawTexture(new Rect( curButtonPosBufferX + (spawnPosX * columns), curButtonPosBufferY + (spawnPosY * rows), curButtonSizeX, curButtonSizeY), curTexture);
 					
 					// The && short-circuits, so tiles with the flag false get no button and cannot
 					// be clicked.
-					if( secondaryState && GUI.Button(new Rect(curButtonPosBufferX + (spawnPosX * columns), curButtonPosBufferY + (spawnPosY * rows), curButtonSizeX, curButtonSizeY), string.Empty)) {
+					if( isFriendFreed && GUI.Button(new Rect(curButtonPosBufferX + (spawnPosX * columns), curButtonPosBufferY + (spawnPosY * rows), curButtonSizeX, curButtonSizeY), string.Empty)) {
 						curPage = i;
 						// Detail opens on picture 1, the same image the clickable thumbnail
 						// showed.
