@@ -27,7 +27,7 @@ public class characterController : MonoBehaviour
 	float flickEndTime;
 	Vector2 tapStartPos;
 	Vector2 curTapPos;
-	float constRotation;
+	float travelAngle;
 	float turnDeg;
 	Vector3 rotOffset;
 	Vector3 rotCurPos;
@@ -144,8 +144,8 @@ public class characterController : MonoBehaviour
 		
 		flightArrow.SetActiveRecursively(false);
 		
-		//checks for a level change
-		//if level has changed, creates a ghost arrow render
+		//checks whether the same level was loaded again
+		//if so, and the weasel has flown, creates a ghost arrow render
 		//sets the values for the ghost arrow based on the previous flight
 		
 		if (lastLevelLoaded == Application.loadedLevel)
@@ -170,14 +170,14 @@ public class characterController : MonoBehaviour
 				
 				lastSprite.gameObject.renderer.material.SetTextureScale("_MainTex", new Vector2(flightArrowController.arrowDeltaPassBack, 1));
 				
-				int indexofLvl;
+				int stageDigits;
 				// Expects the scene name to have a number between its first character and "lvl".
 				// For "s3lvl", IndexOf gives 2, the length is 1 and the parsed number is 3. A name
 				// without "lvl" makes Substring throw, and non-digits make int.Parse throw.
-				indexofLvl = Application.loadedLevelName.IndexOf("lvl") - 1;
-				int levelNum = int.Parse(Application.loadedLevelName.Substring(1,indexofLvl));
+				stageDigits = Application.loadedLevelName.IndexOf("lvl") - 1;
+				int stage = int.Parse(Application.loadedLevelName.Substring(1,stageDigits));
 				
-				if (levelNum == 3 || levelNum == 4)
+				if (stage == 3 || stage == 4)
 				{
 					lastSprite.gameObject.renderer.material.SetColor("_TintColor", new Color(0.1f, 0.2f, 0.7f, 0.3f));
 					lastFrameSprite.gameObject.renderer.material.SetColor("_TintColor", new Color(0.1f, 0.2f, 0.7f, 0.3f));
@@ -301,9 +301,7 @@ public class characterController : MonoBehaviour
 		}
 
 		//Clean up of sounds if no longer used!!!
-		GameObject[] tmpSounds = soundController.sounds;
-
-		if (tmpSounds[(int)soundController.soundsD["rocketFireLoop"]].audio.isPlaying)
+		if (soundController.sounds[(int)soundController.soundsD["rocketFireLoop"]].audio.isPlaying)
 		{
 			if (gameStates.gameState == gameStates.player.win || gameStates.gameState == gameStates.player.lose)
 				soundController.StopSound((int)soundController.soundsD["rocketFireLoop"]);
@@ -341,11 +339,10 @@ public class characterController : MonoBehaviour
 								isFlicking = true;
 								curAnim = animate.windUp;
 								
-								//starting variables for flick, applied in FlickStarted
+								//starting variables for flick, applied in FlickOnceBegan
 								flickStartPos = Camera.main.WorldToScreenPoint(rocketWeasel.transform.position);
-								float startPosTime = Time.time;
 								
-								FlickOnceBegan(flickStartPos, startPosTime);
+								FlickOnceBegan(flickStartPos, Time.time);
 							}
 						}
 						else
@@ -407,12 +404,11 @@ public class characterController : MonoBehaviour
 								isFlicking = true;
 								curAnim = animate.windUp;
 								
-								//starting variables for flick, applied in FlickStarted
+								//starting variables for flick, applied in FlickOnceBegan
 								flickStartPos = Camera.main.WorldToScreenPoint(rocketWeasel.transform.position);
-								float startPosTime = Time.time;
 								flightArrow.SetActiveRecursively(true);
 								
-								FlickOnceBegan(flickStartPos, startPosTime);
+								FlickOnceBegan(flickStartPos, Time.time);
 							}
 						}
 						else
@@ -648,21 +644,21 @@ public class characterController : MonoBehaviour
 		translateDist.x = transform.position.x-curPos.x;
 		
 		//uses the travel distance to calculate at what angle the player is travelling
-		constRotation = Mathf.Atan2(translateDist.y, translateDist.x);
+		travelAngle = Mathf.Atan2(translateDist.y, translateDist.x);
 
 		GameObject[] tmpSounds = soundController.sounds;
 		
-		//doppler effect based on the speed of the player
+		//the rocket loop follows the player; its pitch comes from the travel angle
 		if (tmpSounds[(int)soundController.soundsD["rocketFireLoop"]].audio.isPlaying)
 		{
 			tmpSounds[(int)soundController.soundsD["rocketFireLoop"]].transform.position = new Vector3(transform.position.x, transform.position.y,camPos.position.z);
 			// Pitch follows the travel angle in radians, not the speed. Straight up gives 3.14,
 			// clamped to 3. Level or downward travel gives at most 0, clamped to 0.8.
-			tmpSounds[(int)soundController.soundsD["rocketFireLoop"]].audio.pitch = Mathf.Clamp(constRotation*2, 0.8f, 3);
+			tmpSounds[(int)soundController.soundsD["rocketFireLoop"]].audio.pitch = Mathf.Clamp(travelAngle*2, 0.8f, 3);
 		}
 		
 		//turns atan2 results to degrees for in game rotation utilization
-		turnDeg = (constRotation * Mathf.Rad2Deg);
+		turnDeg = (travelAngle * Mathf.Rad2Deg);
 	}
 
 	//sets fix rotation case
@@ -895,9 +891,7 @@ public class characterController : MonoBehaviour
 			if (gyroIsOn)
 				gyroIsOn = false;
 
-			GameObject[] tmpSounds = soundController.sounds;
-
-			if (!tmpSounds[(int)soundController.soundsD["weaselFall"]].audio.isPlaying)
+			if (!soundController.sounds[(int)soundController.soundsD["weaselFall"]].audio.isPlaying)
 			{
 				// No fall sound while a dart is stuck.
 				if (!dartCollisionController.dartStuck)
@@ -911,9 +905,7 @@ public class characterController : MonoBehaviour
 			if (gyroIsOn)
 				gyroIsOn = false;
 
-			GameObject[] tmpSounds = soundController.sounds;
-			
-			if (!tmpSounds[(int)soundController.soundsD["weaselFall"]].audio.isPlaying)
+			if (!soundController.sounds[(int)soundController.soundsD["weaselFall"]].audio.isPlaying)
 				soundController.PlaySound((int)soundController.soundsD["weaselFall"], rocketWeasel.transform.position);
 			
 			collidedWith = objectHit.killVolume;

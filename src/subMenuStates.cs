@@ -72,27 +72,27 @@ public class subMenuStates : MonoBehaviour
 		if (Camera.main.aspect > 0 && Camera.main.aspect <= 1.4)
 		{
 			screen = menuStates.res.small;
-			curScreenMaxX = (float)1024;
-			curScreenMaxY = (float)768;
+			curScreenMaxX = 1024;
+			curScreenMaxY = 768;
 		}	
 		else if (Camera.main.aspect > 1.4 && Camera.main.aspect <= 1.6)
 		{
 			screen = menuStates.res.medium;
-			curScreenMaxX = (float)960;
-			curScreenMaxY = (float)640;
+			curScreenMaxX = 960;
+			curScreenMaxY = 640;
 		}
 		else if (Camera.main.aspect > 1.6)
 		{
 			screen = menuStates.res.large;
-			curScreenMaxX = (float)1024;
-			curScreenMaxY = (float)600;
+			curScreenMaxX = 1024;
+			curScreenMaxY = 600;
 		}
 		else
 		{
 			// Reached only for an aspect of zero or below, or NaN. The reference size falls back
 			// to 1024x768, while screen keeps whatever static value it already holds.
-			curScreenMaxX = (float)1024;
-			curScreenMaxY = (float)768;
+			curScreenMaxX = 1024;
+			curScreenMaxY = 768;
 		}	
 		
 		
@@ -616,7 +616,7 @@ public class subMenuStates : MonoBehaviour
 		GUI.Box (new Rect(curButtonPosBufferX,curButtonPosBufferY,curButtonSizeX,curButtonSizeY),string.Empty);
 		
 		// OnGUI runs several times per frame, so the state check makes Init run once per visit
-		// instead of on every pass. onlineState goes back to none when the screen is left.
+		// instead of on every pass. The back button below sets onlineState back to none.
 		if (onlineState == OnlineEnum.none && !menuStates.openFeintController.IsUserLoggedIn())
 		{
 			OpenFeintController.Init();
@@ -651,9 +651,9 @@ public class subMenuStates : MonoBehaviour
 					// The stored "OpenFeint" value defaults to 1 when absent. A stored 3, which
 					// the prompt's No writes, becomes 2, the value its Yes writes, as soon as any
 					// online button is pressed.
-					if (PlayerPrefs.GetInt("OpenFeint", 1) == 3)
+					if (PlayerPrefs.GetInt("OpenFeint", (int)menuStates.openFeintStartEnum.askUser) == (int)menuStates.openFeintStartEnum.noLogin)
 					{
-						PlayerPrefs.SetInt("OpenFeint", 2);
+						PlayerPrefs.SetInt("OpenFeint", (int)menuStates.openFeintStartEnum.login);
 						PlayerPrefs.Save();
 					}
 					if (onlineMenuSettings[(int)screen].buttonLayout[curLayoutIndex].buttonSettings[curButtonIndex].actionToRun == "leaderboard")
@@ -737,13 +737,13 @@ public class subMenuStates : MonoBehaviour
 			scrollCounter = (float)((300 * Screen.height)/768.0);
 		
 			float cSizeX = curButtonSizeX;
-			float cSizeY = cSizeX/2;
+			float cHalfSizeX = cSizeX/2;
 			float creditHeight = 0;
 			foreach (creditSection credC in credits.creditSections)
 			{
 				float widthOfImage = (credC.image.width * Screen.width/curScreenMaxX);
 				float heightOfImage = (credC.image.height * Screen.height/curScreenMaxY);
-				GUI.DrawTexture(new Rect(cSizeY - curButtonSizeX/4,scrollCounter,widthOfImage,heightOfImage),credC.image);
+				GUI.DrawTexture(new Rect(cHalfSizeX - curButtonSizeX/4,scrollCounter,widthOfImage,heightOfImage),credC.image);
 				// Each section moves the cursor by the image, title and text heights plus three
 				// gaps of scrollPadding, 150 px at the default 50. Images scale by the same
 				// reference-resolution ratio as the buttons.
@@ -956,14 +956,14 @@ public class subMenuStates : MonoBehaviour
 					{
 						// Yes stores 2 and starts OpenFeint; No stores 3. Either answer closes the
 						// prompt, returns to the main menu and clears onlineState.
-						PlayerPrefs.SetInt("OpenFeint", 2);
+						PlayerPrefs.SetInt("OpenFeint", (int)menuStates.openFeintStartEnum.login);
 						PlayerPrefs.Save();
 							
 						OpenFeintController.Init();
 					}
 					else if (creditsMenuSettings[(int)screen].buttonLayout[curLayoutIndex].buttonSettings[curButtonIndex].actionToRun == "no")
 					{
-						PlayerPrefs.SetInt("OpenFeint", 3);
+						PlayerPrefs.SetInt("OpenFeint", (int)menuStates.openFeintStartEnum.noLogin);
 						PlayerPrefs.Save();
 					}
 					menuStates.curSubMenu = menuStates.subMenuEnum.main;
